@@ -1,0 +1,1361 @@
+using anysdk;
+using Common;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+using UnityEngine;
+
+public class GameGlobal : MonoBehaviour
+{
+	public delegate void Guide_TriggerBtn();
+
+	public delegate void AutoTask();
+
+	public delegate void MoneyChange_1();
+
+	public delegate void MoneyChange_2();
+
+	public delegate void MoneyChange_3();
+
+	public delegate void EcChange();
+
+	public delegate void UpdateUI_Task();
+
+	public delegate void UpdateUI_Quartermaster();
+
+	public delegate void UpdateUI_AttackCity();
+
+	public delegate void UpdateUI_Solider();
+
+	public delegate void UpdateUI_Skill();
+
+	public delegate void UpdateUI_Technology();
+
+	public static GameGlobal.AutoTask Auto_Task = null;
+
+	public static GameGlobal.MoneyChange_1 Mc_1 = null;
+
+	public static GameGlobal.MoneyChange_2 Mc_2 = null;
+
+	public static GameGlobal.MoneyChange_3 Mc_3 = null;
+
+	public static GameGlobal.UpdateUI_Task UpdateUI_TaskUI;
+
+	public static GameGlobal.UpdateUI_Task UpdateUI_QuartermasterUI;
+
+	public static GameGlobal.UpdateUI_AttackCity UpdateUI_AttackCityUI;
+
+	public static GameGlobal.UpdateUI_Task UpdateUI_SoliderUI;
+
+	public static GameGlobal.UpdateUI_Skill UpdateUI_SkillUI;
+
+	public static GameGlobal.UpdateUI_Technology UpdateUI_TechnologyUI;
+
+	public static GameGlobal.EcChange Ec = null;
+
+	public static string DataPath = "Data/";
+
+	public static string GUIPath = "GUI/";
+
+	public static string AudioPath = "AudioClip/";
+
+	public static string PrefabPath = "Prefab/";
+
+	public static string ParticlePath = "Particle/";
+
+	public static string AudioPath_Menu = "AudioClip/Menu/";
+
+	public static string AudioPath_Btn = "AudioClip/Button/";
+
+	public static string AudioPath_GrUp = "AudioClip/GradeUp/";
+
+	public static string AudioPath_Beat = "AudioClip/Beat/";
+
+	public static string AudioPath_Walk = "AudioClip/Walk/";
+
+	public static string PrefabPath_Hero = "Prefab/Animation/Hero/";
+
+	public static string PrefabPath_Sd_Move = "Prefab/Animation/Soldier/Move/";
+
+	public static string PrefabPath_Sd_Attack = "Prefab/Animation/Soldier/Attack/";
+
+	public static string PrefabPath_M_Sd_Move = "Prefab/Animation/M_Soldier/";
+
+	public static string PrefabPath_ParticleMask = "Prefab/ParticleMask/";
+
+	public static string PrefabPath_Task = "Prefab/Task/";
+
+	public static string PrefabPath_Quartermaster = "Prefab/Quartermaster/";
+
+	public static string PrefabPath_Soldier = "Prefab/Soldier/";
+
+	public static string PrefabPath_Gallery = "Prefab/Gallery/";
+
+	public static string AudioName_Menu = "Menu_";
+
+	public static string AudioName_Btn = "Btn_";
+
+	public static string AudioName_GrUp = "GrUp_";
+
+	public static string AudioName_Beat = "Beat_";
+
+	public static string AudioName_Walk = "Walk_";
+
+	public static string PrefabName_ParticleMask = "ParticleMask_";
+
+	public static string PrefabName_Task = "SubUI_Task_";
+
+	public static string PrefabName_Quartermaster = "SubUI_Quartermaster_";
+
+	public static string PrefabName_Soldier = "SubUI_Soldier_";
+
+	public static string PrefabName_Gallery = "UI_GalleryView_";
+
+	public static string GameName = string.Empty;
+
+	public static string ErrorTips = string.Empty;
+
+	public static PlayerData curPlayer = new PlayerData();
+
+	public static DateTime LastConnectTime = DateTime.MinValue;
+
+	public static Vector3 CritalPosL = new Vector3(-370f, 210f, 0f);
+
+	public static Vector3 LimitPosL = new Vector3(-370f, 210f, 0f);
+
+	public static Vector3 CritalPosR = new Vector3(720f, 210f, 0f);
+
+	public static Vector3 WallPos = new Vector3(70f, 0f, 0f);
+
+	public static Vector3 SceneTxtPos = new Vector3(-80f, -202f, 0f);
+
+	public static Vector3 FollowPos = new Vector3(-30f, -35f, 0f);
+
+	private static GameObject HUDText_HeroAttack;
+
+	private static GameObject HUDText_PetAttack;
+
+	private static GameObject HUDText_HeroAttackCritical;
+
+	public static float FloatingTxtPos_X_Min = -80f;
+
+	public static float FloatingTxtPos_X_Max = 30f;
+
+	public static float FloatingTxtPos_Y_Min = -80f;
+
+	public static float FloatingTxtPos_Y_Max = 50f;
+
+	public static float HeroPx = -370f;
+
+	public static int MaxTaskID = 0;
+
+	public static int CurSoldierPrefabNum = 0;
+
+	public static bool HasRefrehPrefab = false;
+
+	public static int MaxSoldierLevel = 0;
+
+	public static bool IsGUI = false;
+
+	public static string Error = string.Empty;
+
+	public static void BeforeHandContrl()
+	{
+		GameGlobal.HUDText_HeroAttack = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttack")) as GameObject);
+		GameGlobal.HUDText_PetAttack = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_PetAttack")) as GameObject);
+		GameGlobal.HUDText_HeroAttackCritical = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttackCritical")) as GameObject);
+	}
+
+	public static void ShowGUITips(string tips)
+	{
+		GameGlobal.IsGUI = !GameGlobal.IsGUI;
+		GameGlobal.Error = tips;
+	}
+
+	public static void InitErrorTips()
+	{
+		CloseAndOpen.Instance.OpenInterFace("ErrorTips", "UI Root");
+	}
+
+	public static void OpenInterFace(string name, Transform parent)
+	{
+		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + name)) as GameObject;
+		gameObject.name = gameObject.name.Substring(0, gameObject.name.Length - 7);
+		Common.Helper.Bind(parent, gameObject, false);
+	}
+
+	public static void SetIcon(UITexture Img, string name)
+	{
+		Img.mainTexture = (Resources.Load(GameGlobal.GUIPath + name, typeof(Texture)) as Texture);
+	}
+
+	public static string ShowRestTime(float cd, int capacity = 3)
+	{
+		string result = string.Empty;
+		float num = 0f;
+		float num2 = 0f;
+		float num3 = 0f;
+		switch (capacity)
+		{
+		case 1:
+			num = cd / 3600f;
+			result = num.ToString("f1");
+			break;
+		case 2:
+			num2 = cd / 60f;
+			result = num2.ToString("f1");
+			break;
+		case 3:
+			result = num3.ToString("f0");
+			break;
+		}
+		return result;
+	}
+
+	public static bool RunRandom(float percent)
+	{
+		int num = UnityEngine.Random.Range(0, 1000);
+		float num2 = 1000f * percent;
+		return num < num2;
+	}
+
+	public static string ConvertUtf(string str)
+	{
+		string text = string.Empty;
+		char[] array = str.ToCharArray();
+		for (int i = 0; i < array.Length; i++)
+		{
+			char c = array[i];
+			text += ((text.Length == 0) ? string.Empty : "-") + char.ConvertToUtf32(c.ToString(), 0);
+		}
+		return text;
+	}
+
+	public static string FormUtf(string code)
+	{
+		string text = string.Empty;
+		string[] array = code.Split("-"[0]);
+		for (int i = 0; i < array.Length; i++)
+		{
+			string s = array[i];
+			text += char.ConvertFromUtf32(int.Parse(s));
+		}
+		return text;
+	}
+
+	/// <summary>
+	/// Converts a mantissa and a one-letter unit to a plain long. Each letter past '@' (code 64) is
+	/// another factor of 1000, so 1.5 with "B" (66) gives 1.5 * 10^6 = 1500000. Units below '@'
+	/// count as no scaling.
+	/// </summary>
+	public static long Num(float num, string unit)
+	{
+		float num2 = (float)char.ConvertToUtf32(unit, 0);
+		return (long)(num * Mathf.Pow(10f, Mathf.Max(num2 - 64f, 0f) * 3f));
+	}
+
+	/// <summary>
+	/// Inverse of Num(float, string): formats a long as a mantissa with one decimal plus a unit
+	/// letter, e.g. 1500000 gives exponent 6, group 2, 1.5 and letter 'B' (64 + 2), so "1.5B".
+	/// Values below 1000 get no letter.
+	/// </summary>
+	public static string Num(long num)
+	{
+		if (num < 1000L)
+		{
+			return num.ToString("f1");
+		}
+		int num2 = Mathf.FloorToInt(Mathf.Log10((float)num));
+		// Exponents above 84 (group 28) return null; callers that concatenate or parse the result
+		// have to cope with that.
+		if (num2 > 84)
+		{
+			return null;
+		}
+		num2 /= 3;
+		float num3 = (float)num / Mathf.Pow(10f, (float)(num2 * 3));
+		string text = char.ConvertFromUtf32(64 + num2);
+		return num3.ToString("0.0") + text;
+	}
+
+	/// <summary>
+	/// Normalises a display string: spaces are removed and a mantissa under 1 is moved down one
+	/// unit, so "0.5B" becomes "500.0A". A trailing '@' is dropped, so the bare number is shown.
+	/// </summary>
+	public static string CorrectForm(string str)
+	{
+		str = str.Replace(" ", string.Empty);
+		string text = str.Substring(str.Length - 1, 1);
+		int num = char.ConvertToUtf32(text, 0);
+		// A last character below '@' (digits, '.') means the string has no unit and is a plain
+		// number.
+		if (num < 64)
+		{
+			return Convert.ToSingle(str).ToString("0.0");
+		}
+		float num2 = Convert.ToSingle(str.Substring(0, str.Length - 1));
+		if (num != 64 && num2 < 1f)
+		{
+			num2 *= 1000f;
+			text = char.ConvertFromUtf32(Mathf.Max(64, num - 1));
+		}
+		return (!(text == "@")) ? (num2.ToString("0.0") + text) : num2.ToString("0.0");
+	}
+
+	/// <summary>
+	/// A string counts as unitless when its last character sorts below '@'. An empty string throws
+	/// here, and so does every helper that calls this one.
+	/// </summary>
+	public static bool IsIntNum(string str)
+	{
+		string text = str.Substring(str.Length - 1, 1);
+		int num = char.ConvertToUtf32(text, 0);
+		return num < 64;
+	}
+
+	public static float NumStr(string str)
+	{
+		return (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
+	}
+
+	public static string Num_Str(string str)
+	{
+		return (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)).ToString("f1") : Convert.ToSingle(str).ToString("f1");
+	}
+
+	public static string UnitStr(string str)
+	{
+		return (!GameGlobal.IsIntNum(str)) ? str.Substring(str.Length - 1, 1) : string.Empty;
+	}
+
+	/// <summary>
+	/// In-place addition on a (mantissa, unit) pair. cost is rescaled to the pair's unit before
+	/// adding, then the sum is renormalised so the mantissa lands in [1, 1000) where possible.
+	/// Example: 900 "A" plus "200" (unitless) gives 900 + 0.2 = 900.2 "A"; 900 "A" plus "200A"
+	/// gives 1100 A, which renormalises to 1.1 "B".
+	/// </summary>
+	public static void Num_Addition(ref float num, ref string unit, string cost)
+	{
+		int num2 = char.ConvertToUtf32(unit, 0);
+		string text = cost.Substring(cost.Length - 1, 1);
+		int num3 = char.ConvertToUtf32(text, 0);
+		float num4 = 0f;
+		if (num3 < 64)
+		{
+			num3 = 64;
+			num4 = Convert.ToSingle(cost);
+		}
+		else
+		{
+			num4 = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
+		}
+		// Scales cost by 1000 per unit step between the two letters, for instance "1B" added to
+		// unit 'A' contributes 1000.
+		num4 *= Mathf.Pow(10f, (float)(3 * (num3 - num2)));
+		num += num4;
+		// A sum of exactly zero has no logarithm, so the unit is reset to '@' here and no
+		// renormalisation follows.
+		if (num == 0f)
+		{
+			unit = "@";
+			return;
+		}
+		int num5 = Mathf.FloorToInt(Mathf.Log10(num));
+		num5 /= 3;
+		num /= Mathf.Pow(10f, (float)(num5 * 3));
+		// A negative exponent group (a sum under 1) is brought back up by one unit, but never
+		// below '@'.
+		if (num < 1f)
+		{
+			num *= 1000f;
+			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5 - 1));
+		}
+		else
+		{
+			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5));
+		}
+	}
+
+	/// <summary>
+	/// Multiplies in place. The unit moves only when the exponent of the product is non-zero and at
+	/// most 84, so a product between 1 and 10 keeps its unit. Products under 1 are not shifted
+	/// down.
+	/// </summary>
+	public static void Num_Multiply(ref float num, ref string unit, float times)
+	{
+		int num2 = char.ConvertToUtf32(unit, 0);
+		num *= times;
+		int num3 = Mathf.FloorToInt(Mathf.Log10(num));
+		if (num3 != 0 && num3 <= 84)
+		{
+			num3 /= 3;
+			num /= Mathf.Pow(10f, (float)(num3 * 3));
+			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num3));
+		}
+	}
+
+	/// <summary>
+	/// String form of Num_Addition(ref, ref, string). The result is built relative to str_1's unit.
+	/// Unitless inputs are treated as unit '@', and a zero sum returns "0".
+	/// </summary>
+	public static string Num_Addition(string str_1, string str_2)
+	{
+		string text = (!GameGlobal.IsIntNum(str_1)) ? str_1.Substring(str_1.Length - 1, 1) : "@";
+		float num = (!GameGlobal.IsIntNum(str_1)) ? Convert.ToSingle(str_1.Substring(0, str_1.Length - 1)) : Convert.ToSingle(str_1);
+		int num2 = char.ConvertToUtf32(text, 0);
+		string text2 = (!GameGlobal.IsIntNum(str_2)) ? str_2.Substring(str_2.Length - 1, 1) : "@";
+		float num3 = (!GameGlobal.IsIntNum(str_2)) ? Convert.ToSingle(str_2.Substring(0, str_2.Length - 1)) : Convert.ToSingle(str_2);
+		int num4 = char.ConvertToUtf32(text2, 0);
+		num3 *= Mathf.Pow(10f, (float)(3 * (num4 - num2)));
+		num += num3;
+		if (num == 0f)
+		{
+			return "0";
+		}
+		int num5 = Mathf.FloorToInt(Mathf.Log10(num));
+		num5 /= 3;
+		num /= Mathf.Pow(10f, (float)(num5 * 3));
+		if (num < 1f)
+		{
+			num *= 1000f;
+			text = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5 - 1));
+		}
+		else
+		{
+			text = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5));
+		}
+		// num.ToString() is unformatted here, so the mantissa can carry many decimals. That
+		// differs from the "f1"/"0.0" formatting used elsewhere.
+		return (!(text == "@")) ? (num.ToString() + text) : num.ToString();
+	}
+
+	/// <summary>
+	/// Scales a unit string by a factor, shifting at most one unit down when the result is under 1,
+	/// or any number of units up when it is over 1000. Example: "2.0A" * 0.25 = 0.5, which becomes
+	/// "500.0" with unit '@'.
+	/// </summary>
+	public static string Num_Multiply(string str, float times)
+	{
+		string text = (!GameGlobal.IsIntNum(str)) ? str.Substring(str.Length - 1, 1) : "@";
+		float num = (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
+		int num2 = char.ConvertToUtf32(text, 0);
+		num *= times;
+		if (num < 1f)
+		{
+			if (num2 > 64)
+			{
+				num *= 1000f;
+				num2--;
+				text = char.ConvertFromUtf32(num2);
+			}
+		}
+		else if (num > 1000f)
+		{
+			int num3 = Mathf.FloorToInt(Mathf.Log10(num));
+			num3 /= 3;
+			num /= Mathf.Pow(10f, (float)(num3 * 3));
+			text = char.ConvertFromUtf32(num2 + num3);
+		}
+		return (!(text == "@")) ? (num.ToString("f1") + text) : num.ToString("f1");
+	}
+
+	/// <summary>
+	/// Divides num_1 by num_2. When num_1 is strictly larger, the unit difference is kept as a
+	/// letter, e.g. "6B"/"2A" gives "3.0A" (66 - 65 + 64 = 'A'). Otherwise it returns a plain float
+	/// string, which callers such as ShowCityHP parse directly. When num_1 is larger but in the
+	/// same unit, a trailing '@' is attached, and IsIntNum still reads that as a unit.
+	/// </summary>
+	public static string Num_Division(string num_1, string num_2)
+	{
+		string text = (!GameGlobal.IsIntNum(num_1)) ? num_1.Substring(num_1.Length - 1, 1) : "@";
+		float num = (!GameGlobal.IsIntNum(num_1)) ? Convert.ToSingle(num_1.Substring(0, num_1.Length - 1)) : Convert.ToSingle(num_1);
+		int num2 = char.ConvertToUtf32(text, 0);
+		string text2 = (!GameGlobal.IsIntNum(num_2)) ? num_2.Substring(num_2.Length - 1, 1) : "@";
+		float num3 = (!GameGlobal.IsIntNum(num_2)) ? Convert.ToSingle(num_2.Substring(0, num_2.Length - 1)) : Convert.ToSingle(num_2);
+		int num4 = char.ConvertToUtf32(text2, 0);
+		string result = string.Empty;
+		if (GameGlobal.NumCompareTo(num_1, num_2, false))
+		{
+			result = (num / num3).ToString("f1") + char.ConvertFromUtf32(num2 - num4 + 64);
+		}
+		else
+		{
+			result = (num / num3 * Mathf.Pow(10f, (float)(3 * (num2 - num4)))).ToString();
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Applies a signed amount string to a MoneyTool. A leading '-' subtracts, but only when the
+	/// balance covers it. An uncovered subtraction logs "NotEnough" and returns a new zero
+	/// MoneyTool in place of num_1, so callers that assign the result replace the balance with
+	/// zero.
+	/// </summary>
+	public static MoneyTool MoneyTool_JiaOrJian(MoneyTool num_1, string num_2)
+	{
+		if (num_2.Substring(0, 1) == "-")
+		{
+			num_2 = num_2.Substring(1, num_2.Length - 1);
+			if (!GameGlobal.NumCompareTo(num_1.GetMoney(), num_2, true))
+			{
+				UnityEngine.Debug.LogError("NotEnough");
+				return new MoneyTool("0.0", string.Empty);
+			}
+			string num = GameGlobal.Num_Str(num_2);
+			string unit = GameGlobal.UnitStr(num_2);
+			num_1.Jian(num, unit);
+		}
+		else
+		{
+			string num = GameGlobal.Num_Str(num_2);
+			string unit = GameGlobal.UnitStr(num_2);
+			num_1.Jia(num, unit);
+		}
+		return num_1;
+	}
+
+	/// <summary>
+	/// Same as MoneyTool_JiaOrJian but starts from a string. Empty inputs count as "0". The start
+	/// value keeps three decimals ("f3") to limit rounding drift across repeated additions.
+	/// </summary>
+	public static MoneyTool MoneyTool_Add(string num_1, string num_2)
+	{
+		num_1 = ((!(num_1 == string.Empty)) ? num_1 : "0");
+		num_2 = ((!(num_2 == string.Empty)) ? num_2 : "0");
+		string num = GameGlobal.NumStr(num_1).ToString("f3");
+		string unit = GameGlobal.UnitStr(num_1);
+		MoneyTool MoneyTool = new MoneyTool(num, unit);
+		if (num_2.Substring(0, 1) == "-")
+		{
+			num_2 = num_2.Substring(1, num_2.Length - 1);
+			if (!GameGlobal.NumCompareTo(num_1, num_2, true))
+			{
+				UnityEngine.Debug.LogError("NotEnough");
+				return new MoneyTool("0.0", string.Empty);
+			}
+			string num2 = GameGlobal.Num_Str(num_2);
+			string unit2 = GameGlobal.UnitStr(num_2);
+			MoneyTool.Jian(num2, unit2);
+		}
+		else
+		{
+			string num2 = GameGlobal.Num_Str(num_2);
+			string unit2 = GameGlobal.UnitStr(num_2);
+			MoneyTool.Jia(num2, unit2);
+		}
+		return MoneyTool;
+	}
+
+	public static MoneyTool Money_Tool(string num)
+	{
+		string num2 = GameGlobal.Num_Str(num);
+		string unit = GameGlobal.UnitStr(num);
+		return new MoneyTool(num2, unit);
+	}
+
+	/// <summary>
+	/// Only reaches the caller's object when cur is non-null; a MoneyTool created here for a null
+	/// cur is discarded. The copy replaces cur's whole list with other's list entries.
+	/// </summary>
+	public static void MoneyTool_Copy(MoneyTool cur, MoneyTool other)
+	{
+		if (cur == null)
+		{
+			cur = new MoneyTool("0.0", string.Empty);
+		}
+		cur.MoneyList.Clear();
+		cur.MoneyList.AddRange(other.MoneyList);
+	}
+
+	/// <summary>
+	/// Returns whether cur &gt;= cost (or cur &gt; cost when CanEqual is false). Units are compared
+	/// first; mantissas are compared only when the units match. A mantissa under 1 in cur is
+	/// shifted one unit down first so that "0.5B" compares as 500 'A'. cost's sign is ignored, so
+	/// "-5A" compares as "5A".
+	/// </summary>
+	public static bool NumCompareTo(string cur, string cost, bool CanEqual = true)
+	{
+		float num = 0f;
+		string text = cur.Substring(cur.Length - 1, 1);
+		if (text.ToCharArray()[0] < '@')
+		{
+			num = Convert.ToSingle(cur);
+			text = "@";
+		}
+		else
+		{
+			num = Convert.ToSingle(cur.Substring(0, cur.Length - 1));
+		}
+		int num2 = char.ConvertToUtf32(text, 0);
+		if (num < 1f)
+		{
+			num *= 1000f;
+			num2--;
+		}
+		float num3 = 0f;
+		string text2 = cost.Substring(cost.Length - 1, 1);
+		if (cost.Substring(0, 1) == "-")
+		{
+			cost = cost.Substring(1, cost.Length - 1);
+		}
+		if (text2.ToCharArray()[0] < '@')
+		{
+			num3 = Convert.ToSingle(cost);
+			text2 = "@";
+		}
+		else
+		{
+			num3 = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
+		}
+		int num4 = char.ConvertToUtf32(text2, 0);
+		// With differing units the larger letter wins regardless of mantissa, so the comparison
+		// assumes both sides are normalised to [1, 1000).
+		if (num4 - num2 == 0 || (num4 < 64 && num2 < 64))
+		{
+			return (!CanEqual) ? (num3 < num) : (num3 <= num);
+		}
+		return num4 - num2 < 0;
+	}
+
+	/// <summary>
+	/// Credits the purchased currency for a shop item, records the purchase in the game's own
+	/// analytics and in AnySDK. An unknown ShopDefID credits 0 and still sends events with amount
+	/// 0.
+	/// </summary>
+	public static void CostRMB(int ShopDefID)
+	{
+		int num = 0;
+		int num2 = 0;
+		switch (ShopDefID)
+		{
+		case 1:
+			num = 1;
+			num2 = 10;
+			break;
+		case 2:
+			num = 8;
+			num2 = 100;
+			break;
+		case 3:
+			num = 66;
+			num2 = 1000;
+			break;
+		case 4:
+			num = 233;
+			num2 = 10000;
+			break;
+		}
+		// Num(long) yields plain numbers for values under 1000 and unit strings above, so 10000 is
+		// credited as "10.0A".
+		GameGlobal.ChangeMoney_3(GameGlobal.Num((long)num2));
+		GameDataSave.Instance.AddEvent(GameGlobal.GameName, "CostRMB", num);
+		GameDataSave.Instance.AddEvent(GameGlobal.GameName, "RMB_" + ShopDefID, 1);
+		Global.Send(GameDataSave.Instance.PK_Analytics, true);
+		Dictionary<string, string> Dic = new Dictionary<string, string>();
+		Dic["Order_Id"] = ShopDefID.ToString();
+		Dic["Product_Name"] = "RMB_" + ShopDefID;
+		Dic["Currency_Amount"] = num.ToString();
+		Dic["Currency_Type"] = "CNY";
+		Dic["Payment_Type"] = "ZFB";
+		Dic["Virtual_Currency_Amount"] = num2.ToString();
+		GameDataSave.Instance.Params["Product_Name"] = "RMB_" + ShopDefID;
+		GameDataSave.Instance.Params["Currency_Amount"] = num.ToString();
+		GameDataSave.Instance.Params["Virtual_Currency_Amount"] = num2.ToString();
+		AnySDKParam param = new AnySDKParam(Dic);
+		AnySDKAnalytics.getInstance().callFuncWithParam("OnChargeOnlySuccess", param);
+	}
+
+	public static void ChangeMoney_1(string cost, bool IsSupply = false)
+	{
+		GameGlobal.curPlayer.CurMoney_1 = GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurMoney_1, cost);
+		ResourceCtrl.Instance.Money_1.text = GameGlobal.CorrectForm(GameGlobal.curPlayer.CurMoney_1.GetMoney());
+		if (GameGlobal.Mc_1 != null)
+		{
+			GameGlobal.Mc_1();
+		}
+	}
+
+	public static void ChangeMoney_2(string cost)
+	{
+		GameGlobal.curPlayer.CurMoney_2 = GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurMoney_2, cost);
+		ResourceCtrl.Instance.Money_2.text = GameGlobal.CorrectForm(GameGlobal.curPlayer.CurMoney_2.GetMoney());
+		if (GameGlobal.Mc_2 != null)
+		{
+			GameGlobal.Mc_2();
+		}
+	}
+
+	public static void ChangeMoney_3(string cost)
+	{
+		GameGlobal.curPlayer.CurMoney_3 = GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurMoney_3, cost);
+		ResourceCtrl.Instance.Money_3.text = GameGlobal.CorrectForm(GameGlobal.curPlayer.CurMoney_3.GetMoney());
+		if (GameGlobal.Mc_3 != null)
+		{
+			GameGlobal.Mc_3();
+		}
+	}
+
+	/// <summary>
+	/// Sets one source's extra capacity and recomputes the cap: a 1000 base plus all sources,
+	/// clamped at 0, scaled by the player's bonus. The figure cap is one figure per 1000 soldiers
+	/// plus 10.
+	/// </summary>
+	public static void ChangeSoldierNumMx(int num, int typeId)
+	{
+		GameGlobal.curPlayer.SoldierNumAdd[typeId] = num;
+		int num2 = 1000;
+		for (int i = 0; i < GameGlobal.curPlayer.SoldierNumAdd.Length; i++)
+		{
+			num2 += GameGlobal.curPlayer.SoldierNumAdd[i];
+		}
+		GameGlobal.curPlayer.MaxSoldierNum = (int)((float)Mathf.Max(0, num2) * (1f + GameGlobal.curPlayer.SoliderMaxNum_Plus));
+		GameGlobal.curPlayer.MaxSoldierPrefabNum = GameGlobal.curPlayer.MaxSoldierNum / 1000 + 10;
+		ResourceCtrl.Instance.SoldierEnduring(0f, false);
+		ResourceCtrl.Instance.SoldierNumTxt();
+		// Saves only when a save already exists, so these calls never create the first save.
+		if (!PlayerPrefs.HasKey("PlayerData"))
+		{
+			return;
+		}
+		GameGlobal.SetPrefs();
+	}
+
+	/// <summary>
+	/// Adds or removes soldiers. Losses are first scaled by casualty_plus and DeadNum_Reduce, then
+	/// absorbed by CurArmorDefend; the Min(0, ...) keeps armour from turning a loss into a gain.
+	/// The count is clamped to [0, MaxSoldierNum].
+	/// </summary>
+	public static void ChangeCurSoldierNum(int num)
+	{
+		if (num > 0 && GameGlobal.curPlayer.CurSoldierNum == GameGlobal.curPlayer.MaxSoldierNum)
+		{
+			return;
+		}
+		if (num < 0)
+		{
+			// num is an int, so this multiply truncates any fractional part of casualty_plus.
+			num *= 1 + GameGlobal.curPlayer.casualty_plus;
+			num = (int)((float)num * (1f - GameGlobal.curPlayer.DeadNum_Reduce));
+			num = Mathf.Min(0, GameGlobal.curPlayer.CurArmorDefend + num);
+		}
+		GameGlobal.curPlayer.CurSoldierNum += num;
+		GameGlobal.curPlayer.CurSoldierNum = Mathf.Min(Mathf.Max(0, GameGlobal.curPlayer.CurSoldierNum), GameGlobal.curPlayer.MaxSoldierNum);
+		ResourceCtrl.Instance.SoldierEnduring(0f, num > 0);
+		ResourceCtrl.Instance.CurSoliderNum.text = string.Concat(new object[]
+		{
+			GameGlobal.curPlayer.CurSoldierNum,
+			"/[00ff00]",
+			GameGlobal.curPlayer.MaxSoldierNum,
+			"[-]"
+		});
+		if (num > 0)
+		{
+			GameGlobal.InsertSoldierPrefab();
+		}
+		else
+		{
+			GameGlobal.DelteSoldierPrefab();
+		}
+		if (!PlayerPrefs.HasKey("PlayerData"))
+		{
+			return;
+		}
+		GameGlobal.SetPrefs();
+	}
+
+	/// <summary>
+	/// Figures shown for the current count: one per 100 soldiers up to 1000, then one per 1000.
+	/// Example: 3500 gives (3500 - 1000)/1000 + 10 = 12.
+	/// </summary>
+	public static int GetSoldierPrefabNum()
+	{
+		int result = (GameGlobal.curPlayer.CurSoldierNum <= 1000) ? (GameGlobal.curPlayer.CurSoldierNum / 100) : ((GameGlobal.curPlayer.CurSoldierNum - 1000) / 1000 + 10);
+		return result;
+	}
+
+	/// <summary>
+	/// Inverse of GetSoldierPrefabNum: the soldier count that the current number of figures stands
+	/// for, e.g. 12 figures stand for 3000.
+	/// </summary>
+	public static int GetPrefabSuitSoliderNum()
+	{
+		int result = (GameGlobal.curPlayer.SoldlierPrefabIDs.Count <= 10) ? (GameGlobal.curPlayer.SoldlierPrefabIDs.Count * 100) : (1000 + (GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 10) * 1000);
+		return result;
+	}
+
+	/// <summary>
+	/// Seeds ten empty figure slots (keys 0 to 9) only when there are no slots and CurCartoonID is
+	/// 0.
+	/// </summary>
+	public static void ResetSoldierPrefabs()
+	{
+		if (GameGlobal.curPlayer.SoldlierPrefabIDs.Count != 0 || GameGlobal.curPlayer.CurCartoonID != 0)
+		{
+			return;
+		}
+		for (int i = 0; i < 10; i++)
+		{
+			Config.SoldierData soldierData = new Config.SoldierData();
+			soldierData.id = 0;
+			soldierData.level = 0;
+			GameGlobal.curPlayer.SoldlierPrefabIDs.Add(i, soldierData);
+		}
+	}
+
+	/// <summary>
+	/// Adds figure slots until the figures match the soldier count. Keys run on from Count, so the
+	/// dictionary keys stay 0..Count-1. Each group of 5 slots maps to one soldier id, and a slot
+	/// stays empty (id 0) until CurSoldierLevel reaches the level that slot needs.
+	/// </summary>
+	public static void InsertSoldierPrefab()
+	{
+		if (GameGlobal.GetSoldierPrefabNum() <= GameGlobal.curPlayer.SoldlierPrefabIDs.Count)
+		{
+			return;
+		}
+		int num = (GameGlobal.GetPrefabSuitSoliderNum() < 1000) ? ((GameGlobal.curPlayer.CurSoldierNum - GameGlobal.GetPrefabSuitSoliderNum()) / 100) : ((GameGlobal.curPlayer.CurSoldierNum - GameGlobal.GetPrefabSuitSoliderNum()) / 1000);
+		if (num == 0)
+		{
+			return;
+		}
+		int count = GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
+		int num2 = 0;
+		int num3 = (count % 5 != 0) ? (count % 5 + 1) : 1;
+		int num4 = 0;
+		for (int i = 0; i < num; i++)
+		{
+			Config.SoldierData soldierData = new Config.SoldierData();
+			num2 = (count + i) / 5 + 1;
+			// num3 grows by i each pass, not by 1, so positions past the first two added in one
+			// call skip ahead.
+			num3 += i;
+			int num5 = (num3 != 5) ? (num3 * 2 - 1) : 10;
+			num4 = (num2 - 1) * 10 + num5;
+			if (num4 > GameGlobal.curPlayer.CurSoldierLevel)
+			{
+				soldierData.id = 0;
+				soldierData.level = 0;
+			}
+			else
+			{
+				soldierData.id = num2;
+				soldierData.level = Mathf.Min(num3, 5);
+			}
+			GameGlobal.curPlayer.SoldlierPrefabIDs.Add(count + i, soldierData);
+			GameGlobal.curPlayer.HasRefrehPrefab = false;
+		}
+	}
+
+	/// <summary>
+	/// Fills the slot that matches a soldier's id and level: 5 slots per id, with the slot index
+	/// taken from level / 2 (or 4 when level is a multiple of 10). The same level is a no-op. A
+	/// slot beyond the current figure count is not created.
+	/// </summary>
+	public static void InsertSoldierPrefab(Config.SoldierData curSoldierData)
+	{
+		Config.SoldierData soldierData = new Config.SoldierData();
+		int num = (curSoldierData.id - 1) * 5;
+		int num2 = (curSoldierData.level % 10 != 0) ? (curSoldierData.level / 2) : 4;
+		if (GameGlobal.curPlayer.SoldlierPrefabIDs.ContainsKey(num + num2))
+		{
+			if (GameGlobal.curPlayer.SoldlierPrefabIDs[num + num2].level == curSoldierData.level)
+			{
+				return;
+			}
+			GameGlobal.curPlayer.SoldlierPrefabIDs.Remove(num + num2);
+		}
+		else if (num + num2 > GameGlobal.GetSoldierPrefabNum() - 1)
+		{
+			return;
+		}
+		soldierData.id = curSoldierData.id;
+		soldierData.level = num2 + 1;
+		GameGlobal.curPlayer.SoldlierPrefabIDs.Add(num + num2, soldierData);
+		GameGlobal.curPlayer.HasRefrehPrefab = false;
+	}
+
+	/// <summary>
+	/// Removes figures from the highest key down until they match the lower soldier count. Removal
+	/// relies on keys being contiguous from 0.
+	/// </summary>
+	public static void DelteSoldierPrefab()
+	{
+		if (GameGlobal.curPlayer.CurSoldierNum >= GameGlobal.GetPrefabSuitSoliderNum())
+		{
+			return;
+		}
+		int num = (GameGlobal.GetPrefabSuitSoliderNum() > 1000) ? ((GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 1000) : ((GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 100);
+		if (num == 0)
+		{
+			return;
+		}
+		for (int i = 0; i < num; i++)
+		{
+			int num2 = GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1;
+			if (!GameGlobal.curPlayer.SoldlierPrefabIDs.ContainsKey(GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1))
+			{
+				UnityEngine.Debug.LogError("continue-------------- " + num + " " + num2);
+			}
+			else
+			{
+				GameGlobal.curPlayer.SoldlierPrefabIDs.Remove(GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1);
+			}
+		}
+		GameGlobal.curPlayer.HasRefrehPrefab = false;
+	}
+
+	public static void ShowCityName()
+	{
+		if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
+		{
+			return;
+		}
+		CityDef cityDef = CityParser.Infos[GameGlobal.curPlayer.CityID];
+		GameCtrl.Instance.CityName.text = cityDef.CityName;
+		GameCtrl.Instance.CityCount.text = string.Concat(new object[]
+		{
+			GameGlobal.curPlayer.CityID,
+			"-",
+			GameGlobal.curPlayer.SubCityID + 1
+		});
+		GameCtrl.Instance.ReBornCount.text = "第 " + GameGlobal.curPlayer.ReBornCount + " 轮";
+	}
+
+	/// <summary>
+	/// Clamps the current HP to full HP when it reaches or exceeds it, then sets the bar to the
+	/// current/full ratio.
+	/// </summary>
+	public static void ShowCityHP()
+	{
+		if (GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), GameGlobal.curPlayer.CityHP.GetMoney(), true))
+		{
+			GameGlobal.MoneyTool_Copy(GameGlobal.curPlayer.CurCityHP, GameGlobal.curPlayer.CityHP);
+		}
+		string text = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), GameGlobal.curPlayer.CityHP.GetMoney());
+		GameCtrl.Instance.CityHP.fillAmount = Convert.ToSingle(text);
+	}
+
+	/// <summary>
+	/// Builds the full HP string from the sub-city's number and unit text, with spaces and zeros
+	/// removed from the unit text, and refills the current HP when it is not above zero.
+	/// </summary>
+	public static void ResetCityHp()
+	{
+		if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
+		{
+			return;
+		}
+		CityDef cityDef = CityParser.Infos[GameGlobal.curPlayer.CityID];
+		string text = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+		GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(text);
+		if (!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true))
+		{
+			GameGlobal.MoneyTool_Copy(GameGlobal.curPlayer.CurCityHP, GameGlobal.curPlayer.CityHP);
+		}
+	}
+
+	/// <summary>
+	/// Applies one hit to the city, or handles its capture when the HP is already gone. A capture
+	/// pays currency 1, costs soldiers, and may wear gear. It then moves to the next sub-city, or
+	/// to the next city (with a bonus roll) after the last sub-city.
+	/// </summary>
+	public static void DelteCityHP(string num, bool IsAttackCity = false, bool IsCritical = false)
+	{
+		if (!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CityHP.GetMoney(), "0.0", true))
+		{
+			return;
+		}
+		int cityID;
+		if (GameGlobal.IsVictory(cityID = GameGlobal.curPlayer.CityID))
+		{
+			if (!CityParser.Infos.ContainsKey(cityID))
+			{
+				return;
+			}
+			CityDef cityDef = CityParser.Infos[cityID];
+			long num2 = (long)((float)cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].AddMoney_1 * GameGlobal.curPlayer.HeroPlus_MisAward);
+			GameGlobal.ChangeMoney_1(GameGlobal.Num(num2), false);
+			GameCtrl.Instance.InitCoinPar();
+			if (!GameGlobal.curPlayer.Hero_Plus_sd)
+			{
+				GameGlobal.ChangeCurSoldierNum(-(int)cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].DeadNum);
+			}
+			float delte_percent = GameGlobal.curPlayer.delte_percent;
+			if (GameGlobal.curPlayer.SubCityID >= cityDef.CityInfoList.Count - 1)
+			{
+				GameGlobal.curPlayer.CityID++;
+				GameGlobal.curPlayer.SubCityID = 0;
+				GameGlobal.GetCityAward(cityDef);
+				if (GameGlobal.RunRandom(delte_percent) && !GameGlobal.curPlayer.Hero_Plus_we)
+				{
+					ResourceCtrl.Instance.WeaponEnduring(-1f);
+				}
+				if (GameGlobal.RunRandom(delte_percent) && !GameGlobal.curPlayer.Hero_Plus_food)
+				{
+					ResourceCtrl.Instance.FoodEnduring(-1f);
+				}
+				if (GameGlobal.RunRandom(delte_percent))
+				{
+					ResourceCtrl.Instance.ArmorEnduring(-1f);
+				}
+			}
+			else
+			{
+				if (GameGlobal.curPlayer.CityID > 100)
+				{
+					if (GameGlobal.RunRandom(delte_percent) && !GameGlobal.curPlayer.Hero_Plus_we)
+					{
+						ResourceCtrl.Instance.WeaponEnduring(-1f);
+					}
+					if (GameGlobal.RunRandom(delte_percent) && !GameGlobal.curPlayer.Hero_Plus_food)
+					{
+						ResourceCtrl.Instance.FoodEnduring(-1f);
+					}
+					if (GameGlobal.RunRandom(delte_percent))
+					{
+						ResourceCtrl.Instance.ArmorEnduring(-1f);
+					}
+				}
+				GameGlobal.curPlayer.SubCityID++;
+			}
+			HeroCtrl.Instance.IsVictory = true;
+			GameGlobal.ResetCityHp();
+			GameGlobal.curPlayer.Role_State = RoleState.Victory;
+		}
+		else
+		{
+			GameGlobal.InitTextDamage(num.Replace("-", string.Empty), IsAttackCity, IsCritical);
+			// Subtracts the hit only when the HP covers it; otherwise the HP is set to zero rather
+			// than going negative.
+			if (GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), num.Replace("-", string.Empty), true))
+			{
+				GameGlobal.curPlayer.CurCityHP = GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurCityHP, num);
+			}
+			else
+			{
+				GameGlobal.curPlayer.CurCityHP = GameGlobal.Money_Tool("0");
+			}
+			GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true)) ? GameGlobal.Money_Tool("0") : GameGlobal.curPlayer.CurCityHP);
+			GameGlobal.ShowCityHP();
+		}
+	}
+
+	public static bool IsVictory(int CityID)
+	{
+		if (!CityParser.Infos.ContainsKey(CityID))
+		{
+			return false;
+		}
+		CityDef cityDef = CityParser.Infos[CityID];
+		if (!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CityHP.GetMoney(), "0.0", true))
+		{
+			string text = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+			GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(text);
+		}
+		return !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true);
+	}
+
+	/// <summary>
+	/// There is a 40% chance of currency 2, and within that a 50% chance of the same amount in
+	/// currency 3 (20% overall).
+	/// </summary>
+	public static void GetCityAward(CityDef City_Def)
+	{
+		int num = UnityEngine.Random.Range(0, 100);
+		if (num < 40)
+		{
+			GameGlobal.ChangeMoney_2(GameGlobal.Num((long)((float)City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
+			GameCtrl.Instance.InitDiamondPar();
+			num = UnityEngine.Random.Range(0, 100);
+			if (num < 50)
+			{
+				GameGlobal.ChangeMoney_3(GameGlobal.Num((long)((float)City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
+			}
+		}
+	}
+
+	public static void InitTextDamage(string damageGet, bool IsAttackCity = false, bool IsCritical = false)
+	{
+		GameObject gameObject = null;
+		Color c = Color.yellow;
+		Vector3 position = Vector3.zero;
+		if (IsAttackCity)
+		{
+			gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_PetAttack) as GameObject);
+			position = GameGlobal.FollowPos + new Vector3(0f, 80f, 0f);
+		}
+		else
+		{
+			// Critical hits use the HUDText_HeroAttack prefab and non-critical hits use
+			// HUDText_HeroAttackCritical; which style each case shows comes from these prefab
+			// choices, not their names.
+			if (IsCritical)
+			{
+				gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttack) as GameObject);
+			}
+			else
+			{
+				gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttackCritical) as GameObject);
+			}
+			position = GameGlobal.FollowPos;
+			// Overwrites the FollowPos assignment just above with a random offset within the
+			// floating-text bounds.
+			position = new Vector3(UnityEngine.Random.Range(GameGlobal.FloatingTxtPos_X_Min, GameGlobal.FloatingTxtPos_X_Max), UnityEngine.Random.Range(GameGlobal.FloatingTxtPos_Y_Min, GameGlobal.FloatingTxtPos_Y_Max), 0f);
+		}
+		Common.Helper.Bind(HeroCtrl.Instance.FloatingTxtPanel.transform, gameObject, false);
+		gameObject.transform.localScale = Vector3.one;
+		HUDText component = gameObject.GetComponent<HUDText>();
+		UIFollowTarget uIFollowTarget = gameObject.AddComponent<UIFollowTarget>();
+		uIFollowTarget.target = HeroCtrl.Instance.FloatingTxtWall.transform;
+		component.Add(position, damageGet, c, 0f);
+		gameObject = null;
+		component = null;
+	}
+
+	/// <summary>
+	/// Loads the saved player, rebuilds derived state with SetData, then grants the offline
+	/// rewards. curPlayer is replaced, so anything holding the old instance sees stale data.
+	/// </summary>
+	public static void GetPlayPrefs()
+	{
+		if (!PlayerPrefs.HasKey("PlayerData"))
+		{
+			return;
+		}
+		string @string = PlayerPrefs.GetString("PlayerData");
+		GameGlobal.curPlayer = JsonConvert.DeserializeObject<PlayerData>(@string);
+		GameGlobal.curPlayer.SetData();
+		GameGlobal.CheckAward();
+	}
+
+	/// <summary>
+	/// GetData must run before serialising so that the derived state is written back into the saved
+	/// fields.
+	/// </summary>
+	public static void SetPrefs()
+	{
+		GameGlobal.SaveData();
+		string value = JsonConvert.SerializeObject(GameGlobal.curPlayer);
+		PlayerPrefs.SetString("PlayerData", value);
+	}
+
+	public static void SaveData()
+	{
+		GameGlobal.curPlayer.GetData();
+	}
+
+	/// <summary>
+	/// Rebirth reward: a base sum that depends on how far the player got, plus currency 2 from each
+	/// city below the current one.
+	/// </summary>
+	public static string ReBornAward()
+	{
+		int cityID = GameGlobal.curPlayer.CityID;
+		string text = string.Empty;
+		if (cityID < 100)
+		{
+			text = "0";
+		}
+		else if (cityID >= 100 && cityID < 300)
+		{
+			text = "200";
+		}
+		else if (cityID >= 300 && cityID < 500)
+		{
+			text = "3.0A";
+		}
+		else if (cityID >= 500 && cityID < 700)
+		{
+			text = "10.0A";
+		}
+		else if (cityID >= 700)
+		{
+			text = "50.0A";
+		}
+		for (int i = 0; i < cityID; i++)
+		{
+			if (CityParser.Infos.ContainsKey(i))
+			{
+				CityDef cityDef = CityParser.Infos[i];
+				text = GameGlobal.MoneyTool_Add(text, cityDef.AddMoney_2.ToString()).GetMoney();
+			}
+		}
+		return text;
+	}
+
+	/// <summary>
+	/// Offline progress. Task income is paid per full CD cycle elapsed. The hero's damage per
+	/// second is taken as AttackPower * 3 * AttakSpeed. Elapsed seconds are spent first on the
+	/// current city's remaining HP and then on later sub-cities and cities, each costing HP/dps +
+	/// 1.5 seconds. This stops where the time runs out and leaves that city partly damaged.
+	/// </summary>
+	public static void CheckAward()
+	{
+		TimeSpan timeSpan = DateTime.Now - GameGlobal.LastConnectTime;
+		int num = 0;
+		int num2 = 0;
+		string num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+		string text = timeSpan.TotalSeconds.ToString("f1");
+		string text2 = text;
+		float num4 = Convert.ToSingle(text);
+		for (int i = 0; i < GameGlobal.curPlayer.Tasks.Count; i++)
+		{
+			Config.Task task = GameGlobal.curPlayer.Tasks[i];
+			if (task.ID <= GameGlobal.curPlayer.CurAutoTask)
+			{
+				// A task with CD 0 gives an infinite or undefined count here.
+				int count = Mathf.FloorToInt(num4 / task.CD);
+				task.AddMoney(count);
+			}
+		}
+		string num6 = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), num3);
+		if (!GameGlobal.NumCompareTo(text2, num6, true))
+		{
+			num = GameGlobal.curPlayer.CityID;
+			num2 = GameGlobal.curPlayer.SubCityID;
+			GameGlobal.CheckCItyID(num, num2);
+			num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+			string num7 = GameGlobal.Num_Multiply(num3, num4);
+			GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), num7, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurCityHP, "-" + num7));
+		}
+		else
+		{
+			text2 = GameGlobal.MoneyTool_Add(text2, "-" + num6).GetMoney();
+			text = text2;
+			num4 = Convert.ToSingle(text);
+			if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
+			{
+				UnityEngine.Debug.LogError("!CityParser.Infos.ContainsKey (GameGlobal.CityID)");
+			}
+			else
+			{
+				CityDef cityDef = CityParser.Infos[GameGlobal.curPlayer.CityID];
+				// Assumes every city has exactly 3 sub-cities.
+				for (int j = GameGlobal.curPlayer.SubCityID + 1; j < 3; j++)
+				{
+					string text3 = cityDef.CityInfoList[j].HP.ToString("f1") + cityDef.CityInfoList[j].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+					string text4 = GameGlobal.Num_Division(text3, num3);
+					string money = GameGlobal.MoneyTool_Add(text4, "1.5").GetMoney();
+					if (!GameGlobal.NumCompareTo(text2, money, true))
+					{
+						num = GameGlobal.curPlayer.CityID;
+						num2 = j;
+						GameGlobal.CheckCItyID(num, num2);
+						num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+						string money2 = GameGlobal.Num_Multiply(num3, num4);
+						GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), money2, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(text3, "-" + money2));
+						GameGlobal.CheckCItyID(num, num2);
+						return;
+					}
+					text2 = GameGlobal.MoneyTool_Add(text2, "-" + money).GetMoney();
+					text = text2;
+					num4 = Convert.ToSingle(text);
+				}
+				for (int k = GameGlobal.curPlayer.CityID + 1; k < CityParser.Infos.Count; k++)
+				{
+					cityDef = CityParser.Infos[k];
+					for (int l = 0; l < 3; l++)
+					{
+						string text5 = cityDef.CityInfoList[l].HP.ToString("f1") + cityDef.CityInfoList[l].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+						string text6 = GameGlobal.Num_Division(text5, num3);
+						string money3 = GameGlobal.MoneyTool_Add(text6, "1.5").GetMoney();
+						if (!GameGlobal.NumCompareTo(text2, money3, true))
+						{
+							num = k;
+							num2 = l;
+							num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+							string money4 = GameGlobal.Num_Multiply(num3, num4);
+							GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), money4, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(text5, "-" + money4));
+							GameGlobal.CheckCItyID(num, num2);
+							return;
+						}
+						text2 = GameGlobal.MoneyTool_Add(text2, "-" + money3).GetMoney();
+						text = text2;
+						num4 = Convert.ToSingle(text);
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Jumps progress to (CityID, SubCityID), paying half of currency 1 for every fully cleared
+	/// sub-city on the way, and the city bonus roll for each fully cleared city. The soldier,
+	/// weapon, food and armour losses are summed and applied once.
+	/// </summary>
+	public static void CheckCItyID(int CityID, int SubCityID)
+	{
+		if (GameGlobal.curPlayer.CityID >= CityParser.Infos.Count || GameGlobal.curPlayer.SubCityID >= 3)
+		{
+			return;
+		}
+		GameGlobal.curPlayer.SubCityID = SubCityID;
+		if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
+		{
+			UnityEngine.Debug.LogError("!CityParser.Infos.ContainsKey (GameGlobal.CityID)");
+		}
+		else
+		{
+			string num = string.Empty;
+			int num2 = 0;
+			int num3 = 0;
+			for (int i = GameGlobal.curPlayer.CityID; i <= CityID; i++)
+			{
+				CityDef cityDef = CityParser.Infos[i];
+				if (i == CityID)
+				{
+					// This loop's condition is false from the start, so nothing is paid for
+					// sub-cities of the target city.
+					for (int j = SubCityID; j < SubCityID; j++)
+					{
+						num2 += (int)cityDef.CityInfoList[j].DeadNum;
+						num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[j].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
+						GameGlobal.ChangeMoney_1(num, false);
+						num3++;
+					}
+					break;
+				}
+				for (int k = 0; k < 3; k++)
+				{
+					num2 += (int)cityDef.CityInfoList[k].DeadNum;
+					num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[k].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
+					GameGlobal.ChangeMoney_1(num, false);
+					num3++;
+				}
+				GameGlobal.GetCityAward(cityDef);
+			}
+			GameGlobal.curPlayer.CityID = CityID;
+			if (!GameGlobal.curPlayer.Hero_Plus_sd)
+			{
+				GameGlobal.ChangeCurSoldierNum(-num2);
+			}
+			if (!GameGlobal.curPlayer.Hero_Plus_we)
+			{
+				ResourceCtrl.Instance.WeaponEnduring(-num3);
+			}
+			if (!GameGlobal.curPlayer.Hero_Plus_food)
+			{
+				ResourceCtrl.Instance.FoodEnduring(-num3);
+			}
+			ResourceCtrl.Instance.ArmorEnduring(-num3);
+		}
+	}
+
+	public static void OnDestroyProcess()
+	{
+	}
+
+	public static void UploadJson()
+	{
+	}
+
+	public static void UpdateAttack(int num)
+	{
+	}
+
+	public static void UpdateSurRate(float percent)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using Common;
+using UnityEngine;
+
+/// <summary>
+/// Has no members; adding it to an object has no effect.
+/// </summary>
+public class TaskParser : MonoBehaviour
+{
+}
