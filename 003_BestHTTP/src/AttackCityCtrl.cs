@@ -1,4 +1,5 @@
 using UnityEngine;
+using static Config;
 
 /// <summary>
 /// Drives one city's siege sprite: fades it out while moving on the road, and during an attack
@@ -159,7 +160,7 @@ public class AttackCityCtrl : MonoBehaviour
         // false.
         for (int i = 0; i < GameGlobal.curPlayer.AttackCitys.Count; i++)
         {
-            if (GameGlobal.curPlayer.AttackCitys[i].ID == Attack_City.id)
+            if (GameGlobal.curPlayer.AttackCitys[i].ID == Attack_City.ID)
             {
                 UnLock = true;      //开启解锁权限
 

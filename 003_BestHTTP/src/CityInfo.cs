@@ -1,5 +1,5 @@
 using Common;
-using Config;
+using static Config;
 
 /// <summary>
 /// Stats for one sub-city, indexed by SubCityID.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Text;
-using SampleClassLibrary;
 public static class Config
 {
     /// <summary>

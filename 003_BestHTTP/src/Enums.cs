@@ -22,19 +22,6 @@ public enum FormationType
 }
 
 /// <summary>
-/// Null means no guide step is active. SubUI_Technology checks this before opening Supply_CostRMB.
-/// </summary>
-public enum GuideType
-{
-    Null = 0,
-    Resource = 1,
-    Task_1 = 2,
-    Task_2 = 3,
-    Quarmaster = 4,
-    Soldier = 5,
-}
-
-/// <summary>
 /// TexMove is -1 while Null is 0, so a default value never reads as TexMove.
 /// </summary>
 public enum MoveState
@@ -62,4 +49,16 @@ public enum RoleState
     Move = 1,
     Attack = 2,
     Victory = 3,
+}
+
+/// <summary>
+/// The five sound types, as Config.AudioContext builds them by number.
+/// </summary>
+public enum AudioType
+{
+    Menu = 0,
+    Button = 1,
+    GradeUp = 2,
+    Walk = 3,
+    Beat = 4,
 }

@@ -1,6 +1,6 @@
 using Common;
 using Common.Base.Global;
-using Config;
+using static Config;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
+using static Config;
 
 public class HeroCtrl : MonoBehaviour
 {

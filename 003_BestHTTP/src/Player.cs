@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using System.IO;
-using Config;
+using static Config;
 using Newtonsoft.Json;
 using Common;
 using System.Text;

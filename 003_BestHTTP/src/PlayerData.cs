@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using Config;
+using static Config;
 using Common;
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Config;
+using static Config;
 
 /// <summary>
 /// Fades the soldier sprite while the player moves over the main map and restores it otherwise.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Config;
+using static Config;
 
 /// <summary>
 /// One upgrade option row for city attacks, showing its level, cost and effect and enabling the buy

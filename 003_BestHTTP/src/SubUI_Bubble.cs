@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Config;
+using static Config;
 	
 /// <summary>
 /// A floating hint bubble that fades in while rising, stays at the top for its lifetime, then

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Config;
+using static Config;
 
 /// <summary>
 /// Button that grants premium currency on each NGUI click through CostRMB.

@@ -8,7 +8,7 @@
  * 
  */
 using UnityEngine;
-using Config;
+using static Config;
 
 public class SubUI_Soldier : MonoBehaviour {
 

@@ -9,7 +9,7 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
+using static Config;
 
 public class SubUI_Task : MonoBehaviour {
 

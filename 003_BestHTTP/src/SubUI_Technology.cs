@@ -1,6 +1,5 @@
 using UnityEngine;
-using Common.Motion;
-using Config;
+using static Config;
 
 /// <summary>
 /// Panel for one technology entry. An ID of -1 means no technology is bound, so a click opens the

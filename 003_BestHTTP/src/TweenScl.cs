@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
+using static Config;
 
 /// <summary>
 /// Plays the clips in Tweens one after another. StartTween advances index before reading it, so
