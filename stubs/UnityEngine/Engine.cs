@@ -27,7 +27,7 @@ namespace UnityEngine
         public static Action<string> SceneBuilder;
 
         /// <summary>Set by Application.Quit; the host ends the run after the frame.</summary>
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
 
         public static string CurrentScene { get; private set; }
 
@@ -49,6 +49,11 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine and pending request (a fresh player).</summary>
         public static void Reset()
         {
+            foreach (GameObject go in AllObjects().ToArray())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             roots.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();

@@ -158,7 +158,7 @@ namespace UnityEngine
         private static System.Random random = new System.Random();
 
         /// <summary>Seeds the generator (the host's --seed), so a run can be repeated.</summary>
-        internal static void InitState(int seed) { random = new System.Random(seed); }
+        public static void InitState(int seed) { random = new System.Random(seed); }
 
         /// <summary>min inclusive, max exclusive (max when min == max).</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }

@@ -1,0 +1,113 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace UnityHost
+{
+    /// <summary>
+    /// dotnet run --project examples/UnityHost -- [--data DIR] [--scene NAME] [--seed N]
+    /// then one command a line: wait SECONDS, key CODE, click NAME, gui TEXT, type N TEXT,
+    /// show NAME, pause, resume, quit.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            string data = Path.Combine(Environment.CurrentDirectory, "player-data"), scene = "Loading";
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--data") data = Path.GetFullPath(args[i + 1]);
+                else if (args[i] == "--scene") scene = args[i + 1];
+                else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[i + 1]));
+            }
+            Directory.CreateDirectory(data);
+            Host.Fresh(data);
+            Engine.LoadScene(scene);
+            string line;
+            while (!Host.Quitted && (line = Console.ReadLine()) != null)
+            {
+                Console.WriteLine("> " + line);
+                if (!Run(line.Trim())) Console.WriteLine("? " + line);
+            }
+            if (!Host.Quitted) Host.Quit();
+        }
+
+        /// <summary>Carries out one command; false when it is not understood.</summary>
+        public static bool Run(string line)
+        {
+            string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
+            string rest = words.Length > 1 ? words[1] : string.Empty;
+            switch (words[0])
+            {
+                case "wait":
+                    Host.Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+                    return true;
+                case "key":
+                    Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                    Host.Wait(Host.FrameTime);
+                    return true;
+                case "click":
+                    if (!UICamera.Click(GameObject.Find(rest))) Console.WriteLine("(no click reaches " + rest + ")");
+                    Host.Wait(Host.FrameTime);
+                    return true;
+                case "gui":
+                    Engine.PressButton(rest);
+                    Host.Wait(Host.FrameTime);
+                    return true;
+                case "type":
+                    string[] field = rest.Split(new[] { ' ' }, 2);
+                    Engine.TypeText(int.Parse(field[0]), field.Length > 1 ? field[1] : string.Empty);
+                    Host.Wait(Host.FrameTime);
+                    return true;
+                case "show":
+                    Show(rest);
+                    return true;
+                case "pause":
+                    Engine.SendToAll("OnApplicationFocus", false);
+                    Engine.SendToAll("OnApplicationPause", true);
+                    return true;
+                case "resume":
+                    Engine.SendToAll("OnApplicationPause", false);
+                    Engine.SendToAll("OnApplicationFocus", true);
+                    return true;
+                case "quit":
+                    Host.Quit();
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>Prints the active objects under name (all roots for "*") with what a player sees.</summary>
+        public static void Show(string name)
+        {
+            if (name == "gui")
+            {
+                Console.WriteLine(string.Join(" ", GUI.LastFrame));
+                return;
+            }
+            GameObject[] tops = name == "*" || name.Length == 0
+                ? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject).ToArray()
+                : new[] { GameObject.Find(name) };
+            foreach (GameObject top in tops)
+            {
+                if (top == null) { Console.WriteLine("(no active object " + name + ")"); continue; }
+                Print(top.transform, 0);
+            }
+        }
+
+        private static void Print(Transform t, int depth)
+        {
+            if (!t.gameObject.activeSelf) return;
+            string text = new string(' ', depth * 2) + t.name;
+            if (t.GetComponent<UILabel>() is UILabel label) text += " \"" + label.text + "\"";
+            if (t.GetComponent<UIBasicSprite>() is UIBasicSprite sprite) text += " fill=" + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+            if (t.GetComponent<UIRect>() is UIRect rect && rect.alpha != 1f) text += " alpha=" + rect.alpha.ToString("0.00", CultureInfo.InvariantCulture);
+            if (t.GetComponent<UIToggle>() is UIToggle toggle && toggle.value) text += " (on)";
+            Console.WriteLine(text);
+            foreach (Transform child in t) Print(child, depth + 1);
+        }
+    }
+}
