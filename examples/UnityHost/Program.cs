@@ -106,6 +106,7 @@ namespace UnityHost
             if (t.GetComponent<UIBasicSprite>() is UIBasicSprite sprite) text += " fill=" + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
             if (t.GetComponent<UIRect>() is UIRect rect && rect.alpha != 1f) text += " alpha=" + rect.alpha.ToString("0.00", CultureInfo.InvariantCulture);
             if (t.GetComponent<UIToggle>() is UIToggle toggle && toggle.value) text += " (on)";
+            if (t.GetComponent<SpriteRenderer>() != null) text += " at " + t.localPosition;
             Console.WriteLine(text);
             foreach (Transform child in t) Print(child, depth + 1);
         }

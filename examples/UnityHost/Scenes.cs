@@ -1,10 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
 namespace UnityHost
 {
-    /// <summary>The scenes, built in code with just what the scripts look up or read.</summary>
+    /// <summary>
+    /// The scenes, built in code with just the objects, components, names, field values and button
+    /// wiring that the scripts look up or read. Views the scripts load are prefab files.
+    /// </summary>
     public static class Scenes
     {
         public static void Build(string name)
         {
+            switch (name)
+            {
+                case "Loading": Loading(); break;
+                case "Game": Game(); break;
+                default: Debug.LogError("No scene " + name); break;
+            }
+        }
+
+        private static void Loading()
+        {
+            Obj("Player").AddComponent<Player>();
+            var loading = Obj("Loading").AddComponent<global::Loading>();
+            loading.Progress = Texture(loading.gameObject, "Progress");
+            loading.FaintTime = 1f;
+        }
+
+        private static void Game()
+        {
+            var camera = Obj("Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            for (int i = 0; i < 6; i++) camera.AddComponent<AudioSource>();
+            Obj("GameDestroy").AddComponent<GameDataSave>();
+            Obj("CartoonCtrl").AddComponent<CartoonCtrl>().CartoonUIName = "CartoonUI";
+            Obj("TestIAPPlugin").AddComponent<TestIAPPlugin>();
+            Obj("IAP_Game").AddComponent<IAP.IAP_Game>();
+
+            var root = Obj("UI Root");
+            var game = root.AddComponent<GameCtrl>();
+            var res = root.AddComponent<ResourceCtrl>();
+            var hero = root.AddComponent<HeroCtrl>();
+            var guide = root.AddComponent<GuideCtrl>();
+            var enemy = root.AddComponent<EnemyPosCtrl>();
+            var bubble = root.AddComponent<Bubble_Ctrl>();
+            root.AddComponent<HUDRoot>();
+
+            // The head-up display: currencies, city, bonuses.
+            var hud = Obj("HUD", root);
+            res.Money_1 = Label(hud, "Money_1");
+            res.Money_2 = Label(hud, "Money_2");
+            res.Money_3 = Label(hud, "Money_3");
+            game.CityHP = Sprite(hud, "CityHP");
+            game.CityName = Label(hud, "CityName");
+            game.CityCount = Label(hud, "CityCount");
+            game.ReBornCount = Label(hud, "ReBornCount");
+            game.Skill_Plus = Label(hud, "Skill_Plus");
+            game.Skill_Plus_Icn = Texture(hud, "Skill_Plus_Icn");
+            game.Skill_Plus_Icn.gameObject.SetActive(false);
+            game.AttackCity_ArmyDamagePlus = Label(hud, "ArmyDamagePlus");
+            game.HeroHeadIcn = Sprite(hud, "HeroHeadIcn");
+            game.Label_1 = Label(hud, "Label_1");
+            game.Particle = Obj("Particle", hud);
+
+            // The supply bars.
+            var bars = Obj("Supplies", root);
+            res.Progress_Weapon = Bar(bars, "Progress_Weapon");
+            res.Progress_Armor = Bar(bars, "Progress_Armor");
+            res.Progress_Food = Bar(bars, "Progress_Food");
+            res.Progress_Soldier = Bar(bars, "Progress_Soldier");
+            res.FillAmount_Weapon = Label(bars, "FillAmount_Weapon");
+            res.FillAmount_Armor = Label(bars, "FillAmount_Armor");
+            res.FillAmount_Food = Label(bars, "FillAmount_Food");
+            res.FillAmount_Soldier = Label(bars, "FillAmount_Soldier");
+            res.CurSoliderNum = Label(bars, "CurSoliderNum");
+            res.WarningPars = new[] { "Warning_Weapon", "Warning_Armor", "Warning_Food", "Warning_Soldier" }
+                .Select(n => Obj(n, bars, false)).ToList();
+
+            // The automatic task panel.
+            var auto = Obj("AutoTask", root);
+            game.AutoTaskName = Label(auto, "AutoTaskName");
+            game.AutoTaskImg = Texture(auto, "AutoTaskImg");
+            game.CostMoney_1 = Label(auto, "CostMoney_1");
+            game.CostMoney_2 = Label(auto, "CostMoney_2");
+            game.TriggerAutoBtn_D = Button(auto, "OptnBtn_D_Active");
+            game.TriggerAutoBtn_G = Button(auto, "OptnBtn_G_Active");
+            game.QuicklyTask = Texture(auto, "QuicklyTask").gameObject;
+            game.TriggerTechBtn = Button(root, "TechBtn");
+
+            // The menu tabs and their panels.
+            var menus = Obj("Menus", root);
+            string[] tabs = { "Task", "Quartermaster", "Soldier", "AttackCity", "Skill", "Technology" };
+            var panels = tabs.Select(t => Panel(root, t == "Task" ? "Supply_Task" : t == "Quartermaster" ? "Supply_Quartermaster" : t == "Soldier" ? "Supply_Solider" : "Supply_" + t)).ToList();
+            foreach (UIPanel panel in panels.Skip(1)) panel.alpha = 0f;
+            game.Supply_Task = panels[0].gameObject;
+            game.Supply_Quartermaster = panels[1].gameObject;
+            game.Supply_Solider = panels[2].gameObject;
+            game.Detail_Task = Grid(panels[0], "Detail_Task");
+            game.Detail_Quartermaster = Grid(panels[1], "Detail_Quartermaster");
+            game.Detail_Solider = Grid(panels[2], "Detail_Solider");
+            game.Detail_AttackCity = Grid(panels[3], "Detail_AttackCity");
+            game.Detail_Skill = Grid(panels[4], "Detail_Skill");
+            game.Detail_Technology = Grid(panels[5], "Detail_Technology");
+            var toggles = new List<UIToggle>();
+            foreach (string tab in tabs)
+            {
+                GameObject menu = Button(menus, tab);
+                var toggle = menu.AddComponent<UIToggle>();
+                toggle.group = 1;
+                toggle.value = tab == "Task";
+                toggles.Add(toggle);
+                menu.AddComponent<CheckGuide>();
+                var alpha = menu.AddComponent<PanelAlpha>();
+                alpha.Toggles = toggles;
+                alpha.Panels = panels;
+                game.Menus.Add(menu);
+            }
+            game.TaskNum = 5;
+            game.QuartermasterNum = 8;
+            game.SoldierNum = 6;
+            game.ParticleMaskNum = 3;
+            game.AudioClipIndexes = new List<int> { 1, 1, 1, 1, 1 };
+
+            // The battlefield: scenery, the hero's move and attack animations, the city.
+            var field = Obj("Battlefield", root);
+            hero.Scene_Texture = Obj("Scene_Texture", field);
+            hero.Scene_Texture.transform.localPosition = new Vector3(0, -202, 0);
+            game.Scene_Texs = new List<UITexture> { Texture(hero.Scene_Texture, "Tex_1"), Texture(hero.Scene_Texture, "Tex_2") };
+            for (int i = 0; i < 2; i++)
+            {
+                hero.RoleAnim_Moves.Add(Animated(field, "Hero_" + i.ToString("00") + "_move", 0.5f, (0.25f, "MoveEvent")));
+                hero.RoleAnim_Attacks.Add(Animated(field, "Hero_" + i.ToString("00") + "_attack", 1f, (0.5f, "AttackEvent"), (0.5f, "AudioEvent_HrAtk")));
+            }
+            hero.CityInfo = Obj("CityInfo", field);
+            hero.ParticleMask = game.ParticleMask = Obj("ParticleMask", field);
+            hero.ParticleMask.AddComponent<UIGrid>().cellWidth = 110f;
+            hero.MaskTexMove = Obj("MaskTexMove", field, false);
+            hero.AttackEffect = Obj("AttackEffect", field, false);
+            hero.AttackCityObj = Obj("AttackCityObj", field);
+            hero.ChangeRole = Texture(field, "ChangeRole");
+            hero.FloatingTxtWall = Obj("FloatingTxtWall", field, false);
+            hero.Obstacle = Panel(field, "Obstacle");
+            hero.FloatingTxtPanel = Panel(field, "FloatingTxtPanel");
+            enemy.Msd_Obj = Obj("Msd_Obj", field);
+            bubble.Bubble_Obj = Obj("Bubble_Obj", field);
+            foreach (FormationType type in new[] { FormationType.Move, FormationType.Attack })
+            {
+                var formation = Obj("Formation_" + type, field).AddComponent<FormationEdit>();
+                formation.FormationType = type;
+                formation.Formation_hero = Obj("Formation_hero", formation.gameObject);
+                formation.Formation_soldier = Obj("Formation_soldier", formation.gameObject);
+            }
+
+            // The tutorial guide's tip and highlight.
+            guide.GuideUI = Obj("GuideUI", root, false);
+            guide.Tips = Label(guide.GuideUI, "Tips");
+            guide.GuidePar = Obj("GuidePar", root).AddComponent<ParticleSystem>();
+        }
+
+        // ---- building blocks ----
+
+        public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            go.SetActive(active);
+            return go;
+        }
+
+        private static UILabel Label(GameObject parent, string name) { return Obj(name, parent).AddComponent<UILabel>(); }
+        private static UISprite Sprite(GameObject parent, string name) { return Obj(name, parent).AddComponent<UISprite>(); }
+        private static UITexture Texture(GameObject parent, string name) { return Obj(name, parent).AddComponent<UITexture>(); }
+
+        private static UIPanel Panel(GameObject parent, string name)
+        {
+            var panel = Obj(name, parent).AddComponent<UIPanel>();
+            panel.gameObject.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+            return panel;
+        }
+
+        private static GameObject Grid(UIPanel panel, string name)
+        {
+            var grid = Obj(name, panel.gameObject);
+            grid.AddComponent<UIGrid>().cellHeight = 110f;
+            return grid;
+        }
+
+        private static GameObject Button(GameObject parent, string name)
+        {
+            var button = Obj(name, parent);
+            button.AddComponent<BoxCollider>();
+            return button;
+        }
+
+        private static UISprite Bar(GameObject parent, string name)
+        {
+            var bar = Sprite(parent, name);
+            bar.gameObject.AddComponent<TweenScl>();
+            return bar;
+        }
+
+        /// <summary>An animation object: its looping clip sends the events to AnimaEvent.</summary>
+        private static GameObject Animated(GameObject parent, string name, float length, params (float time, string function)[] events)
+        {
+            var go = Obj(name, parent, false);
+            go.AddComponent<SpriteRenderer>();
+            go.AddComponent<AnimaEvent>();
+            var animator = go.AddComponent<Animator>();
+            animator.clipLength = length;
+            animator.clipEvents = events.Select(e => new AnimationEvent { time = e.time, functionName = e.function }).ToList();
+            return go;
         }
     }
 }

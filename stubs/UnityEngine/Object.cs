@@ -136,21 +136,19 @@ namespace UnityEngine
                 .SelectMany(g => g.components.Where(type.IsInstanceOfType)).ToArray();
         }
 
-        /// <summary>By name among the active objects, or by a path "A/B" from a root object.</summary>
+        /// <summary>By name among the active objects; "A/B" is an object B below a parent A, and
+        /// "/A/B" starts at a root object A.</summary>
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in Engine.roots.ToArray())
-                {
-                    if (root.name != parts[0] || !root.activeInHierarchy) continue;
-                    Transform t = root.transform.Find(parts[1]);
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
-            return Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            string[] parts = name.TrimStart('/').Split('/');
+            return Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && PathEndsWith(g.transform, parts, name.StartsWith("/")));
+        }
+
+        private static bool PathEndsWith(Transform t, string[] parts, bool fromRoot)
+        {
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+                if (t == null || t.name != parts[i]) return false;
+            return !fromRoot || t == null;
         }
 
         public void SendMessage(string methodName, object value = null)
