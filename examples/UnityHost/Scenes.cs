@@ -199,7 +199,15 @@ namespace UnityHost
         private static UISprite Bar(GameObject parent, string name)
         {
             var bar = Sprite(parent, name);
-            bar.gameObject.AddComponent<TweenScl>();
+            var tween = bar.gameObject.AddComponent<TweenScl>();
+            tween.IsAwake = false;
+            Vector3 big = new Vector3(1.2f, 1.2f, 1f);
+            tween.Tweens = new List<Config.Tween>
+            {
+                new Config.Tween { StartScale = Vector3.one, TargetScale = Vector3.one },
+                new Config.Tween { StartScale = Vector3.one, TargetScale = big, DeltaTime = 0.1f },
+                new Config.Tween { StartScale = big, TargetScale = Vector3.one, DeltaTime = 0.1f },
+            };
             return bar;
         }
 

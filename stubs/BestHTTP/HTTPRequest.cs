@@ -37,20 +37,14 @@ namespace BestHTTP
         {
             var message = new HttpRequestMessage(new HttpMethod(method.ToString().ToUpperInvariant()), uri);
             if (RawData != null) message.Content = new ByteArrayContent(RawData);
-            Task<HTTPResponse> task = Task.Run(async () =>
+            Task<HttpResponseMessage> task = client.SendAsync(message);
+            HTTPUpdateDelegator.Add(() => task.IsCompleted, () =>
             {
-                try
-                {
-                    HttpResponseMessage reply = await client.SendAsync(message);
-                    return new HTTPResponse(await reply.Content.ReadAsStringAsync());
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError("Request to " + uri + " failed: " + e.Message);
-                    return null;
-                }
+                HTTPResponse response = null;
+                if (task.IsCompletedSuccessfully) response = new HTTPResponse(task.Result.Content.ReadAsStringAsync().Result);
+                else Debug.LogError("Request to " + uri + " failed: " + task.Exception?.GetBaseException().Message);
+                callback?.Invoke(this, response);
             });
-            HTTPUpdateDelegator.Add(() => task.IsCompleted, () => callback?.Invoke(this, task.Result));
             return this;
         }
     }

@@ -1,0 +1,157 @@
+using UnityEngine;
+using Xunit;
+using Task = Config.Task;
+
+namespace Game.Tests;
+
+public class EconomyTests : GameTest
+{
+    public EconomyTests() { StartGame(); }
+
+    static string Plain(string text) { return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9a-fA-F]{6}|-)\]", ""); }
+
+    static long Coins() { return GameGlobal.curPlayer.CurMoney_1.MoneyList.Select((g, i) => g * (long)Math.Pow(1000, i)).Sum(); }
+
+    static void SetCoins(string coins, string second = null)
+    {
+        GameGlobal.curPlayer.CurMoney_1 = GameGlobal.Money_Tool(coins);
+        GameGlobal.ChangeMoney_1("0");
+        if (second == null) return;
+        GameGlobal.curPlayer.CurMoney_2 = GameGlobal.Money_Tool(second);
+        GameGlobal.ChangeMoney_2("0");
+    }
+
+    static Task TaskRow(int id) { return Find<SubUI_Task>("SubUI_Task_" + id).Task; }
+
+    [Fact]
+    public void UpgradingATaskPaysItsCostAndUpdatesTheRow()
+    {
+        Run("click SubUI_Task_1/OptnBtn_Active");
+        Assert.Equal(("Lv.1", "170.0", "50.0", "+20.0"), (Plain(Text("SubUI_Task_1/Level")), Plain(Text("SubUI_Task_1/OptnBtn_Active/Cost")), Text("SubUI_Task_1/Gold"), Text("SubUI_Task_1/Level_Plus")));
+        Assert.Equal("1.5A", Text("Money_1"));
+        Assert.Equal(1f, Find<UISprite>("SubUI_Task_2/TaskImg").alpha);
+        Run("click SubUI_Task_1/OptnBtn_Active");
+        Assert.Equal(("Lv.2", "70.0", "1.3A"), (Plain(Text("SubUI_Task_1/Level")), Text("SubUI_Task_1/Gold"), Text("Money_1")));
+        Assert.Equal(2, GameGlobal.curPlayer.Task_Levels[1]);
+
+        TaskRow(1).MaxLevel = 3;
+        Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_1/OptnBtn_Active");
+        Assert.Equal(("Max", 3), (Text("SubUI_Task_1/OptnBtn_Active/Cost"), TaskRow(1).Level));
+
+        SetCoins("0");
+        Assert.Contains("no click reaches", Run("click SubUI_Task_2/OptnBtn_Active"));
+        TaskRow(2).LevelUp();
+        Assert.Equal(0, TaskRow(2).Level);
+    }
+
+    [Fact]
+    public void TheCostReductionLowersThePriceCharged()
+    {
+        GameGlobal.curPlayer.GradeUp_Cost_Reduce = 0.2f;
+        TaskRow(1).LevelUp();
+        Assert.Equal((1600L, "170.0"), (Coins(), TaskRow(1).GradeUp_Cost));
+    }
+
+    [Fact]
+    public void AStartedTaskCountsDownAndPaysItsIncome()
+    {
+        Run("click SubUI_Task_2/TskBtn");
+        Assert.Null(GameObject.Find("SubUI_Task_2/State_L_3"));
+        Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_1/TskBtn", "wait 1");
+        Assert.Equal(1550L, Coins());
+        Assert.Equal("00:00:00", Plain(Text("SubUI_Task_1/Time")));
+        Assert.Equal(0.5f, Find<UISprite>("SubUI_Task_1/Progress").fillAmount, 1);
+        Run("click SubUI_Task_1/TskBtn", "wait 1.1");
+        Assert.Equal((1600L, "00:00:02"), (Coins(), Plain(Text("SubUI_Task_1/Time"))));
+        Run("wait 2.1");
+        Assert.Equal(1600L, Coins());
+    }
+
+    [Fact]
+    public void BuyingAutomationMakesTheTaskRunByItself()
+    {
+        Run("click SubUI_Task_1/OptnBtn_Active", "click OptnBtn_D_Active");
+        Assert.Equal((1, "450.0"), (GameGlobal.curPlayer.CurAutoTask, Text("Money_2")));
+        Assert.Equal(("征粮", "100", "5.0A"), (Text("AutoTaskName"), Text("CostMoney_1"), Text("CostMoney_2")));
+        Run("wait 2.1");
+        Assert.Equal(1600L, Coins());
+        Run("wait 2");
+        Assert.Equal(1650L, Coins());
+
+        Run("click OptnBtn_D_Active", "click OptnBtn_G_Active");
+        Assert.Equal((1, "450.0"), (GameGlobal.curPlayer.CurAutoTask, Text("Money_2")));
+    }
+
+    [Fact]
+    public void WithTooLittleOfBothCurrenciesAutomationIsNotBought()
+    {
+        Run("click SubUI_Task_1/OptnBtn_Active");
+        SetCoins("0", "0");
+        Run("wait 0.1");
+        Assert.Contains("no click reaches", Run("click OptnBtn_G_Active"));
+        GameCtrl.Instance.TriggerAuto(GameCtrl.Instance.TriggerAutoBtn_G);
+        Assert.Equal(0, GameGlobal.curPlayer.CurAutoTask);
+    }
+
+    [Fact]
+    public void QuartermastersRaiseTheHeroAndTheFoodGatedRowsStayLocked()
+    {
+        SetCoins("1.0B");
+        Run("click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
+        Assert.Equal(("Lv.2/100", "+661.2"), (Plain(Text("SubUI_Quartermaster_4/Level")), Plain(Text("SubUI_Quartermaster_4/Level_Plus"))));
+        Assert.Equal("1.6A", HeroData.Attak_Power);
+        Run("click SubUI_Quartermaster_5/TriOptionBtn", "click SubUI_Quartermaster_5/TriOptionBtn");
+        Assert.Equal(2, GameGlobal.curPlayer.CurArmorDefend);
+        Run("click SubUI_Quartermaster_6/TriOptionBtn", "click SubUI_Quartermaster_6/TriOptionBtn");
+        Assert.Equal((1.1f, 2), (HeroData.Instance.AttackPercent_1, GameGlobal.curPlayer.CurFoodLevels[0]));
+        Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_7/TriOptionBtn"));
+        Assert.Equal(0.4f, Find<UISprite>("SubUI_Quartermaster_7/Icon").alpha);
+
+        SetCoins("0");
+        Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_4/TriOptionBtn"));
+        Assert.Equal(2, Find<SubUI_Quartermaster>("SubUI_Quartermaster_4").Quartermaster.Level);
+    }
+
+    [Fact]
+    public void SuppliesRefillTheirBarsAndAFullBarRefuses()
+    {
+        SetCoins("1.0B");
+        Run("click SubUI_Quartermaster_4/TriOptionBtn", "key S");
+        Assert.Equal(("90%", 0.9f), (Text("FillAmount_Weapon"), Find<UISprite>("Progress_Weapon").fillAmount));
+        Assert.Equal("901/[00ff00]1000[-]", Text("CurSoliderNum"));
+        long before = Coins();
+        Assert.Equal("869.0", Text("SubUI_Quartermaster_1/TriOptionBtn/Cost"));
+        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click SubUI_Soldier_00/TriOptionBtn");
+        Assert.Equal(("100%", "100%", "90%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
+        Assert.Equal("951/[00ff00]1000[-]", Text("CurSoliderNum"));
+        Assert.True(before - Coins() > 869);
+        Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_1/TriOptionBtn"));
+
+        for (int i = 0; i < 6; i++) Run("key S");
+        Assert.Equal((0.8f, 0.4f), (GameGlobal.curPlayer.attack_plus_1, GameGlobal.curPlayer.attack_plus_2));
+        Assert.Equal(2, GameGlobal.curPlayer.casualty_plus);
+        Assert.True(GameObject.Find("Warning_Weapon") != null);
+    }
+
+    [Fact]
+    public void SoldierUpgradesRaiseAttackFiguresAndTheLegions()
+    {
+        SetCoins("1.0B");
+        int figures = GameObject.Find("Formation_Move/Formation_soldier").transform.childCount;
+        Run("click SubUI_Soldier_01/TriOptionBtn", "wait 3");
+        Assert.Equal(("12.5", 2), (GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierLevel));
+        Assert.Equal(figures, GameObject.Find("Formation_Move/Formation_soldier").transform.childCount);
+        Run("click SubUI_Soldier_01/TriOptionBtn");
+        Assert.Equal(figures + 1, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
+
+        Run("click SubUI_Soldier_02/TriOptionBtn");
+        Assert.Equal((1100, 1), (GameGlobal.curPlayer.MaxSoldierNum, GameGlobal.curPlayer.CurlLegion_Levels[0]));
+        Assert.Equal(4, GameObject.Find("Detail_Solider").transform.childCount);
+        Assert.Contains("no click reaches", Run("click SubUI_Soldier_11/TriOptionBtn"));
+        Find<SubUI_Soldier>("SubUI_Soldier_02").Soldier.Level = 29;
+        Run("click SubUI_Soldier_02/TriOptionBtn");
+        Assert.Equal(30, GameGlobal.curPlayer.CurlLegion_Levels[0]);
+        Assert.Equal(6, GameObject.Find("Detail_Solider").transform.childCount);
+        Assert.NotNull(GameObject.Find("SubUI_Soldier_03"));
+    }
+}
