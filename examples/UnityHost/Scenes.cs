@@ -114,6 +114,8 @@ namespace UnityHost
                 toggle.value = tab == "Task";
                 toggles.Add(toggle);
                 menu.AddComponent<CheckGuide>();
+                var sound = menu.AddComponent<PlayAudio>();
+                sound.ClickTrigger = true;
                 var alpha = menu.AddComponent<PanelAlpha>();
                 alpha.Toggles = toggles;
                 alpha.Panels = panels;
@@ -155,6 +157,28 @@ namespace UnityHost
                 formation.Formation_soldier = Obj("Formation_soldier", formation.gameObject);
             }
 
+            // The siege abilities: a row in the AttackCity panel and a siege unit beside the hero.
+            string[] sieges = { "投石车", "火攻", "劫掠", "战鼓", "募兵", "抢粮" };
+            double[] plus = { 0.5, 0.01, -1, 0.1, -1, -1 };
+            for (int id = 1; id <= 6; id++)
+            {
+                GameObject unit = Animated(hero.AttackCityObj, "AttackCity_" + id, 1f, (0.5f, "AttackCityEvent_" + id), (1f, "StopAttackCity"));
+                unit.SetActive(true);
+                var siege = unit.AddComponent<AttackCityCtrl>();
+                siege.Attack_City.ID = id;
+                siege.TempObj = Obj("Temp", unit);
+                siege.TempObj.AddComponent<SpriteRenderer>();
+                var row = Obj("SubUI_AttackCity_" + id, game.Detail_AttackCity).AddComponent<SubUI_AttackCity>();
+                row.AttackCity = new Config.AttackCity
+                {
+                    ID = id, TypeID = id <= 3 ? 0 : 1, MaxLevel = 10, DeltaTime = 5f + 5f * id, TimeReduce = 0.5f,
+                    Level_Plus = plus[id - 1], Name = sieges[id - 1], Des = sieges[id - 1], GradeUp_Cost = (10 * id).ToString(),
+                };
+                row.AttackCityObj = unit;
+                FillRow(row, row.gameObject);
+                row.Label_sec_LevelPlus.SetActive(false);
+            }
+
             // The tutorial guide's tip and highlight.
             guide.GuideUI = Obj("GuideUI", root, false);
             guide.Tips = Label(guide.GuideUI, "Tips");
@@ -162,6 +186,23 @@ namespace UnityHost
         }
 
         // ---- building blocks ----
+
+        /// <summary>Gives an option row the labels, icons and button that its fields name.</summary>
+        private static void FillRow(MonoBehaviour row, GameObject go)
+        {
+            foreach (var field in row.GetType().GetFields())
+            {
+                object value = null;
+                if (field.FieldType == typeof(UILabel)) value = Label(go, field.Name);
+                else if (field.FieldType == typeof(UISprite)) value = Sprite(go, field.Name);
+                else if (field.Name == "TriggerOptnBtn") value = Button(go, "TriOptionBtn");
+                else if (field.Name == "Bar_Active") value = Obj(field.Name, go, false);
+                else if (field.FieldType == typeof(GameObject) && field.GetValue(row) == null) value = Obj(field.Name, go);
+                if (value != null) field.SetValue(row, value);
+            }
+            var cost = (UILabel)row.GetType().GetField("Cost")?.GetValue(row);
+            if (cost != null) cost.transform.SetParent(((GameObject)row.GetType().GetField("TriggerOptnBtn").GetValue(row)).transform, false);
+        }
 
         public static GameObject Obj(string name, GameObject parent = null, bool active = true)
         {
