@@ -38,7 +38,8 @@ namespace UnityHost
             Obj("GameDestroy").AddComponent<GameDataSave>();
             Obj("CartoonCtrl").AddComponent<CartoonCtrl>().CartoonUIName = "CartoonUI";
             Obj("TestIAPPlugin").AddComponent<TestIAPPlugin>();
-            Obj("IAP_Game").AddComponent<IAP.IAP_Game>();
+            var iap = Obj("IAP_Game").AddComponent<IAP.IAP_Game>();
+            for (int pack = 1; pack <= 4; pack++) Wire(Button(iap.gameObject, "Buy_" + pack), iap, "Buy", pack.ToString());
 
             var root = Obj("UI Root");
             var game = root.AddComponent<GameCtrl>();
@@ -132,7 +133,7 @@ namespace UnityHost
             hero.Scene_Texture = Obj("Scene_Texture", field);
             hero.Scene_Texture.transform.localPosition = new Vector3(0, -202, 0);
             game.Scene_Texs = new List<UITexture> { Texture(hero.Scene_Texture, "Tex_1"), Texture(hero.Scene_Texture, "Tex_2") };
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 8; i++)
             {
                 hero.RoleAnim_Moves.Add(Animated(field, "Hero_" + i.ToString("00") + "_move", 0.5f, (0.25f, "MoveEvent")));
                 hero.RoleAnim_Attacks.Add(Animated(field, "Hero_" + i.ToString("00") + "_attack", 1f, (0.5f, "AttackEvent"), (0.5f, "AudioEvent_HrAtk")));
@@ -144,6 +145,9 @@ namespace UnityHost
             hero.AttackEffect = Obj("AttackEffect", field, false);
             hero.AttackCityObj = Obj("AttackCityObj", field);
             hero.ChangeRole = Texture(field, "ChangeRole");
+            hero.ChangeRole.gameObject.AddComponent<BoxCollider>();
+            Wire(hero.ChangeRole.gameObject, hero, "Loop_Hero_Anima_Index");
+            Wire(Button(hud, "RoleBtn"), game, "HidePanel");
             hero.FloatingTxtWall = Obj("FloatingTxtWall", field, false);
             hero.Obstacle = Panel(field, "Obstacle");
             hero.FloatingTxtPanel = Panel(field, "FloatingTxtPanel");
@@ -179,6 +183,27 @@ namespace UnityHost
                 row.Label_sec_LevelPlus.SetActive(false);
             }
 
+            // The skills (the rebirth first) and the technology bundles.
+            string[] skills = { "转生", "援军", "自动补给", "任务收益", "总攻击", "暴击率", "暴击伤害", "攻击速度", "升级折扣", "减少伤亡", "兵力上限" };
+            for (int id = 0; id < skills.Length; id++)
+            {
+                var row = Obj("SubUI_Skill_" + id, game.Detail_Skill).AddComponent<SubUI_Skill>();
+                row.Skill = new Config.Skill
+                {
+                    ID = id, SkillTypeID = id == 0 ? 0 : 10 + id, Level = 0, MaxLevel = 20, GradeUP_Plus = 0.05f, Name = skills[id],
+                    Des = skills[id], GradeUp_Cost = "100", GradeUp_Cost_Plus = "50",
+                };
+                FillRow(row, row.gameObject);
+                if (id == 1 || id == 2) Label(row.gameObject, "RestTime");
+            }
+            var bundles = new[] { (1, 1, "10.0A", "10"), (2, 2, "100.0A", "50"), (3, 3, "1.0B", "100"), (11, 11, "100", "10"), (12, 12, "500", "50"), (13, 13, "2.0A", "100"), (-1, 0, "0", "0") };
+            foreach (var (id, money, amount, cost) in bundles)
+            {
+                var row = Obj("SubUI_Technology_" + id, game.Detail_Technology).AddComponent<SubUI_Technology>();
+                row.Technology = new Config.Technology { ID = id, Add_Money_ID = money, Add_Plus = amount, CostRmb = cost, Name = "礼包", Des = id == -1 ? "充值" : "礼包" };
+                FillRow(row, row.gameObject);
+            }
+
             // The tutorial guide's tip and highlight.
             guide.GuideUI = Obj("GuideUI", root, false);
             guide.Tips = Label(guide.GuideUI, "Tips");
@@ -186,6 +211,13 @@ namespace UnityHost
         }
 
         // ---- building blocks ----
+
+        /// <summary>Wires a button to a method, as NGUI's button does.</summary>
+        private static void Wire(GameObject button, MonoBehaviour target, string method, string parameter = null)
+        {
+            var wiring = button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>();
+            wiring.onClick.Add(new EventDelegate { target = target, methodName = method, parameter = parameter });
+        }
 
         /// <summary>Gives an option row the labels, icons and button that its fields name.</summary>
         private static void FillRow(MonoBehaviour row, GameObject go)

@@ -138,12 +138,14 @@ public class UITweener : MonoBehaviour
     public void ResetToBeginning() { tweenFactor = 0f; }
 }
 
-/// <summary>A method wired to a button in the scene or a prefab: target's method by name.</summary>
+/// <summary>A method wired to a button in the scene or a prefab: target's method by name, with
+/// its one parameter when it takes one.</summary>
 [Serializable]
 public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
+    public string parameter;
 }
 
 public class UIButton : MonoBehaviour
@@ -169,7 +171,7 @@ public static class UICamera
         UIButton button = go.GetComponent<UIButton>();
         if (button != null)
             foreach (EventDelegate wired in button.onClick.ToArray())
-                if (wired.target != null) Engine.Call(wired.target, wired.methodName);
+                if (wired.target != null) Engine.Call(wired.target, wired.methodName, wired.parameter);
         return true;
     }
 }

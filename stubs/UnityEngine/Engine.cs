@@ -220,7 +220,10 @@ namespace UnityEngine
             if (method == null) return;
             try
             {
-                method.Invoke(target, method.GetParameters().Length == 0 ? null : new[] { value });
+                ParameterInfo[] parameters = method.GetParameters();
+                if (value is string text && parameters.Length == 1 && parameters[0].ParameterType != typeof(string))
+                    value = Convert.ChangeType(text, parameters[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                method.Invoke(target, parameters.Length == 0 ? null : new[] { value });
             }
             catch (TargetInvocationException e)
             {
