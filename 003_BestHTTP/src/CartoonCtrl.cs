@@ -249,7 +249,7 @@ public class CartoonCtrl : MonoBehaviour
 
     public void Cartoon_ReBorn()
     {
-        if (GameGlobal.curPlayer.ReBornCount > 0) //如果复活过了就不播放了
+        if (GameGlobal.curPlayer.ReBornCount > 1) //如果复活过了就不播放了
             return;
 
         if(Insert_ReBorn)

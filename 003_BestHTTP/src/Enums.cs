@@ -22,6 +22,19 @@ public enum FormationType
 }
 
 /// <summary>
+/// Null means no guide step is active. SubUI_Technology checks this before opening Supply_CostRMB.
+/// </summary>
+public enum GuideType
+{
+    Null = 0,
+    Resource = 1,
+    Task_1 = 2,
+    Task_2 = 3,
+    Quarmaster = 4,
+    Soldier = 5,
+}
+
+/// <summary>
 /// TexMove is -1 while Null is 0, so a default value never reads as TexMove.
 /// </summary>
 public enum MoveState

@@ -2,19 +2,6 @@ using static Config;
 using UnityEngine;
 
 /// <summary>
-/// Which tutorial sequence is active. Task_1 is the first member, so default(GuideType) equals
-/// Task_1; Null marks that no sequence is running.
-/// </summary>
-public enum GuideType
-{
-    Task_1,
-    Task_2,
-    Quarmaster,
-    Soldier,
-    Resource,
-    Null
-}
-/// <summary>
 /// Runs the tutorial sequences from Update. Each sequence keeps a flags array (0 = step not yet
 /// done, 1 = done), and a step is shown only while Guiding is false, so at most one highlight is up
 /// at a time.
@@ -182,9 +169,8 @@ public class GuideCtrl : MonoBehaviour
         #region Task_1
         if (Config.Guide.Instance.CanGuide(1))
         {
-            // default(GuideType) is Task_1, so this branch also runs when Guide_Type was never
-            // set. Once the Task_2 step sets Guide_Type to Task_2, the check keeps passing for its
-            // second step.
+            // default(GuideType) is Null, so this branch runs while no guide is active. Once the
+            // Task_2 step sets Guide_Type to Task_2, the check keeps passing for its second step.
             if (GameGlobal.curPlayer.Guide_Type == default(GuideType) || GameGlobal.curPlayer.Guide_Type == GuideType.Task_2)
             {
                 // StartLevel is overwritten before each CanGuide() call. The parameterless check
@@ -448,10 +434,8 @@ public class GuideCtrl : MonoBehaviour
                 CloseAndOpen.Instance.CloseInterFace("Supply_CostRMB");
             if (GameObject.Find("UI_Config"))
                 CloseAndOpen.Instance.CloseInterFace("UI_Config");
-
-            // Unlike the two panels above, this close call does not first check whether the panel
-            // exists.
-            CloseAndOpen.Instance.CloseInterFace("UI_QuitGame");
+            if (GameObject.Find("UI_QuitGame"))
+                CloseAndOpen.Instance.CloseInterFace("UI_QuitGame");
         }
     }
     /// <summary>

@@ -148,6 +148,10 @@ namespace UnityHost
             hero.ChangeRole.gameObject.AddComponent<BoxCollider>();
             Wire(hero.ChangeRole.gameObject, hero, "Loop_Hero_Anima_Index");
             Wire(Button(hud, "RoleBtn"), game, "HidePanel");
+            var config = Button(hud, "ConfigBtn").AddComponent<CloseAndOpen>();
+            config.IsOpen = true;
+            config.EventName = "UI_Config";
+            config.ParentName = "UI Root";
             hero.FloatingTxtWall = Obj("FloatingTxtWall", field, false);
             hero.Obstacle = Panel(field, "Obstacle");
             hero.FloatingTxtPanel = Panel(field, "FloatingTxtPanel");

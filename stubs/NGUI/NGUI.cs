@@ -139,13 +139,14 @@ public class UITweener : MonoBehaviour
 }
 
 /// <summary>A method wired to a button in the scene or a prefab: target's method by name, with
-/// its one parameter when it takes one.</summary>
+/// its one parameter when it takes one (a value, or a reference to an object).</summary>
 [Serializable]
 public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
     public string parameter;
+    public UnityEngine.Object reference;
 }
 
 public class UIButton : MonoBehaviour
@@ -171,7 +172,7 @@ public static class UICamera
         UIButton button = go.GetComponent<UIButton>();
         if (button != null)
             foreach (EventDelegate wired in button.onClick.ToArray())
-                if (wired.target != null) Engine.Call(wired.target, wired.methodName, wired.parameter);
+                if (wired.target != null) Engine.Call(wired.target, wired.methodName, (object)wired.reference ?? wired.parameter);
         return true;
     }
 }

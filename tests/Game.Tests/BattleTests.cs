@@ -173,7 +173,7 @@ public class BattleTests : GameTest
     public void SoundsPlayOnTheCameraUnlessSwitchedOff()
     {
         Assert.Contains("plays Menu_1", Run("key H"));
-        Assert.Contains("plays Menu_1", Run("click Quartermaster"));
+        Assert.Contains("plays Menu_1", Run("click Task"));
         string printed = Run("click SubUI_Task_1/OptnBtn_Active");
         Assert.Contains("plays Btn_1", printed);
         Assert.Contains("plays GrUp_1", printed);
