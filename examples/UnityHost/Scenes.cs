@@ -17,6 +17,8 @@ namespace UnityHost
             {
                 case "Loading": Loading(); break;
                 case "Game": Game(); break;
+                case "test": Obj("test").AddComponent<test>(); break;
+                case "Shooting": Shooting(); break;
                 default: Debug.LogError("No scene " + name); break;
             }
         }
@@ -27,6 +29,18 @@ namespace UnityHost
             var loading = Obj("Loading").AddComponent<global::Loading>();
             loading.Progress = Texture(loading.gameObject, "Progress");
             loading.FaintTime = 1f;
+        }
+
+        /// <summary>The shooting test scene: its target, a body with a Rigidbody, and the hero.</summary>
+        private static void Shooting()
+        {
+            var shooting = Obj("Test").AddComponent<Test>();
+            shooting.target = Obj("target");
+            shooting.RigidObj = Obj("RigidObj");
+            shooting.RigidObj.AddComponent<Rigidbody>();
+            shooting.RigidObj.transform.localPosition = new Vector3(0, 5, 0);
+            shooting.Hero = Obj("Hero");
+            shooting.Hero.AddComponent<SpriteRenderer>();
         }
 
         private static void Game()
