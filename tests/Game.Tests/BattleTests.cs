@@ -71,8 +71,10 @@ public class BattleTests : GameTest
         GameGlobal.curPlayer.SubCityID = 2;
         GameGlobal.curPlayer.CurCityHP = GameGlobal.Money_Tool("0");
         GameGlobal.curPlayer.Role_State = RoleState.Attack;
+        GameGlobal.curPlayer.delte_percent = 1f;
         GameGlobal.DelteCityHP("-1");
         Assert.Equal((2, 0), (GameGlobal.curPlayer.CityID, GameGlobal.curPlayer.SubCityID));
+        Assert.Equal(("99%", "99%", "99%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
         Run("wait 12");
         Assert.Equal(("城池2", "2-1"), (Text("CityName"), Text("CityCount")));
     }
