@@ -186,8 +186,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
-
         public static void print(object message) { Debug.Log(message); }
     }
 
