@@ -346,7 +346,7 @@ namespace UnityEngine
         private static GameObject CopyObject(GameObject from, Dictionary<Object, Object> map)
         {
             var to = new GameObject(from.name) { layer = from.layer, tag = from.tag };
-            typeof(GameObject).GetField("active", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(to, from.activeSelf);
+            to.SetActive(from.activeSelf);
             map[from] = to;
             map[from.transform] = to.transform;
             to.transform.localPosition = from.transform.localPosition;
