@@ -7,7 +7,8 @@ namespace Common
 {
     /// <summary>
     /// A big amount of money. MoneyList holds it in groups of three digits, the lowest group
-    /// first; a unit letter stands for a group (its char code minus 64, '@' or empty for none).
+    /// first: thousandths, then whole units, then one group a unit letter (its char code minus 64,
+    /// '@' or empty for none).
     /// </summary>
     [Serializable]
     public class MoneyTool
@@ -36,23 +37,23 @@ namespace Common
         }
 
         /// <summary>
-        /// The text form GameGlobal's number helpers parse: one decimal and the letter of the
+        /// The text form GameGlobal's number helpers parse: three decimals and the letter of the
         /// highest group, no letter under 1000.
         /// </summary>
         public string GetMoney()
         {
             int top = MoneyList.Count - 1;
-            while (top > 0 && MoneyList[top] == 0) top--;
-            if (top <= 0)
-                return (top < 0 ? 0 : MoneyList[0]).ToString("f1", CultureInfo.InvariantCulture);
-            return MoneyList[top] + "." + MoneyList[top - 1] / 100 + char.ConvertFromUtf32(64 + top);
+            while (top > 1 && MoneyList[top] == 0) top--;
+            if (top <= 1)
+                return ((decimal)GetValue() / 1000m).ToString("f3", CultureInfo.InvariantCulture);
+            return MoneyList[top] + "." + MoneyList[top - 1].ToString("D3") + char.ConvertFromUtf32(63 + top);
         }
 
         private static BigInteger ToValue(string num, string unit)
         {
             int group = string.IsNullOrEmpty(unit) ? 0 : Math.Max(char.ConvertToUtf32(unit, 0) - 64, 0);
             decimal mantissa = decimal.Parse(num, NumberStyles.Float, CultureInfo.InvariantCulture);
-            return new BigInteger(mantissa * 1000m) * BigInteger.Pow(1000, group) / 1000;
+            return new BigInteger(mantissa * 1000m) * BigInteger.Pow(1000, group);
         }
 
         private BigInteger GetValue()

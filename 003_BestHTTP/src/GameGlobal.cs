@@ -1224,7 +1224,7 @@ public class GameGlobal : MonoBehaviour
 		{
 			text2 = GameGlobal.MoneyTool_Add(text2, "-" + num6).GetMoney();
 			text = text2;
-			num4 = Convert.ToSingle(text);
+			num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
 			if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
 			{
 				UnityEngine.Debug.LogError("!CityParser.Infos.ContainsKey (GameGlobal.CityID)");
@@ -1251,7 +1251,7 @@ public class GameGlobal : MonoBehaviour
 					}
 					text2 = GameGlobal.MoneyTool_Add(text2, "-" + money).GetMoney();
 					text = text2;
-					num4 = Convert.ToSingle(text);
+					num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
 				}
 				for (int k = GameGlobal.curPlayer.CityID + 1; k < CityParser.Infos.Count; k++)
 				{
@@ -1273,7 +1273,7 @@ public class GameGlobal : MonoBehaviour
 						}
 						text2 = GameGlobal.MoneyTool_Add(text2, "-" + money3).GetMoney();
 						text = text2;
-						num4 = Convert.ToSingle(text);
+						num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
 					}
 				}
 			}

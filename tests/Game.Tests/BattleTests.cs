@@ -58,13 +58,13 @@ public class BattleTests : GameTest
     public void ACityAtZeroFallsPaysAndTheHeroMarchesOn()
     {
         Siege();
-        long coins = GameGlobal.curPlayer.CurMoney_1.MoneyList[0] + 1000L * GameGlobal.curPlayer.CurMoney_1.MoneyList[1];
+        long coins = GameGlobal.curPlayer.CurMoney_1.MoneyList[1] + 1000L * GameGlobal.curPlayer.CurMoney_1.MoneyList[2];
         GameGlobal.curPlayer.CurCityHP = GameGlobal.Money_Tool("0");
         Run("wait 1");
         Assert.Equal(1, GameGlobal.curPlayer.SubCityID);
-        Assert.Equal(coins + 400, GameGlobal.curPlayer.CurMoney_1.MoneyList[0] + 1000L * GameGlobal.curPlayer.CurMoney_1.MoneyList[1]);
+        Assert.Equal(coins + 400, GameGlobal.curPlayer.CurMoney_1.MoneyList[1] + 1000L * GameGlobal.curPlayer.CurMoney_1.MoneyList[2]);
         Assert.Equal(991, GameGlobal.curPlayer.CurSoldierNum);
-        Assert.Equal(("37.5A", MoveState.TexMove), (GameGlobal.curPlayer.CityHP.GetMoney(), GameGlobal.curPlayer.Move_State));
+        Assert.Equal(("37.500A", MoveState.TexMove), (GameGlobal.curPlayer.CityHP.GetMoney(), GameGlobal.curPlayer.Move_State));
         Run("wait 6");
         Assert.Equal(("1-2", RoleState.Move), (Text("CityCount"), GameGlobal.curPlayer.Role_State));
 
@@ -84,7 +84,7 @@ public class BattleTests : GameTest
     {
         CityHP("5");
         GameGlobal.DelteCityHP("-9");
-        Assert.Equal("0.0", GameGlobal.curPlayer.CurCityHP.GetMoney());
+        Assert.Equal("0.000", GameGlobal.curPlayer.CurCityHP.GetMoney());
         Assert.Equal(0, GameGlobal.curPlayer.SubCityID);
         Assert.True(GameGlobal.IsVictory(1));
         Assert.False(GameGlobal.IsVictory(999));
@@ -98,8 +98,8 @@ public class BattleTests : GameTest
     {
         UnityEngine.Random.InitState(7);
         for (int i = 0; i < 50; i++) GameGlobal.GetCityAward(CityParser.Infos[1]);
-        long second = long.Parse(GameGlobal.curPlayer.CurMoney_2.GetMoney().Replace(".0", "")) - 500;
-        long third = long.Parse(GameGlobal.curPlayer.CurMoney_3.GetMoney().Replace(".0", "")) - 100;
+        long second = (long)decimal.Parse(GameGlobal.curPlayer.CurMoney_2.GetMoney()) - 500;
+        long third = (long)decimal.Parse(GameGlobal.curPlayer.CurMoney_3.GetMoney()) - 100;
         Assert.True(second > 0 && second % 6 == 0 && third > 0 && third % 6 == 0 && third < second);
     }
 
@@ -132,12 +132,12 @@ public class BattleTests : GameTest
         Siege();
         GameGlobal.curPlayer.AttackCity_Attack_2_Percent = 0.01f;
         HeroCtrl.Instance.AttckCity(2);
-        Assert.Equal("99.0C", GameGlobal.curPlayer.CurCityHP.GetMoney());
+        Assert.Equal("99.000C", GameGlobal.curPlayer.CurCityHP.GetMoney());
         Run("click SubUI_Task_1/OptnBtn_Active");
         HeroCtrl.Instance.AttckCity(3);
         Assert.Equal("1.6A", Text("Money_1"));
         HeroCtrl.Instance.AttckCity(6);
-        Assert.Equal("1.7A", Text("Money_1"));
+        Assert.Equal("1.8A", Text("Money_1"));
         GameGlobal.ChangeCurSoldierNum(-101);
         HeroCtrl.Instance.AttckCity(5);
         Assert.Equal(910, GameGlobal.curPlayer.CurSoldierNum);

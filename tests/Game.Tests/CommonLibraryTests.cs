@@ -244,19 +244,20 @@ public class PackToolTests
 public class MoneyToolTests
 {
     [Fact]
-    public void AddsSubtractsAndShowsTheHighestGroup()
+    public void AddsSubtractsAndShowsTheHighestGroupWithThreeDecimals()
     {
         var money = new MoneyTool("1.8", "A");
-        Assert.Equal(new[] { 800, 1 }, money.MoneyList);
-        Assert.Equal("1.8A", money.GetMoney());
+        Assert.Equal(new[] { 0, 800, 1 }, money.MoneyList);
+        Assert.Equal("1.800A", money.GetMoney());
         money.Jia("999.5", "A");
-        Assert.Equal("1.0B", money.GetMoney());
+        Assert.Equal("1.001B", money.GetMoney());
         money.Jian("1.0", "B");
-        Assert.Equal("1.3A", money.GetMoney());
+        Assert.Equal("1.300A", money.GetMoney());
         money.Jian("2.0", "A");
-        Assert.Equal("0.0", money.GetMoney());
-        Assert.Equal("500.0", new MoneyTool("500.0", string.Empty).GetMoney());
-        Assert.Equal("2.0", new MoneyTool("2.0", "@").GetMoney());
-        Assert.Equal("999.9C", new MoneyTool(new[] { 0, 999, 999, 999, 0, 0 }).GetMoney());
+        Assert.Equal("0.000", money.GetMoney());
+        money.Jia("0.947", string.Empty);
+        money.Jia("1.5", "@");
+        Assert.Equal("2.447", money.GetMoney());
+        Assert.Equal("999.999B", new MoneyTool(new[] { 0, 999, 999, 999, 0, 0 }).GetMoney());
     }
 }

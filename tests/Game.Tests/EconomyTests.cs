@@ -10,7 +10,7 @@ public class EconomyTests : GameTest
 
     static string Plain(string text) { return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9a-fA-F]{6}|-)\]", ""); }
 
-    static long Coins() { return GameGlobal.curPlayer.CurMoney_1.MoneyList.Select((g, i) => g * (long)Math.Pow(1000, i)).Sum(); }
+    static long Coins() { return GameGlobal.curPlayer.CurMoney_1.MoneyList.Select((g, i) => g * (long)Math.Pow(1000, i)).Sum() / 1000; }
 
     static void SetCoins(string coins, string second = null)
     {
@@ -28,15 +28,15 @@ public class EconomyTests : GameTest
     {
         Run("click SubUI_Task_1/OptnBtn_Active");
         Assert.Equal(("Lv.1", "170.0", "50.0", "+20.0"), (Plain(Text("SubUI_Task_1/Level")), Plain(Text("SubUI_Task_1/OptnBtn_Active/Cost")), Text("SubUI_Task_1/Gold"), Text("SubUI_Task_1/Level_Plus")));
-        Assert.Equal("1.5A", Text("Money_1"));
+        Assert.Equal("1.6A", Text("Money_1"));
         Assert.Equal(1f, Find<UISprite>("SubUI_Task_2/TaskImg").alpha);
         Run("click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("Lv.2", "70.0", "1.3A"), (Plain(Text("SubUI_Task_1/Level")), Text("SubUI_Task_1/Gold"), Text("Money_1")));
+        Assert.Equal(("Lv.2", "70.0", "1.4A"), (Plain(Text("SubUI_Task_1/Level")), Text("SubUI_Task_1/Gold"), Text("Money_1")));
         Assert.Equal(2, GameGlobal.curPlayer.Task_Levels[1]);
 
-        TaskRow(1).MaxLevel = 3;
-        Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("Max", 3), (Text("SubUI_Task_1/OptnBtn_Active/Cost"), TaskRow(1).Level));
+        SetCoins("200.0A");
+        for (int i = 2; i < 100; i++) Run("click SubUI_Task_1/OptnBtn_Active");
+        Assert.Equal(("Max", 100, "2.0A"), (Text("SubUI_Task_1/OptnBtn_Active/Cost"), TaskRow(1).Level, Text("SubUI_Task_1/Gold")));
 
         SetCoins("0");
         Assert.Contains("no click reaches", Run("click SubUI_Task_2/OptnBtn_Active"));
@@ -99,7 +99,7 @@ public class EconomyTests : GameTest
         SetCoins("1.0B");
         Run("click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
         Assert.Equal(("Lv.2/100", "+661.2"), (Plain(Text("SubUI_Quartermaster_4/Level")), Plain(Text("SubUI_Quartermaster_4/Level_Plus"))));
-        Assert.Equal("1.6A", HeroData.Attak_Power);
+        Assert.Equal("1.661A", HeroData.Attak_Power);
         Run("click SubUI_Quartermaster_5/TriOptionBtn", "click SubUI_Quartermaster_5/TriOptionBtn");
         Assert.Equal(2, GameGlobal.curPlayer.CurArmorDefend);
         Run("click SubUI_Quartermaster_6/TriOptionBtn", "click SubUI_Quartermaster_6/TriOptionBtn");

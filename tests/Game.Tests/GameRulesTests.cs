@@ -71,21 +71,23 @@ public class NumberRulesTests : GameTest
     }
 
     [Fact]
-    public void MoneyToolAddAndJiaOrJianWithTheNotEnoughPath()
+    public void MoneyToolAddAndJiaOrJianKeepTheDecimalsWithTheNotEnoughPath()
     {
-        Assert.Equal("2.0A", GameGlobal.MoneyTool_Add("1.5A", "500").GetMoney());
-        Assert.Equal("5.0", GameGlobal.MoneyTool_Add(string.Empty, "5").GetMoney());
-        Assert.Equal("0.0", GameGlobal.MoneyTool_Add("1A", "-2A").GetMoney());
+        Assert.Equal("2.000A", GameGlobal.MoneyTool_Add("1.5A", "500").GetMoney());
+        Assert.Equal("1.020A", GameGlobal.MoneyTool_Add("1.000A", "20").GetMoney());
+        Assert.Equal("2.447", GameGlobal.MoneyTool_Add("0.94696975", "1.5").GetMoney());
+        Assert.Equal("5.000", GameGlobal.MoneyTool_Add(string.Empty, "5").GetMoney());
+        Assert.Equal("0.000", GameGlobal.MoneyTool_Add("1A", "-2A").GetMoney());
         var money = new MoneyTool("1", "A");
         Assert.Same(money, GameGlobal.MoneyTool_JiaOrJian(money, "-500"));
-        Assert.Equal("500.0", money.GetMoney());
+        Assert.Equal("500.000", money.GetMoney());
         MoneyTool poor = GameGlobal.MoneyTool_JiaOrJian(money, "-1A");
         Assert.NotSame(money, poor);
-        Assert.Equal(("0.0", "500.0"), (poor.GetMoney(), money.GetMoney()));
-        Assert.Equal("2.5A", GameGlobal.MoneyTool_JiaOrJian(money, "2A").GetMoney());
+        Assert.Equal(("0.000", "500.000"), (poor.GetMoney(), money.GetMoney()));
+        Assert.Equal("2.500A", GameGlobal.MoneyTool_JiaOrJian(money, "2A").GetMoney());
         var copy = GameGlobal.Money_Tool("0");
         GameGlobal.MoneyTool_Copy(copy, GameGlobal.Money_Tool("231.1F"));
-        Assert.Equal("231.1F", copy.GetMoney());
+        Assert.Equal("231.100F", copy.GetMoney());
     }
 
     [Fact]

@@ -68,10 +68,10 @@ public class ShopAndSkillTests : GameTest
         Run("click SubUI_Task_1/OptnBtn_Active");
         GameGlobal.curPlayer.CityID = 120;
         Run("click SubUI_Skill_0/TriOptionBtn");
-        Assert.Equal("3.5A", Plain(Text("Award_Current")));
+        Assert.Equal("7.9A", Plain(Text("Award_Current")));
         Run("click BtnConfirm");
         Assert.Equal((2, 1, 0), (GameGlobal.curPlayer.ReBornCount, GameGlobal.curPlayer.CityID, GameGlobal.curPlayer.CurAutoTask));
-        Assert.Equal(("10.0A", "4.0A"), (Text("Money_1"), Text("Money_2")));
+        Assert.Equal(("10.0A", "8.4A"), (Text("Money_1"), Text("Money_2")));
         Assert.DoesNotContain(GameGlobal.curPlayer.Task_Levels, t => t.Value > 0);
         Assert.Contains("\"ReBornCount\":2", PlayerPrefs.GetString("PlayerData"));
     }
@@ -130,7 +130,7 @@ public class ShopAndSkillTests : GameTest
         string printed = Run("click Pack_2", "click Buy_3");
         Assert.Contains("TestIAPPlugin: pay for 购买100颗红心 (shop 2, 8); not paid", printed);
         Assert.Contains("Purchase failed: 3", printed);
-        Assert.Equal("5.0", GameGlobal.curPlayer.CurMoney_3.GetMoney());
+        Assert.Equal("5.000", GameGlobal.curPlayer.CurMoney_3.GetMoney());
 
         UnityEngine.Object.FindObjectOfType<TestIAPPlugin>().Pay(2);
         Assert.Equal("105.0", Text("Money_3"));

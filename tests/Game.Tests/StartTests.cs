@@ -86,19 +86,26 @@ public class StartTests : GameTest
     {
         StartGame();
         Run("click SubUI_Task_1/OptnBtn_Active", "click OptnBtn_D_Active");
-        Assert.Equal(("1.5A", "450.0"), (Text("Money_1"), Text("Money_2")));
+        Assert.Equal(("1.6A", "450.0"), (Text("Money_1"), Text("Money_2")));
         Run("key Escape", "key Escape");
-        var save = JsonConvert.DeserializeObject<PlayerData>(PlayerPrefs.GetString("PlayerData"));
-        save.LastT = DateTime.Now.AddSeconds(-61).ToString();
-        PlayerPrefs.SetString("PlayerData", JsonConvert.SerializeObject(save));
+        SaveTime(DateTime.Now.AddHours(-3));
 
         Host.Fresh(Data);
-        Engine.LoadScene("Loading");
-        Run("wait 2");
+        string printed = StartUntilAnswered("failed");
+        Assert.DoesNotContain("Exception", printed);
+        Assert.Contains("Request to http://127.0.0.1:10000/", printed);
         Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
         Assert.Equal("Lv.1", Text("SubUI_Task_1/Level").Replace("[788dab]", "").Replace("[-]", ""));
         Assert.True(GameGlobal.NumCompareTo(Text("Money_2"), "450"));
-        Assert.True(GameGlobal.NumCompareTo(Text("Money_1"), "3.0A"));
+        Assert.True(GameGlobal.NumCompareTo(Text("Money_1"), "100.0A"));
+        Assert.True(GameGlobal.curPlayer.CityID > 10);
+    }
+
+    static void SaveTime(DateTime time)
+    {
+        var save = JsonConvert.DeserializeObject<PlayerData>(PlayerPrefs.GetString("PlayerData"));
+        save.LastT = time.ToString("o");
+        PlayerPrefs.SetString("PlayerData", JsonConvert.SerializeObject(save));
     }
 
     [Fact]
@@ -108,8 +115,13 @@ public class StartTests : GameTest
         Run("click SubUI_Task_1/OptnBtn_Active", "pause");
         Assert.Contains("\"Level\":1", PlayerPrefs.GetString("PlayerData"));
         GameGlobal.curPlayer.CurMoney_2 = GameGlobal.Money_Tool("7");
+        SaveTime(DateTime.Now.AddSeconds(-0.3));
         Run("resume", "wait 0.1");
-        Assert.Equal("500.0", GameGlobal.curPlayer.CurMoney_2.GetMoney());
+        Assert.Equal(("500.000", "1-1"), (GameGlobal.curPlayer.CurMoney_2.GetMoney(), Text("CityCount")));
+        Run("pause");
+        SaveTime(DateTime.Now.AddSeconds(-1.3));
+        Run("resume", "wait 0.1");
+        Assert.Equal("1-2", Text("CityCount"));
         Run("key F");
         Assert.False(PlayerPrefs.HasKey("PlayerData"));
         Assert.DoesNotContain("PlayerData", File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json")));
