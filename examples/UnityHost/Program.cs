@@ -34,7 +34,7 @@ namespace UnityHost
             if (!Host.Quitted) Host.Quit();
         }
 
-        /// <summary>Carries out one command; false when it is not understood.</summary>
+        /// <summary>Carries out one command; false when it is not understood or its value is not.</summary>
         public static bool Run(string line)
         {
             string[] words = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -43,10 +43,14 @@ namespace UnityHost
             switch (words[0])
             {
                 case "wait":
-                    Host.Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+                    float seconds;
+                    if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return false;
+                    Host.Wait(seconds);
                     return true;
                 case "key":
-                    Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                    KeyCode key;
+                    if (!Enum.TryParse(rest, true, out key) || !Enum.IsDefined(typeof(KeyCode), key)) return false;
+                    Engine.PressKey(key);
                     Host.Wait(Host.FrameTime);
                     return true;
                 case "click":
@@ -59,7 +63,9 @@ namespace UnityHost
                     return true;
                 case "type":
                     string[] field = rest.Split(new[] { ' ' }, 2);
-                    Engine.TypeText(int.Parse(field[0]), field.Length > 1 ? field[1] : string.Empty);
+                    int number;
+                    if (!int.TryParse(field[0], out number)) return false;
+                    Engine.TypeText(number, field.Length > 1 ? field[1] : string.Empty);
                     Host.Wait(Host.FrameTime);
                     return true;
                 case "show":
@@ -105,6 +111,9 @@ namespace UnityHost
             if (t.GetComponent<UILabel>() is UILabel label) text += " \"" + label.text + "\"";
             if (t.GetComponent<UIBasicSprite>() is UIBasicSprite sprite) text += " fill=" + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
             if (t.GetComponent<UIRect>() is UIRect rect && rect.alpha != 1f) text += " alpha=" + rect.alpha.ToString("0.00", CultureInfo.InvariantCulture);
+            UIPanel panel = t.GetComponent<UIPanel>();
+            if (panel != null && (panel.clipOffset.x != 0f || panel.clipOffset.y != 0f))
+                text += " clip=" + panel.clipOffset.x.ToString("0.#", CultureInfo.InvariantCulture) + "," + panel.clipOffset.y.ToString("0.#", CultureInfo.InvariantCulture);
             if (t.GetComponent<UIToggle>() is UIToggle toggle && toggle.value) text += " (on)";
             if (t.GetComponent<SpriteRenderer>() != null) text += " at " + t.localPosition;
             Console.WriteLine(text);

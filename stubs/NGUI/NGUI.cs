@@ -113,7 +113,7 @@ public class UIToggle : MonoBehaviour
     }
 
     /// <summary>A click flips it; the chosen toggle of a group stays chosen.</summary>
-    internal void Flip()
+    void OnClick()
     {
         if (group == 0 || !mIsActive) value = !mIsActive;
     }
@@ -128,6 +128,11 @@ public class UIEventListener : MonoBehaviour
     public static UIEventListener Get(GameObject go)
     {
         return go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
+    }
+
+    void OnClick()
+    {
+        if (onClick != null) onClick(gameObject);
     }
 }
 
@@ -152,27 +157,35 @@ public class EventDelegate
 public class UIButton : MonoBehaviour
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    void OnClick()
+    {
+        foreach (EventDelegate wired in onClick.ToArray())
+            if (wired.target != null) Engine.Call(wired.target, wired.methodName, (object)wired.reference ?? wired.parameter);
+    }
 }
 
 public static class UICamera
 {
     /// <summary>
-    /// Delivers a click to an active object whose collider (if it has one) is enabled: flips its
-    /// toggle, calls its UIEventListener.onClick, sends OnClick to its behaviours, then calls the
-    /// methods wired to its button. Returns false when the click does not get through.
+    /// Delivers a click to an active object with an enabled collider whose panels leave it visible
+    /// (their alphas multiplied above about 0): OnClick goes to its components in their order, so a
+    /// toggle flips, a button calls its wired methods and a listener its onClick. Returns false
+    /// when the click does not get through.
     /// </summary>
     public static bool Click(GameObject go)
     {
         if (go == null || !go.activeInHierarchy) return false;
         Collider collider = go.GetComponent<Collider>();
-        if (collider != null && !collider.enabled) return false;
-        go.GetComponent<UIToggle>()?.Flip();
-        go.GetComponent<UIEventListener>()?.onClick?.Invoke(go);
+        if (collider == null || !collider.enabled) return false;
+        float alpha = 1f;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            UIPanel panel = t.GetComponent<UIPanel>();
+            if (panel != null) alpha *= panel.alpha;
+        }
+        if (alpha < 0.001f) return false;
         go.SendMessage("OnClick");
-        UIButton button = go.GetComponent<UIButton>();
-        if (button != null)
-            foreach (EventDelegate wired in button.onClick.ToArray())
-                if (wired.target != null) Engine.Call(wired.target, wired.methodName, (object)wired.reference ?? wired.parameter);
         return true;
     }
 }

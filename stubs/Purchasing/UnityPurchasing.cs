@@ -158,16 +158,36 @@ namespace UnityEngine.Purchasing
 
             public ProductCollection products { get; private set; }
 
-            /// <summary>No payment is ever taken here: the purchase fails as declined.</summary>
+            private Answers answers;
+
+            /// <summary>No payment is ever taken here: on a later frame the purchase fails as declined.</summary>
             public void InitiatePurchase(string productId)
             {
                 Debug.Log("Store: purchase of " + productId + " requested; not paid");
-                listener.OnPurchaseFailed(products.all.FirstOrDefault(p => p.definition.id == productId) ?? new Product(productId), PurchaseFailureReason.PaymentDeclined);
+                if (answers == null) answers = new GameObject("Store Answers").AddComponent<Answers>();
+                answers.listener = listener;
+                answers.declined.Add(products.all.FirstOrDefault(p => p.definition.id == productId) ?? new Product(productId));
             }
 
             public T GetExtension<T>() where T : IStoreExtension { return (T)(object)this; }
 
             public void RegisterPurchaseDeferredListener(Action<Product> callback) { }
+        }
+
+        /// <summary>Answers the purchases asked for in its Update, after the call has returned.</summary>
+        internal sealed class Answers : MonoBehaviour
+        {
+            internal IStoreListener listener;
+            internal readonly List<Product> declined = new List<Product>();
+
+            void Update()
+            {
+                foreach (Product product in declined.ToArray())
+                {
+                    declined.Remove(product);
+                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                }
+            }
         }
     }
 }

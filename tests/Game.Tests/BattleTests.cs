@@ -107,6 +107,7 @@ public class BattleTests : GameTest
     public void ASiegeAbilityIsBoughtAndItsAnimationHitsTheCity()
     {
         Siege();
+        NoGuides();
         Run("click AttackCity", "click SubUI_AttackCity_1/TriOptionBtn");
         Assert.Equal(("90.0", 1), (Text("Money_3"), Find<SubUI_AttackCity>("SubUI_AttackCity_1").AttackCity.Level));
         Assert.Equal(GameGlobal.Num_Multiply(HeroData.Instance.ArmyAttack, 0.5f), GameGlobal.curPlayer.AttackCity_Attack_1);

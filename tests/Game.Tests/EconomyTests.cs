@@ -97,7 +97,8 @@ public class EconomyTests : GameTest
     public void QuartermastersRaiseTheHeroAndTheFoodGatedRowsStayLocked()
     {
         SetCoins("1.0B");
-        Run("click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
+        NoGuides();
+        Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
         Assert.Equal(("Lv.2/100", "+661.2"), (Plain(Text("SubUI_Quartermaster_4/Level")), Plain(Text("SubUI_Quartermaster_4/Level_Plus"))));
         Assert.Equal("1.661A", HeroData.Attak_Power);
         Run("click SubUI_Quartermaster_5/TriOptionBtn", "click SubUI_Quartermaster_5/TriOptionBtn");
@@ -116,12 +117,13 @@ public class EconomyTests : GameTest
     public void SuppliesRefillTheirBarsAndAFullBarRefuses()
     {
         SetCoins("1.0B");
-        Run("click SubUI_Quartermaster_4/TriOptionBtn", "key S");
+        NoGuides();
+        Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "key S");
         Assert.Equal(("90%", 0.9f), (Text("FillAmount_Weapon"), Find<UISprite>("Progress_Weapon").fillAmount));
         Assert.Equal("901/[00ff00]1000[-]", Text("CurSoliderNum"));
         long before = Coins();
         Assert.Equal("869.0", Text("SubUI_Quartermaster_1/TriOptionBtn/Cost"));
-        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click SubUI_Soldier_00/TriOptionBtn");
+        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn", "click Quartermaster");
         Assert.Equal(("100%", "100%", "90%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
         Assert.Equal("951/[00ff00]1000[-]", Text("CurSoliderNum"));
         Assert.True(before - Coins() > 869);
@@ -137,6 +139,8 @@ public class EconomyTests : GameTest
     public void SoldierUpgradesRaiseAttackFiguresAndTheLegions()
     {
         SetCoins("1.0B");
+        NoGuides();
+        Run("click Soldier");
         int figures = GameObject.Find("Formation_Move/Formation_soldier").transform.childCount;
         Run("click SubUI_Soldier_01/TriOptionBtn", "wait 3");
         Assert.Equal(("12.5", 2), (GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierLevel));

@@ -38,6 +38,16 @@ public abstract class GameTest : IDisposable
         return Run("wait 4", "click ChangeCartoonBtn_Next", "wait 3", "click ChangeCartoonBtn_Next", "wait 1.5");
     }
 
+    /// <summary>Marks the guide sequences done (1) or not (0) and ends the step on show.</summary>
+    protected static void Guides(params int[] done)
+    {
+        GameGlobal.curPlayer.Guides = done;
+        GuideCtrl.Instance.CompleteGuide(GuideType.Null);
+        GameCtrl.Instance.UnLockMenu();
+    }
+
+    protected static void NoGuides() { Guides(1, 1, 1, 1, 1); }
+
     protected static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
 
     protected static string Text(string path) { return Find<UILabel>(path).text; }

@@ -6,22 +6,14 @@ namespace Game.Tests;
 
 public class GuideAndMenuTests : GameTest
 {
-    /// <summary>Marks the guide sequences done (1) or not (0) and ends the step on show.</summary>
-    static void Guides(params int[] done)
-    {
-        GameGlobal.curPlayer.Guides = done;
-        GuideCtrl.Instance.CompleteGuide(GuideType.Null);
-        GameCtrl.Instance.UnLockMenu();
-    }
-
-    static void NoGuides() { Guides(1, 1, 1, 1, 1); }
-
     [Fact]
     public void TheFirstTaskGuideLeadsThroughItsStepsThenUnlocksTheMenus()
     {
         StartGame();
         Assert.Equal("　　点击任务分页，开通任务开始赚钱", Text("GuideUI/Tips"));
         Assert.Contains("no click reaches", Run("click Quartermaster"));
+        Assert.Contains("no click reaches", Run("click SubUI_Skill_3/TriOptionBtn", "click SubUI_AttackCity_5/TriOptionBtn", "click SubUI_Quartermaster_7/Icon"));
+        Assert.Equal(("500.0", "100.0", "1.8A"), (Text("Money_2"), Text("Money_3"), Text("Money_1")));
         Run("click Task", "wait 0.1");
         Assert.Equal("OptnBtn_Active", GuideCtrl.Instance.GuidingBtnName);
         Run("click SubUI_Task_1/OptnBtn_Active", "wait 0.1");
@@ -65,8 +57,8 @@ public class GuideAndMenuTests : GameTest
         Run("wait 0.1");
         Assert.Null(GameObject.Find("GuideUI"));
         GameGlobal.curPlayer.CityID = 11;
-        Run("wait 0.1");
-        Assert.Equal(GuideType.Soldier, GameGlobal.curPlayer.Guide_Type);
+        Run("wait 0.1", "click Soldier", "wait 0.1", "click SubUI_Soldier_01/TriOptionBtn", "wait 0.1");
+        Assert.Equal(("　　升级军团，增加人数", GuideType.Soldier), (Text("GuideUI/Tips"), GameGlobal.curPlayer.Guide_Type));
 
         Guides(1, 1, 1, 1, 0);
         Run("wait 0.1");
@@ -141,14 +133,13 @@ public class GuideAndMenuTests : GameTest
     {
         StartGame();
         NoGuides();
-        Run("click Quartermaster");
+        GameGlobal.ChangeMoney_1("1.0B");
+        Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_2/OptnBtn_Active", "click Quartermaster");
         Assert.Equal((1f, 0f), (Find<UIPanel>("Supply_Quartermaster").alpha, Find<UIPanel>("Supply_Task").alpha));
         Assert.False(Find<UIToggle>("Task").value);
         Run("click Quartermaster");
         Assert.True(Find<UIToggle>("Quartermaster").value);
 
-        GameGlobal.ChangeMoney_1("1.0B");
-        Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_2/OptnBtn_Active");
         GameGlobal.curPlayer.GradeUp_Cost_Reduce = 0.5f;
         Config.UI_Refresh.Messages["Task"] = 1;
         Run("click RoleBtn");
@@ -156,7 +147,7 @@ public class GuideAndMenuTests : GameTest
         Run("click Task");
         Assert.Equal("[FFD700]85.0", Text("SubUI_Task_1/OptnBtn_Active/Cost"));
         Assert.False(Config.UI_Refresh.Messages.ContainsKey("Task"));
-        Assert.Equal(-110f, Find<UIPanel>("Supply_Task").clipOffset.y);
+        Assert.Contains("Supply_Task clip=0,-110", Run("show Supply_Task"));
         Assert.Null(GameObject.Find("Supply_Role"));
     }
 

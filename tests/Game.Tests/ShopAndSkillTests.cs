@@ -8,10 +8,7 @@ public class ShopAndSkillTests : GameTest
     public ShopAndSkillTests()
     {
         StartGame();
-        GameGlobal.curPlayer.Guides = new[] { 1, 1, 1, 1, 1 };
-        GameGlobal.curPlayer.Guide_Type = GuideType.Null;
-        GuideCtrl.Instance.CompleteGuide();
-        GameCtrl.Instance.UnLockMenu();
+        NoGuides();
     }
 
     static string Plain(string text) { return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9a-fA-F]{6}|-)\]", ""); }
@@ -27,7 +24,7 @@ public class ShopAndSkillTests : GameTest
     [Fact]
     public void ASkillLevelIsPaidWithTheSecondCurrencyAndItsPriceRises()
     {
-        Run("click SubUI_Skill_3/TriOptionBtn");
+        Run("click Skill", "click SubUI_Skill_3/TriOptionBtn");
         Assert.Equal(("400.0", "Lv.1", "150.0"), (Text("Money_2"), Text("SubUI_Skill_3/Level"), Text("SubUI_Skill_3/TriOptionBtn/Cost")));
         Assert.Equal(0.05f, GameGlobal.curPlayer.TaskAward_Rate);
         Run("click SubUI_Skill_1/TriOptionBtn", "wait 1");
@@ -47,7 +44,7 @@ public class ShopAndSkillTests : GameTest
     public void EachSkillTypeAppliesItsEffect()
     {
         Money(2, "1.0B");
-        Run("key S", "key S", "click SubUI_Skill_2/TriOptionBtn", "wait 0.1");
+        Run("key S", "key S", "click Skill", "click SubUI_Skill_2/TriOptionBtn", "wait 0.1");
         Assert.Equal(("100%", "24.0h"), (Text("FillAmount_Weapon"), Text("SubUI_Skill_2/RestTime")));
         foreach (int id in new[] { 4, 5, 6, 7, 8, 9, 10 }) Run("click SubUI_Skill_" + id + "/TriOptionBtn");
         Assert.Equal((0.05f, 0.05f, 2.05f), (GameGlobal.curPlayer.ToTalAttack_Rate, GameGlobal.curPlayer.Critical_Rate, GameGlobal.curPlayer.Critical_damage));
@@ -59,13 +56,13 @@ public class ShopAndSkillTests : GameTest
     [Fact]
     public void RebirthShowsItsRewardAndResetsTheRun()
     {
-        Run("click SubUI_Skill_0/TriOptionBtn");
+        Run("click Skill", "click SubUI_Skill_0/TriOptionBtn");
         Assert.Equal("0.0", Plain(Text("Award_Current")));
         Assert.Null(GameObject.Find("BtnConfirm"));
         Run("click CloseBtn");
         Assert.Null(GameObject.Find("Supply_SkillReBorn"));
 
-        Run("click SubUI_Task_1/OptnBtn_Active");
+        Run("click Task", "click SubUI_Task_1/OptnBtn_Active", "click Skill");
         GameGlobal.curPlayer.CityID = 120;
         Run("click SubUI_Skill_0/TriOptionBtn");
         Assert.Equal("7.9A", Plain(Text("Award_Current")));
@@ -126,10 +123,11 @@ public class ShopAndSkillTests : GameTest
     public void ShopPurchasesAreAnsweredUnpaidUnlessTheTestPays()
     {
         GameGlobal.curPlayer.CurMoney_3 = GameGlobal.Money_Tool("5");
-        Run("click SubUI_Technology_-1/TriOptionBtn");
-        string printed = Run("click Pack_2", "click Buy_3");
+        Run("click TechBtn", "click SubUI_Technology_-1/TriOptionBtn");
+        string printed = Run("click Pack_2", "click Buy_3", "click Buy_4");
         Assert.Contains("TestIAPPlugin: pay for 购买100颗红心 (shop 2, 8); not paid", printed);
         Assert.Contains("Purchase failed: 3", printed);
+        Assert.Contains("Purchase failed: 4", printed);
         Assert.Equal("5.000", GameGlobal.curPlayer.CurMoney_3.GetMoney());
 
         UnityEngine.Object.FindObjectOfType<TestIAPPlugin>().Pay(2);

@@ -67,6 +67,7 @@ public class StartTests : GameTest
     public void EscapeOpensTheQuitDialogBackClosesItAndQuitSaves()
     {
         StartGame();
+        Assert.False(Program.Run("key B") || Program.Run("wait abc"));
         Run("key Escape");
         Assert.NotNull(GameObject.Find("UI_QuitGame"));
         Run("click BackBtn");
