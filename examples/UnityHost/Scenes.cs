@@ -209,7 +209,7 @@ namespace UnityHost
                 row.Skill = new Config.Skill
                 {
                     ID = id, SkillTypeID = id == 0 ? 0 : 10 + id, Level = 0, MaxLevel = 20, GradeUP_Plus = 0.05f, Name = skills[id],
-                    Des = skills[id], GradeUp_Cost = "100", GradeUp_Cost_Plus = "50",
+                    Des = skills[id], GradeUp_Cost = id == 0 ? "0" : "100", GradeUp_Cost_Plus = "50",
                 };
                 FillRow(row, row.gameObject);
                 if (id == 1 || id == 2) Label(row.gameObject, "RestTime");

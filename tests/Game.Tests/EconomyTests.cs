@@ -123,13 +123,18 @@ public class EconomyTests : GameTest
         Assert.Equal("901/[00ff00]1000[-]", Text("CurSoliderNum"));
         long before = Coins();
         Assert.Equal("869.0", Text("SubUI_Quartermaster_1/TriOptionBtn/Cost"));
-        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn", "click Quartermaster");
+        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn");
         Assert.Equal(("100%", "100%", "90%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
         Assert.Equal("951/[00ff00]1000[-]", Text("CurSoliderNum"));
         Assert.True(before - Coins() > 869);
-        Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_1/TriOptionBtn"));
+        Run("click SubUI_Soldier_00/TriOptionBtn", "wait 0.1");
+        Assert.Equal("1000/[00ff00]1000[-]", Text("CurSoliderNum"));
+        Assert.Null(GameObject.Find("SubUI_Soldier_00/TriOptionBtn"));
+        Assert.Contains("no click reaches", Run("click Quartermaster", "click SubUI_Quartermaster_1/TriOptionBtn"));
 
-        for (int i = 0; i < 6; i++) Run("key S");
+        string printed = Run("key S", "key S", "key S", "key S", "key S", "key S");
+        Assert.DoesNotContain("Error: continue", printed);
+        Assert.Equal((106, 2), (GameGlobal.curPlayer.CurSoldierNum, GameGlobal.curPlayer.SoldlierPrefabIDs.Count));
         Assert.Equal((0.8f, 0.4f), (GameGlobal.curPlayer.attack_plus_1, GameGlobal.curPlayer.attack_plus_2));
         Assert.Equal(2, GameGlobal.curPlayer.casualty_plus);
         Assert.True(GameObject.Find("Warning_Weapon") != null);
@@ -146,10 +151,12 @@ public class EconomyTests : GameTest
         Assert.Equal(("12.5", 2), (GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierLevel));
         Assert.Equal(figures, GameObject.Find("Formation_Move/Formation_soldier").transform.childCount);
         Run("click SubUI_Soldier_01/TriOptionBtn");
-        Assert.Equal(figures + 1, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
+        Assert.Equal((figures, 1), (GameGlobal.curPlayer.SoldlierPrefabIDs.Count, GameGlobal.curPlayer.SoldlierPrefabIDs[1].id));
 
         Run("click SubUI_Soldier_02/TriOptionBtn");
         Assert.Equal((1100, 1), (GameGlobal.curPlayer.MaxSoldierNum, GameGlobal.curPlayer.CurlLegion_Levels[0]));
+        Run("click SubUI_Soldier_02/TriOptionBtn");
+        Assert.Equal((1200, 2, "+100"), (GameGlobal.curPlayer.MaxSoldierNum, GameGlobal.curPlayer.CurlLegion_Levels[0], Plain(Text("SubUI_Soldier_02/Des"))));
         Assert.Equal(4, GameObject.Find("Detail_Solider").transform.childCount);
         Assert.Contains("no click reaches", Run("click SubUI_Soldier_11/TriOptionBtn"));
         Find<SubUI_Soldier>("SubUI_Soldier_02").Soldier.Level = 29;

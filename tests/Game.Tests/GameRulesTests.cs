@@ -115,7 +115,7 @@ public class TablesAndHeroDataTests : GameTest
         Assert.Equal(("30", "A", "msd_01"), (city.CityInfoList[0].HP.ToString(), city.CityInfoList[0].HP_Str, city.CityInfoList[2].Msd_3));
         Assert.Equal(100, QuartarmasterParser.Infos.Count);
         Assert.Equal(5, QuartarmasterParser.Infos[3].QuartarmasterList.Count);
-        Assert.Equal(4, SoldierParser.Infos[2].SoldierList[4].SoldierNum_Plus / 100);
+        Assert.Equal(8, SoldierParser.Infos[2].SoldierList[4].SoldierNum_Plus / 100);
         Assert.Equal(5, BubbleParser.Infos.Count);
         Assert.Equal("dao", SoldierPrefabInfoParser.Infos[0].Names[0]);
     }

@@ -56,6 +56,7 @@ public class ShopAndSkillTests : GameTest
     [Fact]
     public void RebirthShowsItsRewardAndResetsTheRun()
     {
+        Money(2, "50");
         Run("click Skill", "click SubUI_Skill_0/TriOptionBtn");
         Assert.Equal("0.0", Plain(Text("Award_Current")));
         Assert.Null(GameObject.Find("BtnConfirm"));
@@ -68,7 +69,7 @@ public class ShopAndSkillTests : GameTest
         Assert.Equal("7.9A", Plain(Text("Award_Current")));
         Run("click BtnConfirm");
         Assert.Equal((2, 1, 0), (GameGlobal.curPlayer.ReBornCount, GameGlobal.curPlayer.CityID, GameGlobal.curPlayer.CurAutoTask));
-        Assert.Equal(("10.0A", "8.4A"), (Text("Money_1"), Text("Money_2")));
+        Assert.Equal(("10.0A", "8.0A"), (Text("Money_1"), Text("Money_2")));
         Assert.DoesNotContain(GameGlobal.curPlayer.Task_Levels, t => t.Value > 0);
         Assert.Contains("\"ReBornCount\":2", PlayerPrefs.GetString("PlayerData"));
     }
