@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 
 namespace UnityHost
@@ -12,12 +9,11 @@ namespace UnityHost
     {
         public const float FrameTime = 1f / 40f;
 
-        /// <summary>A new run of the player: no objects, the game's statics as at process start,
-        /// PlayerPrefs read from dataFolder.</summary>
+        /// <summary>A new run of the player: no objects, PlayerPrefs read from dataFolder.</summary>
         public static void Fresh(string dataFolder)
         {
             Engine.Reset();
-            ResetStatics();
+            Quitted = false;
             Engine.Configure(Path.Combine(AppContext.BaseDirectory, "Resources"), dataFolder);
             Engine.SceneBuilder = Scenes.Build;
         }
@@ -38,24 +34,5 @@ namespace UnityHost
         }
 
         public static bool Quitted { get; private set; }
-
-        private static void ResetStatics()
-        {
-            Quitted = false;
-            string[] outside = { "UnityEngine", "BestHTTP", "anysdk" };
-            foreach (Type type in typeof(GameGlobal).Assembly.GetTypes())
-            {
-                if (type.IsGenericTypeDefinition || type.Name.Contains('<') || outside.Any(n => type.Namespace?.StartsWith(n) == true)) continue;
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-                if (type.TypeInitializer == null) continue;
-                // Reflection no longer runs a type initializer twice; a call from IL does.
-                var rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);
-                ILGenerator il = rerun.GetILGenerator();
-                il.Emit(OpCodes.Call, type.TypeInitializer);
-                il.Emit(OpCodes.Ret);
-                rerun.Invoke(null, null);
-            }
-        }
     }
 }

@@ -89,7 +89,7 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public Movement movement = Movement.Horizontal;
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
                 if (m_Materials.Length == 0) m_Materials = new[] { new Material() };
                 return m_Materials;
             }
-            set { m_Materials = value; }
         }
 
         /// <summary>The first material; setting it replaces the first slot only.</summary>
@@ -141,9 +140,9 @@ namespace UnityEngine
         public string text { get { return content; } }
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Impulse = 1 }
 
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+    public enum RigidbodyConstraints { FreezePositionX = 2 }
 
     public class Rigidbody : Component
     {
@@ -152,10 +151,10 @@ namespace UnityEngine
 
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
 
-        /// <summary>Impulse and velocity change act at once on a unit mass; forces are not simulated.</summary>
+        /// <summary>An impulse acts at once on a unit mass; forces are not simulated.</summary>
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange) velocity = velocity + force;
+            if (mode == ForceMode.Impulse) velocity = velocity + force;
         }
     }
 

@@ -249,62 +249,53 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var state = new CoroutineState(owner, routine);
-            state.Advance();
-            if (!state.handle.done) coroutines.Add(state);
-            return state.handle;
+            CoroutineState state = new CoroutineState(owner, routine);
+            if (state.Advance()) coroutines.Add(state);
+            return new Coroutine();
         }
 
+        /// <summary>A routine that yields null (a frame), WaitForSeconds, AsyncOperation or WWW.</summary>
         internal sealed class CoroutineState
         {
             public readonly MonoBehaviour owner;
-            public readonly Coroutine handle = new Coroutine();
-            private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+            private readonly IEnumerator routine;
             private object waitingFor;
             private float secondsLeft;
 
             public CoroutineState(MonoBehaviour owner, IEnumerator routine)
             {
                 this.owner = owner;
-                stack.Push(routine);
+                this.routine = routine;
             }
 
             public void Tick(float deltaTime)
             {
                 if (owner.destroyed || !owner.gameObject.activeInHierarchy) { coroutines.Remove(this); return; }
-                bool ready = waitingFor switch
+                if (waitingFor is WaitForSeconds)
                 {
-                    WaitForSeconds _ => (secondsLeft -= deltaTime) <= 0f,
-                    AsyncOperation op => op.isDone,
-                    WWW www => www.isDone,
-                    Coroutine other => other.done,
-                    _ => true,
-                };
-                if (!ready) return;
-                Advance();
-                if (handle.done) coroutines.Remove(this);
+                    secondsLeft -= deltaTime;
+                    if (secondsLeft > 0f) return;
+                }
+                else if (waitingFor is AsyncOperation && !((AsyncOperation)waitingFor).isDone) return;
+                else if (waitingFor is WWW && !((WWW)waitingFor).isDone) return;
+                if (!Advance()) coroutines.Remove(this);
             }
 
-            public void Advance()
+            /// <summary>Runs the routine to its next yield; false once it has ended.</summary>
+            public bool Advance()
             {
-                while (stack.Count > 0)
+                try
                 {
-                    IEnumerator top = stack.Peek();
-                    bool more;
-                    try { more = top.MoveNext(); }
-                    catch (Exception e)
-                    {
-                        Debug.LogError(e.GetType().Name + ": " + e.Message + " (coroutine of " + owner.GetType().Name + ")\n" + e.StackTrace);
-                        stack.Clear();
-                        break;
-                    }
-                    if (!more) { stack.Pop(); continue; }
-                    if (top.Current is IEnumerator nested) { stack.Push(nested); continue; }
-                    waitingFor = top.Current;
-                    if (waitingFor is WaitForSeconds wait) secondsLeft = wait.seconds;
-                    return;
+                    if (!routine.MoveNext()) return false;
                 }
-                handle.done = true;
+                catch (Exception e)
+                {
+                    Debug.LogError(e.GetType().Name + ": " + e.Message + " (coroutine of " + owner.GetType().Name + ")\n" + e.StackTrace);
+                    return false;
+                }
+                waitingFor = routine.Current;
+                if (waitingFor is WaitForSeconds) secondsLeft = ((WaitForSeconds)waitingFor).seconds;
+                return true;
             }
         }
 
@@ -312,19 +303,12 @@ namespace UnityEngine
 
         internal static Object Clone(Object original)
         {
-            if (original is GameObject go) return CloneTree(go, null);
-            if (original is Component c)
-            {
-                var map = new Dictionary<Object, Object>();
-                CloneTree(c.gameObject, map);
-                return map[c];
-            }
-            return original?.ShallowCopy();
+            return CloneTree((GameObject)original);
         }
 
-        private static GameObject CloneTree(GameObject original, Dictionary<Object, Object> map)
+        private static GameObject CloneTree(GameObject original)
         {
-            map = map ?? new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject copy;
             buildDepth++;
             bool asset = BuildingAsset;
@@ -410,8 +394,5 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine
-    {
-        internal bool done;
-    }
+    public sealed class Coroutine { }
 }

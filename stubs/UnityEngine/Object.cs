@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
@@ -77,8 +75,6 @@ namespace UnityEngine
             isAsset = Engine.BuildingAsset;
             if (!isAsset) Engine.roots.Add(this);
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform { get { return ownTransform; } }
         public GameObject gameObject { get { return this; } }
@@ -136,19 +132,20 @@ namespace UnityEngine
                 .SelectMany(g => g.components.Where(type.IsInstanceOfType)).ToArray();
         }
 
-        /// <summary>By name among the active objects; "A/B" is an object B below a parent A, and
-        /// "/A/B" starts at a root object A.</summary>
+        /// <summary>By name among the active objects; "A/B" is an object B below a parent A.</summary>
         public static GameObject Find(string name)
         {
-            string[] parts = name.TrimStart('/').Split('/');
-            return Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && PathEndsWith(g.transform, parts, name.StartsWith("/")));
+            string[] parts = name.Split('/');
+            foreach (GameObject g in Engine.AllObjects())
+                if (g.activeInHierarchy && PathEndsWith(g.transform, parts)) return g;
+            return null;
         }
 
-        private static bool PathEndsWith(Transform t, string[] parts, bool fromRoot)
+        private static bool PathEndsWith(Transform t, string[] parts)
         {
             for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
                 if (t == null || t.name != parts[i]) return false;
-            return !fromRoot || t == null;
+            return true;
         }
 
         public void SendMessage(string methodName, object value = null)
@@ -168,9 +165,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Escape = 27, A = 97, C = 99, F = 102, G = 103, H = 104, Q = 113, S = 115, V = 118 }
 
-    public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+    public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 
     public static class Time
     {

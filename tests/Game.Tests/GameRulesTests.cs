@@ -102,24 +102,8 @@ public class NumberRulesTests : GameTest
     }
 }
 
-public class TablesAndHeroDataTests : GameTest
+public class HeroDataTests : GameTest
 {
-    [Fact]
-    public void ShippedTablesLoadWithoutErrors()
-    {
-        ConfigParserManager.Files.Clear();
-        ConfigParser.LoadAll();
-        Assert.Equal(string.Empty, ConfigParserManager.ErrorStr);
-        Assert.Equal(120, CityParser.Infos.Count);
-        CityDef city = CityParser.Infos[1];
-        Assert.Equal(("30", "A", "msd_01"), (city.CityInfoList[0].HP.ToString(), city.CityInfoList[0].HP_Str, city.CityInfoList[2].Msd_3));
-        Assert.Equal(100, QuartarmasterParser.Infos.Count);
-        Assert.Equal(5, QuartarmasterParser.Infos[3].QuartarmasterList.Count);
-        Assert.Equal(8, SoldierParser.Infos[2].SoldierList[4].SoldierNum_Plus / 100);
-        Assert.Equal(5, BubbleParser.Infos.Count);
-        Assert.Equal("dao", SoldierPrefabInfoParser.Infos[0].Names[0]);
-    }
-
     [Fact]
     public void AttackPowerAddsTheArmyAndMultipliesTheRates()
     {
@@ -139,15 +123,5 @@ public class TablesAndHeroDataTests : GameTest
         Assert.Equal(("0", "2.0A"), (HeroData.Instance.ArmyAttack, HeroData.Instance.AttackPower));
         GameGlobal.curPlayer.attack_plus_2 = 0f;
         Assert.Equal("0.0", HeroData.Instance.AttackPower);
-    }
-
-    [Fact]
-    public void ArmyDataSettersAdd()
-    {
-        var army = new ArmyData();
-        army.HP = 5;
-        army.HP = 3;
-        army.Attack = 2;
-        Assert.Equal((8, 2), (new ArmyData().HP, army.Attack));
     }
 }

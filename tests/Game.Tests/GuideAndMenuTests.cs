@@ -27,7 +27,7 @@ public class GuideAndMenuTests : GameTest
         Assert.Contains("\"Guides\":[1,0,0,0,0]", PlayerPrefs.GetString("PlayerData"));
 
         Run("key Escape", "key Escape");
-        Host.Fresh(Data);
+        Fresh();
         Engine.LoadScene("Loading");
         Run("wait 3");
         Assert.Null(GameObject.Find("GuideUI"));
@@ -90,7 +90,7 @@ public class GuideAndMenuTests : GameTest
         Run("wait 0.1");
         Assert.Equal("Cartoon_rB_1", Find<UITexture>("CartoonTexture").mainTexture.name);
 
-        Host.Fresh(Data);
+        Fresh();
         GameGlobal.curPlayer.ReBornCount = 2;
         GameGlobal.curPlayer.CityID = 101;
         Engine.LoadScene("Game");

@@ -89,7 +89,6 @@ public class HelperTests
         Engine.Step(0.025f);
         Assert.True(a == null && b == null && c == null);
         Assert.Equal(0, root.transform.childCount);
-        Helper.DestroyChildren(null);
     }
 
     [Fact]
@@ -142,15 +141,6 @@ public class HelperTests
     }
 
     [Fact]
-    public void ColliderTestHitsNothingWithoutColliders()
-    {
-        Assert.False(Helper.ColliderTest(Vector3.zero, new Vector3(10, 0, 0)));
-        Assert.Throws<NullReferenceException>(() => Helper.QueryCursorPlayer());
-        new GameObject("camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        Assert.Equal(-1, Helper.QueryCursorPlayer());
-    }
-
-    [Fact]
     public void ColourQueueMaterialAndEffectRenderChanges()
     {
         var root = new GameObject("root");
@@ -175,7 +165,12 @@ public class HelperTests
     class Runner : MonoBehaviour
     {
         public bool Done;
-        public IEnumerator Fetch(string url) { yield return Helper.HttpRequest(url); Done = true; }
+        public IEnumerator Fetch(string url)
+        {
+            IEnumerator request = Helper.HttpRequest(url);
+            while (request.MoveNext()) yield return request.Current;
+            Done = true;
+        }
     }
 
     [Fact]

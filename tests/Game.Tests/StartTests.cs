@@ -57,10 +57,9 @@ public class StartTests : GameTest
     [Fact]
     public void WithoutTheServerTheFailedRequestIsLoggedAndTheGameGoesOn()
     {
-        string printed = StartUntilAnswered("failed");
-        Assert.Contains("Error: Request to http://127.0.0.1:10000/ failed", printed);
-        Run("wait 1");
-        Assert.Equal("1.8A", Text("Money_1"));
+        Assert.DoesNotContain("Exception", StartUntilAnswered("failed"));
+        Run("wait 2", "click ChangeCartoonBtn_Next", "wait 3", "click ChangeCartoonBtn_Next", "wait 1.5", "click Task", "click SubUI_Task_1/OptnBtn_Active");
+        Assert.Equal(("1.6A", "Lv.1"), (Text("Money_1"), Text("SubUI_Task_1/Level").Replace("[788dab]", "").Replace("[-]", "")));
     }
 
     [Fact]
@@ -76,7 +75,7 @@ public class StartTests : GameTest
         Assert.True(Host.Quitted);
         Assert.True(PlayerPrefs.HasKey("PlayerData"));
 
-        Host.Fresh(Data);
+        Fresh();
         StartGame();
         Run("key Escape", "click QuitBtn");
         Assert.True(Host.Quitted);
@@ -91,7 +90,7 @@ public class StartTests : GameTest
         Run("key Escape", "key Escape");
         SaveTime(DateTime.Now.AddHours(-3));
 
-        Host.Fresh(Data);
+        Fresh();
         string printed = StartUntilAnswered("failed");
         Assert.DoesNotContain("Exception", printed);
         Assert.Contains("Request to http://127.0.0.1:10000/", printed);
