@@ -108,13 +108,17 @@ namespace UnityHost
         {
             if (!t.gameObject.activeSelf) return;
             string text = new string(' ', depth * 2) + t.name;
-            if (t.GetComponent<UILabel>() is UILabel label) text += " \"" + label.text + "\"";
-            if (t.GetComponent<UIBasicSprite>() is UIBasicSprite sprite) text += " fill=" + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
-            if (t.GetComponent<UIRect>() is UIRect rect && rect.alpha != 1f) text += " alpha=" + rect.alpha.ToString("0.00", CultureInfo.InvariantCulture);
+            UILabel label = t.GetComponent<UILabel>();
+            UIBasicSprite sprite = t.GetComponent<UIBasicSprite>();
+            UIRect rect = t.GetComponent<UIRect>();
             UIPanel panel = t.GetComponent<UIPanel>();
+            UIToggle toggle = t.GetComponent<UIToggle>();
+            if (label != null) text += " \"" + label.text + "\"";
+            if (sprite != null) text += " fill=" + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+            if (rect != null && rect.alpha != 1f) text += " alpha=" + rect.alpha.ToString("0.00", CultureInfo.InvariantCulture);
             if (panel != null && (panel.clipOffset.x != 0f || panel.clipOffset.y != 0f))
                 text += " clip=" + panel.clipOffset.x.ToString("0.#", CultureInfo.InvariantCulture) + "," + panel.clipOffset.y.ToString("0.#", CultureInfo.InvariantCulture);
-            if (t.GetComponent<UIToggle>() is UIToggle toggle && toggle.value) text += " (on)";
+            if (toggle != null && toggle.value) text += " (on)";
             if (t.GetComponent<SpriteRenderer>() != null) text += " at " + t.localPosition;
             Console.WriteLine(text);
             foreach (Transform child in t) Print(child, depth + 1);

@@ -149,8 +149,8 @@ namespace UnityHost
             game.Scene_Texs = new List<UITexture> { Texture(hero.Scene_Texture, "Tex_1"), Texture(hero.Scene_Texture, "Tex_2") };
             for (int i = 0; i < 8; i++)
             {
-                hero.RoleAnim_Moves.Add(Animated(field, "Hero_" + i.ToString("00") + "_move", 0.5f, (0.25f, "MoveEvent")));
-                hero.RoleAnim_Attacks.Add(Animated(field, "Hero_" + i.ToString("00") + "_attack", 1f, (0.5f, "AttackEvent"), (0.5f, "AudioEvent_HrAtk")));
+                hero.RoleAnim_Moves.Add(Animated(field, "Hero_" + i.ToString("00") + "_move", 0.5f, At(0.25f, "MoveEvent")));
+                hero.RoleAnim_Attacks.Add(Animated(field, "Hero_" + i.ToString("00") + "_attack", 1f, At(0.5f, "AttackEvent"), At(0.5f, "AudioEvent_HrAtk")));
             }
             hero.CityInfo = Obj("CityInfo", field);
             hero.ParticleMask = game.ParticleMask = Obj("ParticleMask", field);
@@ -184,7 +184,7 @@ namespace UnityHost
             double[] plus = { 0.5, 0.01, -1, 0.1, -1, -1 };
             for (int id = 1; id <= 6; id++)
             {
-                GameObject unit = Animated(hero.AttackCityObj, "AttackCity_" + id, 1f, (0.5f, "AttackCityEvent_" + id), (1f, "StopAttackCity"));
+                GameObject unit = Animated(hero.AttackCityObj, "AttackCity_" + id, 1f, At(0.5f, "AttackCityEvent_" + id), At(1f, "StopAttackCity"));
                 unit.SetActive(true);
                 var siege = unit.AddComponent<AttackCityCtrl>();
                 siege.Attack_City.ID = id;
@@ -214,11 +214,14 @@ namespace UnityHost
                 FillRow(row, row.gameObject);
                 if (id == 1 || id == 2) Label(row.gameObject, "RestTime");
             }
-            var bundles = new[] { (1, 1, "10.0A", "10"), (2, 2, "100.0A", "50"), (3, 3, "1.0B", "100"), (11, 11, "100", "10"), (12, 12, "500", "50"), (13, 13, "2.0A", "100"), (-1, 0, "0", "0") };
-            foreach (var (id, money, amount, cost) in bundles)
+            int[] bundles = { 1, 2, 3, 11, 12, 13, -1 };
+            string[] amounts = { "10.0A", "100.0A", "1.0B", "100", "500", "2.0A", "0" };
+            string[] prices = { "10", "50", "100", "10", "50", "100", "0" };
+            for (int i = 0; i < bundles.Length; i++)
             {
+                int id = bundles[i];
                 var row = Obj("SubUI_Technology_" + id, game.Detail_Technology).AddComponent<SubUI_Technology>();
-                row.Technology = new Config.Technology { ID = id, Add_Money_ID = money, Add_Plus = amount, CostRmb = cost, Name = "礼包", Des = id == -1 ? "充值" : "礼包" };
+                row.Technology = new Config.Technology { ID = id, Add_Money_ID = Math.Max(id, 0), Add_Plus = amounts[i], CostRmb = prices[i], Name = "礼包", Des = id == -1 ? "充值" : "礼包" };
                 FillRow(row, row.gameObject);
             }
 
@@ -233,7 +236,8 @@ namespace UnityHost
         /// <summary>Wires a button to a method, as NGUI's button does.</summary>
         private static void Wire(GameObject button, MonoBehaviour target, string method, string parameter = null)
         {
-            var wiring = button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>();
+            UIButton wiring = button.GetComponent<UIButton>();
+            if (wiring == null) wiring = button.AddComponent<UIButton>();
             wiring.onClick.Add(new EventDelegate { target = target, methodName = method, parameter = parameter });
         }
 
@@ -250,8 +254,8 @@ namespace UnityHost
                 else if (field.FieldType == typeof(GameObject) && field.GetValue(row) == null) value = Obj(field.Name, go);
                 if (value != null) field.SetValue(row, value);
             }
-            var cost = (UILabel)row.GetType().GetField("Cost")?.GetValue(row);
-            if (cost != null) cost.transform.SetParent(((GameObject)row.GetType().GetField("TriggerOptnBtn").GetValue(row)).transform, false);
+            System.Reflection.FieldInfo cost = row.GetType().GetField("Cost");
+            if (cost != null) ((UILabel)cost.GetValue(row)).transform.SetParent(((GameObject)row.GetType().GetField("TriggerOptnBtn").GetValue(row)).transform, false);
         }
 
         public static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -302,15 +306,21 @@ namespace UnityHost
             return bar;
         }
 
+        /// <summary>An event of a clip: at time (seconds into the clip) it sends function.</summary>
+        private static AnimationEvent At(float time, string function)
+        {
+            return new AnimationEvent { time = time, functionName = function };
+        }
+
         /// <summary>An animation object: its looping clip sends the events to AnimaEvent.</summary>
-        private static GameObject Animated(GameObject parent, string name, float length, params (float time, string function)[] events)
+        private static GameObject Animated(GameObject parent, string name, float length, params AnimationEvent[] events)
         {
             var go = Obj(name, parent, false);
             go.AddComponent<SpriteRenderer>();
             go.AddComponent<AnimaEvent>();
             var animator = go.AddComponent<Animator>();
             animator.clipLength = length;
-            animator.clipEvents = events.Select(e => new AnimationEvent { time = e.time, functionName = e.function }).ToList();
+            animator.clipEvents = new List<AnimationEvent>(events);
             return go;
         }
     }

@@ -19,7 +19,11 @@ namespace anysdk
         /// <summary>Every call made, in order, as printed.</summary>
         internal readonly List<string> Calls = new List<string>();
 
-        public static AnySDKAnalytics getInstance() { return instance ?? (instance = new AnySDKAnalytics()); }
+        public static AnySDKAnalytics getInstance()
+        {
+            if (instance == null) instance = new AnySDKAnalytics();
+            return instance;
+        }
 
         private void Record(string call)
         {

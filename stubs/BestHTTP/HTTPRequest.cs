@@ -42,8 +42,8 @@ namespace BestHTTP
             {
                 HTTPResponse response = null;
                 if (task.IsCompletedSuccessfully) response = new HTTPResponse(task.Result.Content.ReadAsStringAsync().Result);
-                else Debug.LogError("Request to " + uri + " failed: " + task.Exception?.GetBaseException().Message);
-                callback?.Invoke(this, response);
+                else Debug.LogError("Request to " + uri + " failed: " + (task.Exception == null ? string.Empty : task.Exception.GetBaseException().Message));
+                if (callback != null) callback(this, response);
             });
             return this;
         }
@@ -53,7 +53,7 @@ namespace BestHTTP
     internal class HTTPUpdateDelegator : MonoBehaviour
     {
         private static HTTPUpdateDelegator instance;
-        private readonly List<(Func<bool> done, Action finish)> waiting = new List<(Func<bool>, Action)>();
+        private readonly List<KeyValuePair<Func<bool>, Action>> waiting = new List<KeyValuePair<Func<bool>, Action>>();
 
         internal static void Add(Func<bool> done, Action finish)
         {
@@ -63,16 +63,16 @@ namespace BestHTTP
                 DontDestroyOnLoad(go);
                 instance = go.AddComponent<HTTPUpdateDelegator>();
             }
-            instance.waiting.Add((done, finish));
+            instance.waiting.Add(new KeyValuePair<Func<bool>, Action>(done, finish));
         }
 
         void Update()
         {
-            foreach (var request in waiting.ToArray())
+            foreach (KeyValuePair<Func<bool>, Action> request in waiting.ToArray())
             {
-                if (!request.done()) continue;
+                if (!request.Key()) continue;
                 waiting.Remove(request);
-                request.finish();
+                request.Value();
             }
         }
     }

@@ -26,7 +26,7 @@ public class UILabel : UIWidget
     [SerializeField] private int mFontSize = 20;
     [SerializeField] private float mFloatSpacingX;
 
-    public string text { get { return mText; } set { mText = value ?? string.Empty; } }
+    public string text { get { return mText; } set { mText = value == null ? string.Empty : value; } }
     public float floatSpacingX { get { return mFloatSpacingX; } set { mFloatSpacingX = value; } }
 
     /// <summary>The size of the printed text: one font-size square a character, colour codes left out.</summary>
@@ -127,7 +127,8 @@ public class UIEventListener : MonoBehaviour
 
     public static UIEventListener Get(GameObject go)
     {
-        return go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
+        UIEventListener listener = go.GetComponent<UIEventListener>();
+        return listener != null ? listener : go.AddComponent<UIEventListener>();
     }
 
     void OnClick()
@@ -136,11 +137,10 @@ public class UIEventListener : MonoBehaviour
     }
 }
 
+/// <summary>Nothing is animated, so there is nothing to rewind.</summary>
 public class UITweener : MonoBehaviour
 {
-    internal float tweenFactor;
-
-    public void ResetToBeginning() { tweenFactor = 0f; }
+    public void ResetToBeginning() { }
 }
 
 /// <summary>A method wired to a button in the scene or a prefab: target's method by name, with
@@ -161,7 +161,7 @@ public class UIButton : MonoBehaviour
     void OnClick()
     {
         foreach (EventDelegate wired in onClick.ToArray())
-            if (wired.target != null) Engine.Call(wired.target, wired.methodName, (object)wired.reference ?? wired.parameter);
+            if (wired.target != null) Engine.Call(wired.target, wired.methodName, wired.reference != null ? (object)wired.reference : wired.parameter);
     }
 }
 
@@ -193,22 +193,23 @@ public static class UICamera
 /// <summary>Floating texts: each Add keeps an entry as a label child, removed once its time is up.</summary>
 public class HUDText : MonoBehaviour
 {
-    private readonly List<(GameObject label, float until)> entries = new List<(GameObject, float)>();
+    private readonly List<KeyValuePair<GameObject, float>> entries = new List<KeyValuePair<GameObject, float>>();
 
     public void Add(Vector3 pos, object obj, Color c, float stayDuration)
     {
-        var entry = new GameObject("HUDText Entry");
+        GameObject entry = new GameObject("HUDText Entry");
         entry.transform.SetParent(transform, false);
         entry.transform.localPosition = pos;
         entry.AddComponent<UILabel>().text = obj == null ? string.Empty : obj.ToString();
-        entries.Add((entry, Time.time + stayDuration + 1f));
+        entries.Add(new KeyValuePair<GameObject, float>(entry, Time.time + stayDuration + 1f));
     }
 
     void Update()
     {
-        foreach (var entry in entries.Where(e => e.until <= Time.time).ToArray())
+        foreach (KeyValuePair<GameObject, float> entry in entries.ToArray())
         {
-            Destroy(entry.label);
+            if (entry.Value > Time.time) continue;
+            Destroy(entry.Key);
             entries.Remove(entry);
         }
     }

@@ -166,7 +166,10 @@ namespace UnityEngine.Purchasing
                 Debug.Log("Store: purchase of " + productId + " requested; not paid");
                 if (answers == null) answers = new GameObject("Store Answers").AddComponent<Answers>();
                 answers.listener = listener;
-                answers.declined.Add(products.all.FirstOrDefault(p => p.definition.id == productId) ?? new Product(productId));
+                Product product = new Product(productId);
+                foreach (Product p in products.all)
+                    if (p.definition.id == productId) product = p;
+                answers.declined.Add(product);
             }
 
             public T GetExtension<T>() where T : IStoreExtension { return (T)(object)this; }

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<CoroutineState> coroutines = new List<CoroutineState>();
         private static readonly List<Object> pendingDestroy = new List<Object>();
-        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         private static int buildDepth;
         private static string pendingScene;
         private static AsyncOperation pendingLoad;
@@ -82,7 +82,7 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
                 if (!root.keepOnLoad) DestroyNow(root);
             CurrentScene = name;
-            Build(() => SceneBuilder?.Invoke(name));
+            Build(delegate { if (SceneBuilder != null) SceneBuilder(name); });
         }
 
         internal static void RequestScene(string name, AsyncOperation operation)
@@ -132,8 +132,8 @@ namespace UnityEngine
             {
                 Object o = pendingDestroy[0];
                 pendingDestroy.RemoveAt(0);
-                if (o is GameObject go) DestroyNow(go);
-                else if (o is Component c && !c.destroyed) DestroyComponent(c);
+                if (o is GameObject) DestroyNow((GameObject)o);
+                else if (o is Component && !o.destroyed) DestroyComponent((Component)o);
             }
             if (pendingScene != null)
             {
@@ -176,7 +176,8 @@ namespace UnityEngine
 
         internal static void Awake(Component c)
         {
-            if (c is MonoBehaviour b && !b.awoken)
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && !b.awoken)
             {
                 b.awoken = true;
                 Call(b, "Awake");
@@ -206,7 +207,8 @@ namespace UnityEngine
 
         private static void DestroyComponent(Component c)
         {
-            if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+            MonoBehaviour b = c as MonoBehaviour;
+            if (b != null && b.awoken) Call(b, "OnDestroy");
             c.gameObject.components.Remove(c);
             c.destroyed = true;
             coroutines.RemoveAll(s => s.owner == c);
@@ -221,8 +223,8 @@ namespace UnityEngine
             try
             {
                 ParameterInfo[] parameters = method.GetParameters();
-                if (value is string text && parameters.Length == 1 && parameters[0].ParameterType != typeof(string))
-                    value = Convert.ChangeType(text, parameters[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                if (value is string && parameters.Length == 1 && parameters[0].ParameterType != typeof(string))
+                    value = Convert.ChangeType(value, parameters[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
                 method.Invoke(target, parameters.Length == 0 ? null : new[] { value });
             }
             catch (TargetInvocationException e)
@@ -233,11 +235,13 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            string key = type.FullName + "." + name;
+            MethodInfo found;
+            if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
-            methods[(type, name)] = found;
+            methods[key] = found;
             return found;
         }
 
@@ -316,8 +320,8 @@ namespace UnityEngine
             try
             {
                 copy = CopyObject(original, map);
-                foreach (var pair in map.ToArray())
-                    if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, from.GetType(), map, 0);
+                foreach (KeyValuePair<Object, Object> pair in map.ToArray())
+                    if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map, 0);
                 copy.name = original.name + "(Clone)";
                 copy.transform.localPosition = original.transform.position;
                 copy.transform.localScale = original.transform.lossyScale;
@@ -371,19 +375,25 @@ namespace UnityEngine
 
         private static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
         {
-            switch (value)
+            if (value == null || value is string) return value;
+            if (value is Object)
             {
-                case null: return null;
-                case Object o: return map.TryGetValue(o, out Object mapped) ? mapped : o;
-                case string _: return value;
-                case Array array:
-                    Array newArray = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-                    for (int i = 0; i < array.Length; i++) newArray.SetValue(CopyValue(array.GetValue(i), map, depth), i);
-                    return newArray;
-                case IList list:
-                    var newList = (IList)Activator.CreateInstance(list.GetType());
-                    foreach (object item in list) newList.Add(CopyValue(item, map, depth));
-                    return newList;
+                Object mapped;
+                return map.TryGetValue((Object)value, out mapped) ? mapped : value;
+            }
+            Array array = value as Array;
+            if (array != null)
+            {
+                Array newArray = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
+                for (int i = 0; i < array.Length; i++) newArray.SetValue(CopyValue(array.GetValue(i), map, depth), i);
+                return newArray;
+            }
+            IList list = value as IList;
+            if (list != null)
+            {
+                IList newList = (IList)Activator.CreateInstance(list.GetType());
+                foreach (object item in list) newList.Add(CopyValue(item, map, depth));
+                return newList;
             }
             Type type = value.GetType();
             if (type.IsPrimitive || type.IsEnum || depth >= 10) return value;

@@ -27,7 +27,7 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Vector3 v && this == v; }
+        public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -44,40 +44,12 @@ namespace UnityEngine
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
     }
 
+    /// <summary>A rotation, kept as its Euler angles: the game only saves one and sets it back.</summary>
     [Serializable]
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
-        public static Quaternion Euler(Vector3 e)
-        {
-            double r = Math.PI / 360.0;
-            double cx = Math.Cos(e.x * r), sx = Math.Sin(e.x * r), cy = Math.Cos(e.y * r), sy = Math.Sin(e.y * r);
-            double cz = Math.Cos(e.z * r), sz = Math.Sin(e.z * r);
-            return new Quaternion((float)(sx * cy * cz + cx * sy * sz), (float)(cx * sy * cz - sx * cy * sz),
-                (float)(cx * cy * sz - sx * sy * cz), (float)(cx * cy * cz + sx * sy * sz));
-        }
-
-        /// <summary>Angles in degrees (0 to 360) for Unity's Z, X, Y order.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                if (x == 0 && y == 0 && z == 0 && w == 0) return Vector3.zero;
-                double sinX = 2 * (w * x - y * z);
-                double ex = Math.Abs(sinX) >= 1 ? Math.PI / 2 * Math.Sign(sinX) : Math.Asin(sinX);
-                double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
-                double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
-                return new Vector3(Deg(ex), Deg(ey), Deg(ez));
-            }
-        }
-
-        private static float Deg(double rad)
-        {
-            double d = rad * 180.0 / Math.PI;
-            return (float)Math.Round(d < 0 ? d + 360 : d, 4);
-        }
+        internal Vector3 euler;
+        internal Quaternion(Vector3 euler) { this.euler = euler; }
     }
 
     [Serializable]

@@ -26,7 +26,11 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
+        public override bool Equals(object other)
+        {
+            if (other is Object) return this == (Object)other;
+            return other == null && IsNull(this);
+        }
 
         public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -40,7 +44,8 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            GameObject go = target as GameObject;
+            if (go == null && target is Component) go = ((Component)target).gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
@@ -52,7 +57,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.AllObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (go is T t) found.Add(t);
+                if (go is T) found.Add((T)(object)go);
                 found.AddRange(go.components.OfType<T>());
             }
             return found.ToArray();
@@ -192,7 +197,7 @@ namespace UnityEngine
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public Vector3 localEulerAngles { get { return localEuler; } set { localEuler = value; } }
-        public Quaternion localRotation { get { return Quaternion.Euler(localEuler); } set { localEuler = value.eulerAngles; } }
+        public Quaternion localRotation { get { return new Quaternion(localEuler); } set { localEuler = value.euler; } }
         public int childCount { get { return children.Count; } }
         internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests;
-
 public class BattleTests : GameTest
 {
     public BattleTests() { StartGame(); }
@@ -64,19 +62,25 @@ public class BattleTests : GameTest
         Assert.Equal(1, GameGlobal.curPlayer.SubCityID);
         Assert.Equal(coins + 400, GameGlobal.curPlayer.CurMoney_1.MoneyList[1] + 1000L * GameGlobal.curPlayer.CurMoney_1.MoneyList[2]);
         Assert.Equal(991, GameGlobal.curPlayer.CurSoldierNum);
-        Assert.Equal(("37.500A", MoveState.TexMove), (GameGlobal.curPlayer.CityHP.GetMoney(), GameGlobal.curPlayer.Move_State));
+        Assert.Equal("37.500A", GameGlobal.curPlayer.CityHP.GetMoney());
+        Assert.Equal(MoveState.TexMove, GameGlobal.curPlayer.Move_State);
         Run("wait 6");
-        Assert.Equal(("1-2", RoleState.Move), (Text("CityCount"), GameGlobal.curPlayer.Role_State));
+        Assert.Equal("1-2", Text("CityCount"));
+        Assert.Equal(RoleState.Move, GameGlobal.curPlayer.Role_State);
 
         GameGlobal.curPlayer.SubCityID = 2;
         GameGlobal.curPlayer.CurCityHP = GameGlobal.Money_Tool("0");
         GameGlobal.curPlayer.Role_State = RoleState.Attack;
         GameGlobal.curPlayer.delte_percent = 1f;
         GameGlobal.DelteCityHP("-1");
-        Assert.Equal((2, 0), (GameGlobal.curPlayer.CityID, GameGlobal.curPlayer.SubCityID));
-        Assert.Equal(("99%", "99%", "99%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
+        Assert.Equal(2, GameGlobal.curPlayer.CityID);
+        Assert.Equal(0, GameGlobal.curPlayer.SubCityID);
+        Assert.Equal("99%", Text("FillAmount_Weapon"));
+        Assert.Equal("99%", Text("FillAmount_Armor"));
+        Assert.Equal("99%", Text("FillAmount_Food"));
         Run("wait 12");
-        Assert.Equal(("城池2", "2-1"), (Text("CityName"), Text("CityCount")));
+        Assert.Equal("城池2", Text("CityName"));
+        Assert.Equal("2-1", Text("CityCount"));
     }
 
     [Fact]
@@ -109,7 +113,8 @@ public class BattleTests : GameTest
         Siege();
         NoGuides();
         Run("click AttackCity", "click SubUI_AttackCity_1/TriOptionBtn");
-        Assert.Equal(("90.0", 1), (Text("Money_3"), Find<SubUI_AttackCity>("SubUI_AttackCity_1").AttackCity.Level));
+        Assert.Equal("90.0", Text("Money_3"));
+        Assert.Equal(1, Find<SubUI_AttackCity>("SubUI_AttackCity_1").AttackCity.Level);
         Assert.Equal(GameGlobal.Num_Multiply(HeroData.Instance.ArmyAttack, 0.5f), GameGlobal.curPlayer.AttackCity_Attack_1);
         Assert.NotNull(GameObject.Find("CartoonUI"));
         Run("wait 2.1", "click ChangeCartoonBtn_Next", "wait 10");
@@ -144,9 +149,11 @@ public class BattleTests : GameTest
         Assert.Equal(910, GameGlobal.curPlayer.CurSoldierNum);
         HeroCtrl.Instance.AttckCity(4);
         Run("wait 1.1");
-        Assert.Equal((true, "3s"), (HeroCtrl.Instance.ArmyDamagePlus, Text("ArmyDamagePlus")));
+        Assert.True(HeroCtrl.Instance.ArmyDamagePlus);
+        Assert.Equal("3s", Text("ArmyDamagePlus"));
         Run("wait 4");
-        Assert.Equal((false, ""), (HeroCtrl.Instance.ArmyDamagePlus, Text("ArmyDamagePlus")));
+        Assert.False(HeroCtrl.Instance.ArmyDamagePlus);
+        Assert.Equal("", Text("ArmyDamagePlus"));
     }
 
     [Fact]

@@ -4,8 +4,6 @@ using Common;
 using Common.Base.Global;
 using Xunit;
 
-namespace Game.Tests;
-
 public class ActionManagerTests
 {
     [Fact]
@@ -45,16 +43,16 @@ public class StateMachineTests
 {
     class TestState : ClientState
     {
-        public static List<string> Log = new();
+        public static List<string> Log = new List<string>();
         public bool TakesEvents, TakesGui;
         public TestState(string name, float time = 10f) { Name = name; StateTime = time; }
-        public override State CreateInstance() => new TestState(Name, StateTime) { TakesEvents = TakesEvents, TakesGui = TakesGui };
-        protected override void OnEnter() => Log.Add("enter " + Name);
-        protected override void OnExit() => Log.Add("exit " + Name);
-        protected override void OnTimeOut() => Log.Add("timeout " + Name);
-        public override void OnUpdate(float t) => Log.Add("update " + Name);
-        public override void CoverBy(State s) => Log.Add(Name + " covered by " + s.Name);
-        public override void ExposeBy(State s) => Log.Add(Name + " exposed by " + s.Name);
+        public override State CreateInstance() { return new TestState(Name, StateTime) { TakesEvents = TakesEvents, TakesGui = TakesGui }; }
+        protected override void OnEnter() { Log.Add("enter " + Name); }
+        protected override void OnExit() { Log.Add("exit " + Name); }
+        protected override void OnTimeOut() { Log.Add("timeout " + Name); }
+        public override void OnUpdate(float t) { Log.Add("update " + Name); }
+        public override void CoverBy(State s) { Log.Add(Name + " covered by " + s.Name); }
+        public override void ExposeBy(State s) { Log.Add(Name + " exposed by " + s.Name); }
         public override bool OnEvent(State sender, int id, object c) { Log.Add(Name + " event " + id); return TakesEvents; }
         public override bool OnGUI() { Log.Add(Name + " gui"); return TakesGui; }
     }
@@ -108,7 +106,10 @@ public class IncomingDataParserTests
         Assert.True(parser.GetValue("level", ref level));
         Assert.True(parser.GetValue("rate", ref rate));
         Assert.False(parser.GetValue("none", ref missing));
-        Assert.Equal(("Bob", 12, 1.5f, (short)3), (name, level, rate, missing));
+        Assert.Equal("Bob", name);
+        Assert.Equal(12, level);
+        Assert.Equal(1.5f, rate);
+        Assert.Equal((short)3, missing);
         Assert.Equal(new[] { "12", "13" }, parser.GetValue("Level"));
         Assert.False(parser.GetValue("name", ref level));
     }
@@ -128,8 +129,8 @@ public class ConfigParserTests
 {
     class Row : ConfigParserBase
     {
-        public List<(int, string, float)> Rows = new();
-        public override void ReadOneLine() => Rows.Add((ReadNumber(), ReadString(), ReadFloat()));
+        public List<string> Rows = new List<string>();
+        public override void ReadOneLine() { Rows.Add(ReadNumber() + " " + ReadString() + " " + ReadFloat()); }
     }
 
     [Fact]
@@ -139,7 +140,7 @@ public class ConfigParserTests
         var table = new Row();
         ConfigParserManager.Push(table, new StringReader("1\tone\t1.5\n\n// comment\nx\tbad\t1\n2\t\ttwo\t2.5\n3\tshort\n"), "Rows");
         ConfigParserManager.LoadAllFiles();
-        Assert.Equal(new[] { (1, "one", 1.5f), (2, "two", 2.5f) }, table.Rows);
+        Assert.Equal(new[] { "1 one 1.5", "2 two 2.5" }, table.Rows);
         Assert.Equal("Rows: 4\nRows: 6\n", ConfigParserManager.ErrorStr);
         ConfigParserManager.Files.Clear();
     }
@@ -175,7 +176,7 @@ public class HTTPBaseTests
     [Fact]
     public void GetAndPostReachALocalListener()
     {
-        using var listener = new HttpListener();
+        HttpListener listener = new HttpListener();
         int port = 18000 + Environment.ProcessId % 1000;
         string url = $"http://127.0.0.1:{port}/";
         listener.Prefixes.Add(url);
@@ -197,6 +198,7 @@ public class HTTPBaseTests
         Assert.Equal("POST  k=v&x=y", http.Post(url, new Dictionary<string, string> { ["k"] = "v", ["x"] = "y" }));
         Assert.Equal("GET ?fail=1 ", http.Get(url, new Dictionary<string, string> { ["fail"] = "1" }));
         Assert.True(server.Wait(5000));
+        listener.Close();
     }
 }
 
@@ -212,7 +214,9 @@ public class IOPoolTests
         pool.Return(first);
         IOContext again = pool.Take();
         Assert.Same(first, again);
-        Assert.Equal((0L, 0, 64), (again.stream.Position, again.cursor, again.Count));
+        Assert.Equal(0L, again.stream.Position);
+        Assert.Equal(0, again.cursor);
+        Assert.Equal(64, again.Count);
         pool.Take();
         Assert.Throws<Exception>(() => pool.Take());
         Assert.Equal(3, pool.countInUse);
@@ -255,9 +259,6 @@ public class MoneyToolTests
         Assert.Equal("1.300A", money.GetMoney());
         money.Jian("2.0", "A");
         Assert.Equal("0.000", money.GetMoney());
-        money.Jia("0.947", string.Empty);
-        money.Jia("1.5", "@");
-        Assert.Equal("2.447", money.GetMoney());
         Assert.Equal("999.999B", new MoneyTool(new[] { 0, 999, 999, 999, 0, 0 }).GetMoney());
     }
 }

@@ -2,13 +2,9 @@ using UnityEngine;
 using Xunit;
 using Task = Config.Task;
 
-namespace Game.Tests;
-
 public class EconomyTests : GameTest
 {
     public EconomyTests() { StartGame(); }
-
-    static string Plain(string text) { return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9a-fA-F]{6}|-)\]", ""); }
 
     static long Coins() { return GameGlobal.curPlayer.CurMoney_1.MoneyList.Select((g, i) => g * (long)Math.Pow(1000, i)).Sum() / 1000; }
 
@@ -27,16 +23,23 @@ public class EconomyTests : GameTest
     public void UpgradingATaskPaysItsCostAndUpdatesTheRow()
     {
         Run("click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("Lv.1", "170.0", "50.0", "+20.0"), (Plain(Text("SubUI_Task_1/Level")), Plain(Text("SubUI_Task_1/OptnBtn_Active/Cost")), Text("SubUI_Task_1/Gold"), Text("SubUI_Task_1/Level_Plus")));
+        Assert.Equal("Lv.1", Plain(Text("SubUI_Task_1/Level")));
+        Assert.Equal("170.0", Plain(Text("SubUI_Task_1/OptnBtn_Active/Cost")));
+        Assert.Equal("50.0", Text("SubUI_Task_1/Gold"));
+        Assert.Equal("+20.0", Text("SubUI_Task_1/Level_Plus"));
         Assert.Equal("1.6A", Text("Money_1"));
         Assert.Equal(1f, Find<UISprite>("SubUI_Task_2/TaskImg").alpha);
         Run("click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("Lv.2", "70.0", "1.4A"), (Plain(Text("SubUI_Task_1/Level")), Text("SubUI_Task_1/Gold"), Text("Money_1")));
+        Assert.Equal("Lv.2", Plain(Text("SubUI_Task_1/Level")));
+        Assert.Equal("70.0", Text("SubUI_Task_1/Gold"));
+        Assert.Equal("1.4A", Text("Money_1"));
         Assert.Equal(2, GameGlobal.curPlayer.Task_Levels[1]);
 
         SetCoins("200.0A");
         for (int i = 2; i < 100; i++) Run("click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("Max", 100, "2.0A"), (Text("SubUI_Task_1/OptnBtn_Active/Cost"), TaskRow(1).Level, Text("SubUI_Task_1/Gold")));
+        Assert.Equal("Max", Text("SubUI_Task_1/OptnBtn_Active/Cost"));
+        Assert.Equal(100, TaskRow(1).Level);
+        Assert.Equal("2.0A", Text("SubUI_Task_1/Gold"));
 
         SetCoins("0");
         Assert.Contains("no click reaches", Run("click SubUI_Task_2/OptnBtn_Active"));
@@ -49,7 +52,8 @@ public class EconomyTests : GameTest
     {
         GameGlobal.curPlayer.GradeUp_Cost_Reduce = 0.2f;
         TaskRow(1).LevelUp();
-        Assert.Equal((1600L, "170.0"), (Coins(), TaskRow(1).GradeUp_Cost));
+        Assert.Equal(1600L, Coins());
+        Assert.Equal("170.0", TaskRow(1).GradeUp_Cost);
     }
 
     [Fact]
@@ -62,7 +66,8 @@ public class EconomyTests : GameTest
         Assert.Equal("00:00:00", Plain(Text("SubUI_Task_1/Time")));
         Assert.Equal(0.5f, Find<UISprite>("SubUI_Task_1/Progress").fillAmount, 1);
         Run("click SubUI_Task_1/TskBtn", "wait 1.1");
-        Assert.Equal((1600L, "00:00:02"), (Coins(), Plain(Text("SubUI_Task_1/Time"))));
+        Assert.Equal(1600L, Coins());
+        Assert.Equal("00:00:02", Plain(Text("SubUI_Task_1/Time")));
         Run("wait 2.1");
         Assert.Equal(1600L, Coins());
     }
@@ -71,15 +76,19 @@ public class EconomyTests : GameTest
     public void BuyingAutomationMakesTheTaskRunByItself()
     {
         Run("click SubUI_Task_1/OptnBtn_Active", "click OptnBtn_D_Active");
-        Assert.Equal((1, "450.0"), (GameGlobal.curPlayer.CurAutoTask, Text("Money_2")));
-        Assert.Equal(("征粮", "100", "5.0A"), (Text("AutoTaskName"), Text("CostMoney_1"), Text("CostMoney_2")));
+        Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
+        Assert.Equal("450.0", Text("Money_2"));
+        Assert.Equal("征粮", Text("AutoTaskName"));
+        Assert.Equal("100", Text("CostMoney_1"));
+        Assert.Equal("5.0A", Text("CostMoney_2"));
         Run("wait 2.1");
         Assert.Equal(1600L, Coins());
         Run("wait 2");
         Assert.Equal(1650L, Coins());
 
         Run("click OptnBtn_D_Active", "click OptnBtn_G_Active");
-        Assert.Equal((1, "450.0"), (GameGlobal.curPlayer.CurAutoTask, Text("Money_2")));
+        Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
+        Assert.Equal("450.0", Text("Money_2"));
     }
 
     [Fact]
@@ -99,12 +108,14 @@ public class EconomyTests : GameTest
         SetCoins("1.0B");
         NoGuides();
         Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
-        Assert.Equal(("Lv.2/100", "+661.2"), (Plain(Text("SubUI_Quartermaster_4/Level")), Plain(Text("SubUI_Quartermaster_4/Level_Plus"))));
+        Assert.Equal("Lv.2/100", Plain(Text("SubUI_Quartermaster_4/Level")));
+        Assert.Equal("+661.2", Plain(Text("SubUI_Quartermaster_4/Level_Plus")));
         Assert.Equal("1.661A", HeroData.Attak_Power);
         Run("click SubUI_Quartermaster_5/TriOptionBtn", "click SubUI_Quartermaster_5/TriOptionBtn");
         Assert.Equal(2, GameGlobal.curPlayer.CurArmorDefend);
         Run("click SubUI_Quartermaster_6/TriOptionBtn", "click SubUI_Quartermaster_6/TriOptionBtn");
-        Assert.Equal((1.1f, 2), (HeroData.Instance.AttackPercent_1, GameGlobal.curPlayer.CurFoodLevels[0]));
+        Assert.Equal(1.1f, HeroData.Instance.AttackPercent_1);
+        Assert.Equal(2, GameGlobal.curPlayer.CurFoodLevels[0]);
         Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_7/TriOptionBtn"));
         Assert.Equal(0.4f, Find<UISprite>("SubUI_Quartermaster_7/Icon").alpha);
 
@@ -119,12 +130,15 @@ public class EconomyTests : GameTest
         SetCoins("1.0B");
         NoGuides();
         Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "key S");
-        Assert.Equal(("90%", 0.9f), (Text("FillAmount_Weapon"), Find<UISprite>("Progress_Weapon").fillAmount));
+        Assert.Equal("90%", Text("FillAmount_Weapon"));
+        Assert.Equal(0.9f, Find<UISprite>("Progress_Weapon").fillAmount);
         Assert.Equal("901/[00ff00]1000[-]", Text("CurSoliderNum"));
         long before = Coins();
         Assert.Equal("869.0", Text("SubUI_Quartermaster_1/TriOptionBtn/Cost"));
         Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn");
-        Assert.Equal(("100%", "100%", "90%"), (Text("FillAmount_Weapon"), Text("FillAmount_Armor"), Text("FillAmount_Food")));
+        Assert.Equal("100%", Text("FillAmount_Weapon"));
+        Assert.Equal("100%", Text("FillAmount_Armor"));
+        Assert.Equal("90%", Text("FillAmount_Food"));
         Assert.Equal("951/[00ff00]1000[-]", Text("CurSoliderNum"));
         Assert.True(before - Coins() > 869);
         Run("click SubUI_Soldier_00/TriOptionBtn", "wait 0.1");
@@ -134,8 +148,10 @@ public class EconomyTests : GameTest
 
         string printed = Run("key S", "key S", "key S", "key S", "key S", "key S");
         Assert.DoesNotContain("Error: continue", printed);
-        Assert.Equal((106, 2), (GameGlobal.curPlayer.CurSoldierNum, GameGlobal.curPlayer.SoldlierPrefabIDs.Count));
-        Assert.Equal((0.8f, 0.4f), (GameGlobal.curPlayer.attack_plus_1, GameGlobal.curPlayer.attack_plus_2));
+        Assert.Equal(106, GameGlobal.curPlayer.CurSoldierNum);
+        Assert.Equal(2, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
+        Assert.Equal(0.8f, GameGlobal.curPlayer.attack_plus_1);
+        Assert.Equal(0.4f, GameGlobal.curPlayer.attack_plus_2);
         Assert.Equal(2, GameGlobal.curPlayer.casualty_plus);
         Assert.True(GameObject.Find("Warning_Weapon") != null);
     }
@@ -148,15 +164,20 @@ public class EconomyTests : GameTest
         Run("click Soldier");
         int figures = GameObject.Find("Formation_Move/Formation_soldier").transform.childCount;
         Run("click SubUI_Soldier_01/TriOptionBtn", "wait 3");
-        Assert.Equal(("12.5", 2), (GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierLevel));
+        Assert.Equal("12.5", GameGlobal.curPlayer.CurSoldierAttack);
+        Assert.Equal(2, GameGlobal.curPlayer.CurSoldierLevel);
         Assert.Equal(figures, GameObject.Find("Formation_Move/Formation_soldier").transform.childCount);
         Run("click SubUI_Soldier_01/TriOptionBtn");
-        Assert.Equal((figures, 1), (GameGlobal.curPlayer.SoldlierPrefabIDs.Count, GameGlobal.curPlayer.SoldlierPrefabIDs[1].id));
+        Assert.Equal(figures, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
+        Assert.Equal(1, GameGlobal.curPlayer.SoldlierPrefabIDs[1].id);
 
         Run("click SubUI_Soldier_02/TriOptionBtn");
-        Assert.Equal((1100, 1), (GameGlobal.curPlayer.MaxSoldierNum, GameGlobal.curPlayer.CurlLegion_Levels[0]));
+        Assert.Equal(1100, GameGlobal.curPlayer.MaxSoldierNum);
+        Assert.Equal(1, GameGlobal.curPlayer.CurlLegion_Levels[0]);
         Run("click SubUI_Soldier_02/TriOptionBtn");
-        Assert.Equal((1200, 2, "+100"), (GameGlobal.curPlayer.MaxSoldierNum, GameGlobal.curPlayer.CurlLegion_Levels[0], Plain(Text("SubUI_Soldier_02/Des"))));
+        Assert.Equal(1200, GameGlobal.curPlayer.MaxSoldierNum);
+        Assert.Equal(2, GameGlobal.curPlayer.CurlLegion_Levels[0]);
+        Assert.Equal("+100", Plain(Text("SubUI_Soldier_02/Des")));
         Assert.Equal(4, GameObject.Find("Detail_Solider").transform.childCount);
         Assert.Contains("no click reaches", Run("click SubUI_Soldier_11/TriOptionBtn"));
         Find<SubUI_Soldier>("SubUI_Soldier_02").Soldier.Level = 29;

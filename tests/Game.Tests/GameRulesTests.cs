@@ -2,8 +2,6 @@ using Common;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests;
-
 public class NumberRulesTests : GameTest
 {
     [Fact]
@@ -25,7 +23,8 @@ public class NumberRulesTests : GameTest
         Assert.True(GameGlobal.IsIntNum("12"));
         Assert.False(GameGlobal.IsIntNum("1.0A"));
         Assert.Throws<ArgumentOutOfRangeException>(() => GameGlobal.IsIntNum(string.Empty));
-        Assert.Equal(("2.5", "C"), (GameGlobal.Num_Str("2.5C"), GameGlobal.UnitStr("2.5C")));
+        Assert.Equal("2.5", GameGlobal.Num_Str("2.5C"));
+        Assert.Equal("C", GameGlobal.UnitStr("2.5C"));
     }
 
     [Fact]
@@ -33,9 +32,11 @@ public class NumberRulesTests : GameTest
     {
         float num = 900f; string unit = "A";
         GameGlobal.Num_Addition(ref num, ref unit, "200");
-        Assert.Equal((900.2f, "A"), (num, unit));
+        Assert.Equal(900.2f, num);
+        Assert.Equal("A", unit);
         GameGlobal.Num_Addition(ref num, ref unit, "199.8A");
-        Assert.Equal((1.1f, "B"), (MathF.Round(num, 3), unit));
+        Assert.Equal(1.1f, MathF.Round(num, 3));
+        Assert.Equal("B", unit);
         GameGlobal.Num_Addition(ref num, ref unit, "-1.1B");
         Assert.Equal("@", unit);
         Assert.Equal("1.1B", GameGlobal.Num_Addition("900A", "200A"));
@@ -48,9 +49,11 @@ public class NumberRulesTests : GameTest
     {
         float num = 500f; string unit = "A";
         GameGlobal.Num_Multiply(ref num, ref unit, 4f);
-        Assert.Equal((2f, "B"), (num, unit));
+        Assert.Equal(2f, num);
+        Assert.Equal("B", unit);
         GameGlobal.Num_Multiply(ref num, ref unit, 3f);
-        Assert.Equal((6f, "B"), (num, unit));
+        Assert.Equal(6f, num);
+        Assert.Equal("B", unit);
         Assert.Equal("500.0", GameGlobal.Num_Multiply("2.0A", 0.25f));
         Assert.Equal("1.8B", GameGlobal.Num_Multiply("900A", 2f));
         Assert.Equal("0.5", GameGlobal.Num_Multiply("0.5", 1f));
@@ -83,7 +86,8 @@ public class NumberRulesTests : GameTest
         Assert.Equal("500.000", money.GetMoney());
         MoneyTool poor = GameGlobal.MoneyTool_JiaOrJian(money, "-1A");
         Assert.NotSame(money, poor);
-        Assert.Equal(("0.000", "500.000"), (poor.GetMoney(), money.GetMoney()));
+        Assert.Equal("0.000", poor.GetMoney());
+        Assert.Equal("500.000", money.GetMoney());
         Assert.Equal("2.500A", GameGlobal.MoneyTool_JiaOrJian(money, "2A").GetMoney());
         var copy = GameGlobal.Money_Tool("0");
         GameGlobal.MoneyTool_Copy(copy, GameGlobal.Money_Tool("231.1F"));
@@ -120,7 +124,8 @@ public class HeroDataTests : GameTest
         GameGlobal.curPlayer.ToTalAttack_Rate = 1f;
         Assert.Equal("62.0A", HeroData.Instance.AttackPower);
         GameGlobal.curPlayer.CurSoldierNum = 0;
-        Assert.Equal(("0", "2.0A"), (HeroData.Instance.ArmyAttack, HeroData.Instance.AttackPower));
+        Assert.Equal("0", HeroData.Instance.ArmyAttack);
+        Assert.Equal("2.0A", HeroData.Instance.AttackPower);
         GameGlobal.curPlayer.attack_plus_2 = 0f;
         Assert.Equal("0.0", HeroData.Instance.AttackPower);
     }

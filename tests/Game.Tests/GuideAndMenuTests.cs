@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-namespace Game.Tests;
-
 public class GuideAndMenuTests : GameTest
 {
     [Fact]
@@ -13,16 +11,20 @@ public class GuideAndMenuTests : GameTest
         Assert.Equal("　　点击任务分页，开通任务开始赚钱", Text("GuideUI/Tips"));
         Assert.Contains("no click reaches", Run("click Quartermaster"));
         Assert.Contains("no click reaches", Run("click SubUI_Skill_3/TriOptionBtn", "click SubUI_AttackCity_5/TriOptionBtn", "click SubUI_Quartermaster_7/Icon"));
-        Assert.Equal(("500.0", "100.0", "1.8A"), (Text("Money_2"), Text("Money_3"), Text("Money_1")));
+        Assert.Equal("500.0", Text("Money_2"));
+        Assert.Equal("100.0", Text("Money_3"));
+        Assert.Equal("1.8A", Text("Money_1"));
         Run("click Task", "wait 0.1");
         Assert.Equal("OptnBtn_Active", GuideCtrl.Instance.GuidingBtnName);
         Run("click SubUI_Task_1/OptnBtn_Active", "wait 0.1");
         Assert.Equal("TskBtn", GuideCtrl.Instance.GuidingBtnName);
         Run("click SubUI_Task_1/TskBtn", "wait 0.1");
-        Assert.Equal(("OptnBtn_G_Active", "　　点击开通该任务的自动获取，让金币源源不断"), (GuideCtrl.Instance.GuidingBtnName, Text("GuideUI/Tips")));
+        Assert.Equal("OptnBtn_G_Active", GuideCtrl.Instance.GuidingBtnName);
+        Assert.Equal("　　点击开通该任务的自动获取，让金币源源不断", Text("GuideUI/Tips"));
         Run("click OptnBtn_G_Active", "wait 0.1");
         Assert.Null(GameObject.Find("GuideUI"));
-        Assert.Equal((1, GuideType.Null), (GameGlobal.curPlayer.Guides[0], GameGlobal.curPlayer.Guide_Type));
+        Assert.Equal(1, GameGlobal.curPlayer.Guides[0]);
+        Assert.Equal(GuideType.Null, GameGlobal.curPlayer.Guide_Type);
         Assert.DoesNotContain("no click reaches", Run("click Quartermaster"));
         Assert.Contains("\"Guides\":[1,0,0,0,0]", PlayerPrefs.GetString("PlayerData"));
 
@@ -43,12 +45,14 @@ public class GuideAndMenuTests : GameTest
         Assert.Null(GameObject.Find("GuideUI"));
         GameGlobal.curPlayer.CityID = 3;
         Run("wait 11");
-        Assert.Equal(("Task", GuideType.Task_2), (GuideCtrl.Instance.GuidingBtnName, GameGlobal.curPlayer.Guide_Type));
+        Assert.Equal("Task", GuideCtrl.Instance.GuidingBtnName);
+        Assert.Equal(GuideType.Task_2, GameGlobal.curPlayer.Guide_Type);
 
         Guides(1, 1, 0, 0, 0);
         GameGlobal.curPlayer.CityID = 5;
         Run("wait 0.1");
-        Assert.Equal(("Quartermaster", GuideType.Quarmaster), (GuideCtrl.Instance.GuidingBtnName, GameGlobal.curPlayer.Guide_Type));
+        Assert.Equal("Quartermaster", GuideCtrl.Instance.GuidingBtnName);
+        Assert.Equal(GuideType.Quarmaster, GameGlobal.curPlayer.Guide_Type);
         Run("click Quartermaster", "wait 0.1");
         Assert.Equal("TriOptionBtn", GuideCtrl.Instance.GuidingBtnName);
 
@@ -58,7 +62,8 @@ public class GuideAndMenuTests : GameTest
         Assert.Null(GameObject.Find("GuideUI"));
         GameGlobal.curPlayer.CityID = 11;
         Run("wait 0.1", "click Soldier", "wait 0.1", "click SubUI_Soldier_01/TriOptionBtn", "wait 0.1");
-        Assert.Equal(("　　升级军团，增加人数", GuideType.Soldier), (Text("GuideUI/Tips"), GameGlobal.curPlayer.Guide_Type));
+        Assert.Equal("　　升级军团，增加人数", Text("GuideUI/Tips"));
+        Assert.Equal(GuideType.Soldier, GameGlobal.curPlayer.Guide_Type);
 
         Guides(1, 1, 1, 1, 0);
         Run("wait 0.1");
@@ -72,7 +77,8 @@ public class GuideAndMenuTests : GameTest
     {
         Engine.LoadScene("Loading");
         Run("wait 1.5");
-        Assert.Equal(("Cartoon_1", CartoonPlay.Playing), (Find<UITexture>("CartoonTexture").mainTexture.name, GameGlobal.curPlayer.Cartoon_Play));
+        Assert.Equal("Cartoon_1", Find<UITexture>("CartoonTexture").mainTexture.name);
+        Assert.Equal(CartoonPlay.Playing, GameGlobal.curPlayer.Cartoon_Play);
         Assert.False(Find<UITexture>("ChangeCartoonBtn_Next").enabled);
         Run("wait 2");
         Assert.True(Find<UITexture>("ChangeCartoonBtn_Next").enabled);
@@ -115,7 +121,8 @@ public class GuideAndMenuTests : GameTest
         Assert.Null(GameObject.Find("HelpContent_2"));
         Run("click BackBtn", "click GalleryBtn", "wait 0.2");
         Assert.Equal(6, GameObject.Find("UI_Config/Gallery").transform.childCount);
-        Assert.Equal(("I", "II"), (Text("Gallery/1/Name"), Text("Gallery/2/Name")));
+        Assert.Equal("I", Text("Gallery/1/Name"));
+        Assert.Equal("II", Text("Gallery/2/Name"));
         Assert.NotNull(GameObject.Find("Gallery/3/Lock"));
         Run("click Gallery/3", "click Gallery/1");
         Assert.Null(GameObject.Find("UI_GalleryView_3"));
@@ -135,7 +142,8 @@ public class GuideAndMenuTests : GameTest
         NoGuides();
         GameGlobal.ChangeMoney_1("1.0B");
         Run("click SubUI_Task_1/OptnBtn_Active", "click SubUI_Task_2/OptnBtn_Active", "click Quartermaster");
-        Assert.Equal((1f, 0f), (Find<UIPanel>("Supply_Quartermaster").alpha, Find<UIPanel>("Supply_Task").alpha));
+        Assert.Equal(1f, Find<UIPanel>("Supply_Quartermaster").alpha);
+        Assert.Equal(0f, Find<UIPanel>("Supply_Task").alpha);
         Assert.False(Find<UIToggle>("Task").value);
         Run("click Quartermaster");
         Assert.True(Find<UIToggle>("Quartermaster").value);

@@ -4,8 +4,6 @@ using Common;
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests;
-
 public class HelperTests
 {
     public HelperTests() { Engine.Reset(); }
@@ -59,7 +57,9 @@ public class HelperTests
         var other = new GameObject("other");
         other.transform.localPosition = new Vector3(7, 7, 7);
         Helper.Bind(parent.transform, other, true);
-        Assert.Equal((Vector3.zero, Vector3.one, 0f), (other.transform.localPosition, other.transform.localScale, other.transform.localEulerAngles.z));
+        Assert.Equal(Vector3.zero, other.transform.localPosition);
+        Assert.Equal(Vector3.one, other.transform.localScale);
+        Assert.Equal(0f, other.transform.localEulerAngles.z);
 
         var moved = new GameObject("moved");
         Helper.Bind(parent, "item", moved);
@@ -153,13 +153,17 @@ public class HelperTests
         Helper.UpdateObjectColor(root, red);
         Assert.Equal(red, sprite.material.color);
         Helper.SetObjectQueue(root, 3000);
-        Assert.Equal((3000, 3000, 2000), (mesh.material.renderQueue, skinned.material.renderQueue, sprite.material.renderQueue));
+        Assert.Equal(3000, mesh.material.renderQueue);
+        Assert.Equal(3000, skinned.material.renderQueue);
+        Assert.Equal(2000, sprite.material.renderQueue);
         var material = new Material();
         Helper.SetObjectMaterial(root, material);
         Assert.Same(material, skinned.material);
         Assert.NotSame(material, sprite.material);
         Helper.EnableEffectRender(root, false);
-        Assert.Equal((true, true, false), (mesh.enabled, skinned.enabled, sprite.enabled));
+        Assert.True(mesh.enabled);
+        Assert.True(skinned.enabled);
+        Assert.False(sprite.enabled);
     }
 
     class Runner : MonoBehaviour
@@ -176,7 +180,7 @@ public class HelperTests
     [Fact]
     public void HttpRequestWaitsForTheResponse()
     {
-        using var listener = new HttpListener();
+        HttpListener listener = new HttpListener();
         string url = $"http://127.0.0.1:{19000 + Environment.ProcessId % 1000}/";
         listener.Prefixes.Add(url);
         listener.Start();
@@ -184,7 +188,7 @@ public class HelperTests
         {
             var ctx = listener.GetContext();
             Thread.Sleep(200);
-            ctx.Response.OutputStream.Write("ok"u8);
+            ctx.Response.OutputStream.Write(System.Text.Encoding.UTF8.GetBytes("ok"));
             ctx.Response.Close();
             return ctx.Request.Url.PathAndQuery;
         });
@@ -195,5 +199,6 @@ public class HelperTests
         for (int i = 0; i < 200 && !runner.Done; i++) { Thread.Sleep(10); Engine.Step(0.025f); }
         Assert.True(runner.Done);
         Assert.Equal("/file?x=1", server.Result);
+        listener.Close();
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-namespace Game.Tests;
-
 public class ShopAndSkillTests : GameTest
 {
     public ShopAndSkillTests()
@@ -10,8 +8,6 @@ public class ShopAndSkillTests : GameTest
         StartGame();
         NoGuides();
     }
-
-    static string Plain(string text) { return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9a-fA-F]{6}|-)\]", ""); }
 
     static void Money(int which, string amount)
     {
@@ -25,12 +21,17 @@ public class ShopAndSkillTests : GameTest
     public void ASkillLevelIsPaidWithTheSecondCurrencyAndItsPriceRises()
     {
         Run("click Skill", "click SubUI_Skill_3/TriOptionBtn");
-        Assert.Equal(("400.0", "Lv.1", "150.0"), (Text("Money_2"), Text("SubUI_Skill_3/Level"), Text("SubUI_Skill_3/TriOptionBtn/Cost")));
+        Assert.Equal("400.0", Text("Money_2"));
+        Assert.Equal("Lv.1", Text("SubUI_Skill_3/Level"));
+        Assert.Equal("150.0", Text("SubUI_Skill_3/TriOptionBtn/Cost"));
         Assert.Equal(0.05f, GameGlobal.curPlayer.TaskAward_Rate);
         Run("click SubUI_Skill_1/TriOptionBtn", "wait 1");
-        Assert.Equal(("300.0", "100"), (Text("Money_2"), Skill(1).GradeUp_Cost));
+        Assert.Equal("300.0", Text("Money_2"));
+        Assert.Equal("100", Skill(1).GradeUp_Cost);
         Assert.True(HeroCtrl.Instance.SupportAttackPlus);
-        Assert.Equal(("5.0M", "5.0M", 5), (Text("Skill_Plus"), Text("SubUI_Skill_1/RestTime"), GameGlobal.curPlayer.Support_Heroindexes.Count));
+        Assert.Equal("5.0M", Text("Skill_Plus"));
+        Assert.Equal("5.0M", Text("SubUI_Skill_1/RestTime"));
+        Assert.Equal(5, GameGlobal.curPlayer.Support_Heroindexes.Count);
 
         Money(2, "50");
         Assert.Contains("no click reaches", Run("click SubUI_Skill_4/TriOptionBtn"));
@@ -45,11 +46,17 @@ public class ShopAndSkillTests : GameTest
     {
         Money(2, "1.0B");
         Run("key S", "key S", "click Skill", "click SubUI_Skill_2/TriOptionBtn", "wait 0.1");
-        Assert.Equal(("100%", "24.0h"), (Text("FillAmount_Weapon"), Text("SubUI_Skill_2/RestTime")));
+        Assert.Equal("100%", Text("FillAmount_Weapon"));
+        Assert.Equal("24.0h", Text("SubUI_Skill_2/RestTime"));
         foreach (int id in new[] { 4, 5, 6, 7, 8, 9, 10 }) Run("click SubUI_Skill_" + id + "/TriOptionBtn");
-        Assert.Equal((0.05f, 0.05f, 2.05f), (GameGlobal.curPlayer.ToTalAttack_Rate, GameGlobal.curPlayer.Critical_Rate, GameGlobal.curPlayer.Critical_damage));
-        Assert.Equal((1.05f, 1.05f), (HeroData.Instance.AttakSpeed, HeroCtrl.Instance.RoleAnim_Attacks[0].GetComponent<Animator>().speed));
-        Assert.Equal((0.05f, 1, 0.05f), (GameGlobal.curPlayer.GradeUp_Cost_Reduce, Config.UI_Refresh.Messages["Task"], GameGlobal.curPlayer.DeadNum_Reduce));
+        Assert.Equal(0.05f, GameGlobal.curPlayer.ToTalAttack_Rate);
+        Assert.Equal(0.05f, GameGlobal.curPlayer.Critical_Rate);
+        Assert.Equal(2.05f, GameGlobal.curPlayer.Critical_damage);
+        Assert.Equal(1.05f, HeroData.Instance.AttakSpeed);
+        Assert.Equal(1.05f, HeroCtrl.Instance.RoleAnim_Attacks[0].GetComponent<Animator>().speed);
+        Assert.Equal(0.05f, GameGlobal.curPlayer.GradeUp_Cost_Reduce);
+        Assert.Equal(1, Config.UI_Refresh.Messages["Task"]);
+        Assert.Equal(0.05f, GameGlobal.curPlayer.DeadNum_Reduce);
         Assert.Equal("1000/[00ff00]1050[-]", Text("CurSoliderNum"));
     }
 
@@ -68,8 +75,11 @@ public class ShopAndSkillTests : GameTest
         Run("click SubUI_Skill_0/TriOptionBtn");
         Assert.Equal("7.9A", Plain(Text("Award_Current")));
         Run("click BtnConfirm");
-        Assert.Equal((2, 1, 0), (GameGlobal.curPlayer.ReBornCount, GameGlobal.curPlayer.CityID, GameGlobal.curPlayer.CurAutoTask));
-        Assert.Equal(("10.0A", "8.0A"), (Text("Money_1"), Text("Money_2")));
+        Assert.Equal(2, GameGlobal.curPlayer.ReBornCount);
+        Assert.Equal(1, GameGlobal.curPlayer.CityID);
+        Assert.Equal(0, GameGlobal.curPlayer.CurAutoTask);
+        Assert.Equal("10.0A", Text("Money_1"));
+        Assert.Equal("8.0A", Text("Money_2"));
         Assert.DoesNotContain(GameGlobal.curPlayer.Task_Levels, t => t.Value > 0);
         Assert.Contains("\"ReBornCount\":2", PlayerPrefs.GetString("PlayerData"));
     }
@@ -81,7 +91,9 @@ public class ShopAndSkillTests : GameTest
         Assert.True(Find<UIToggle>("Technology").value);
         Assert.Equal(1f, Find<UIPanel>("Supply_Technology").alpha);
         Run("click SubUI_Technology_1/TriOptionBtn", "click SubUI_Technology_11/TriOptionBtn");
-        Assert.Equal(("11.8A", "600.0", "80.0"), (Text("Money_1"), Text("Money_2"), Text("Money_3")));
+        Assert.Equal("11.8A", Text("Money_1"));
+        Assert.Equal("600.0", Text("Money_2"));
+        Assert.Equal("80.0", Text("Money_3"));
         Run("click SubUI_Technology_-1/TriOptionBtn");
         Assert.NotNull(GameObject.Find("Supply_CostRMB"));
         Run("click CloseBtn");
@@ -104,10 +116,14 @@ public class ShopAndSkillTests : GameTest
         Assert.NotNull(GameObject.Find("Supply_Role_Mask"));
         Assert.Equal("已上场", Text("SubUI_RoleUI_0/Tips"));
         Run("click SubUI_RoleUI_1/TriOptionBtn", "wait 0.1");
-        Assert.Equal((1, 1.2f, "虎将", "400.0"), (GameGlobal.curPlayer.Hero_Anima_Index, GameGlobal.curPlayer.HeroPlus_Task, Find<UISprite>("HeroHeadIcn").spriteName, Text("Money_2")));
+        Assert.Equal(1, GameGlobal.curPlayer.Hero_Anima_Index);
+        Assert.Equal(1.2f, GameGlobal.curPlayer.HeroPlus_Task);
+        Assert.Equal("虎将", Find<UISprite>("HeroHeadIcn").spriteName);
+        Assert.Equal("400.0", Text("Money_2"));
         Assert.NotNull(GameObject.Find("Hero_01_move"));
         Assert.Null(GameObject.Find("Hero_00_move"));
-        Assert.Equal(("已上场", "切换"), (Text("SubUI_RoleUI_1/Tips"), Text("SubUI_RoleUI_0/Tips")));
+        Assert.Equal("已上场", Text("SubUI_RoleUI_1/Tips"));
+        Assert.Equal("切换", Text("SubUI_RoleUI_0/Tips"));
         Money(2, "10");
         Assert.Contains("no click reaches", Run("wait 0.1", "click SubUI_RoleUI_2/TriOptionBtn"));
         Run("click SubUI_RoleUI_0/TriOptionBtn");
@@ -133,7 +149,8 @@ public class ShopAndSkillTests : GameTest
 
         UnityEngine.Object.FindObjectOfType<TestIAPPlugin>().Pay(2);
         Assert.Equal("105.0", Text("Money_3"));
-        Assert.Equal((8, 1), (GameDataSave.Instance.PK_Analytics.EventList["CostRMB"], GameDataSave.Instance.PK_Analytics.EventList["RMB_2"]));
+        Assert.Equal(8, GameDataSave.Instance.PK_Analytics.EventList["CostRMB"]);
+        Assert.Equal(1, GameDataSave.Instance.PK_Analytics.EventList["RMB_2"]);
         Assert.Contains(anysdk.AnySDKAnalytics.getInstance().Calls, c => c.StartsWith("OnChargeOnlySuccess") && c.Contains("Virtual_Currency_Amount=100"));
         UnityEngine.Purchasing.UnityPurchasing.DeliverPaidPurchase("3");
         Assert.Equal("1.1A", Text("Money_3"));

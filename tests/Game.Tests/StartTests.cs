@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-namespace Game.Tests;
-
 public class StartTests : GameTest
 {
     [Fact]
@@ -12,8 +10,11 @@ public class StartTests : GameTest
     {
         Assert.Contains("Movie: Hammer_LOGO.mp4", Capture(() => Engine.LoadScene("Loading")));
         Run("wait 2");
-        Assert.Equal(("1.8A", "500.0", "100.0"), (Text("Money_1"), Text("Money_2"), Text("Money_3")));
-        Assert.Equal(("1-1", "城池1"), (Text("CityCount"), Text("CityName")));
+        Assert.Equal("1.8A", Text("Money_1"));
+        Assert.Equal("500.0", Text("Money_2"));
+        Assert.Equal("100.0", Text("Money_3"));
+        Assert.Equal("1-1", Text("CityCount"));
+        Assert.Equal("城池1", Text("CityName"));
         Assert.Equal("1000/[00ff00]1000[-]", Text("CurSoliderNum"));
         Assert.All(new[] { "Progress_Weapon", "Progress_Armor", "Progress_Food", "Progress_Soldier" }, bar => Assert.Equal(1f, Find<UISprite>(bar).fillAmount));
         Assert.Equal(5, GameObject.Find("Detail_Task").transform.childCount);
@@ -59,7 +60,8 @@ public class StartTests : GameTest
     {
         Assert.DoesNotContain("Exception", StartUntilAnswered("failed"));
         Run("wait 2", "click ChangeCartoonBtn_Next", "wait 3", "click ChangeCartoonBtn_Next", "wait 1.5", "click Task", "click SubUI_Task_1/OptnBtn_Active");
-        Assert.Equal(("1.6A", "Lv.1"), (Text("Money_1"), Text("SubUI_Task_1/Level").Replace("[788dab]", "").Replace("[-]", "")));
+        Assert.Equal("1.6A", Text("Money_1"));
+        Assert.Equal("Lv.1", Plain(Text("SubUI_Task_1/Level")));
     }
 
     [Fact]
@@ -86,7 +88,8 @@ public class StartTests : GameTest
     {
         StartGame();
         Run("click SubUI_Task_1/OptnBtn_Active", "click OptnBtn_D_Active");
-        Assert.Equal(("1.6A", "450.0"), (Text("Money_1"), Text("Money_2")));
+        Assert.Equal("1.6A", Text("Money_1"));
+        Assert.Equal("450.0", Text("Money_2"));
         Run("key Escape", "key Escape");
         SaveTime(DateTime.Now.AddHours(-3));
 
@@ -95,7 +98,7 @@ public class StartTests : GameTest
         Assert.DoesNotContain("Exception", printed);
         Assert.Contains("Request to http://127.0.0.1:10000/", printed);
         Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
-        Assert.Equal("Lv.1", Text("SubUI_Task_1/Level").Replace("[788dab]", "").Replace("[-]", ""));
+        Assert.Equal("Lv.1", Plain(Text("SubUI_Task_1/Level")));
         Assert.True(GameGlobal.NumCompareTo(Text("Money_2"), "450"));
         Assert.True(GameGlobal.NumCompareTo(Text("Money_1"), "100.0A"));
         Assert.True(GameGlobal.curPlayer.CityID > 10);
@@ -117,7 +120,8 @@ public class StartTests : GameTest
         GameGlobal.curPlayer.CurMoney_2 = GameGlobal.Money_Tool("7");
         SaveTime(DateTime.Now.AddSeconds(-0.3));
         Run("resume", "wait 0.1");
-        Assert.Equal(("500.000", "1-1"), (GameGlobal.curPlayer.CurMoney_2.GetMoney(), Text("CityCount")));
+        Assert.Equal("500.000", GameGlobal.curPlayer.CurMoney_2.GetMoney());
+        Assert.Equal("1-1", Text("CityCount"));
         Run("pause");
         SaveTime(DateTime.Now.AddSeconds(-1.3));
         Run("resume", "wait 0.1");
