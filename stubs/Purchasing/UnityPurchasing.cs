@@ -93,6 +93,14 @@ namespace UnityEngine.Purchasing
     {
         internal ProductCollection(IEnumerable<Product> products) { all = products.ToArray(); }
         public Product[] all { get; private set; }
+
+        /// <summary>The product with that id, or null.</summary>
+        internal Product WithID(string id)
+        {
+            foreach (Product p in all)
+                if (p.definition.id == id) return p;
+            return null;
+        }
     }
 
     public class PurchaseEventArgs
@@ -141,7 +149,7 @@ namespace UnityEngine.Purchasing
         /// <summary>For a test only: the store takes payment for the product and says so.</summary>
         internal static void DeliverPaidPurchase(string productId)
         {
-            Product product = store.products.all.First(p => p.definition.id == productId);
+            Product product = store.products.WithID(productId);
             product.transactionID = "test-" + productId;
             store.listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
@@ -164,12 +172,13 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 Debug.Log("Store: purchase of " + productId + " requested; not paid");
-                if (answers == null) answers = new GameObject("Store Answers").AddComponent<Answers>();
-                answers.listener = listener;
-                Product product = new Product(productId);
-                foreach (Product p in products.all)
-                    if (p.definition.id == productId) product = p;
-                answers.declined.Add(product);
+                if (answers == null)
+                {
+                    answers = new GameObject("Store Answers").AddComponent<Answers>();
+                    answers.listener = listener;
+                }
+                Product product = products.WithID(productId);
+                answers.declined.Add(product != null ? product : new Product(productId));
             }
 
             public T GetExtension<T>() where T : IStoreExtension { return (T)(object)this; }
