@@ -97,6 +97,7 @@ public class GuideAndMenuTests : GameTest
         Assert.Equal("Cartoon_rB_1", Find<UITexture>("CartoonTexture").mainTexture.name);
 
         Fresh();
+        PlayerPrefs.DeleteAll();
         GameGlobal.curPlayer.ReBornCount = 2;
         GameGlobal.curPlayer.CityID = 101;
         Engine.LoadScene("Game");

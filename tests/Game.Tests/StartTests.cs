@@ -144,7 +144,8 @@ public class StartTests : GameTest
         GameGlobal.curPlayer.CityID = 9;
         Loading.LoadComplete = false;
         Player.Instance.LoadPrefsFile(path);
-        Run("wait 0.2");
+        // The file is read in the background, in real time.
+        for (int i = 0; i < 200 && !Loading.LoadComplete; i++) { Thread.Sleep(10); Run("wait 0.025"); }
         Assert.True(Loading.LoadComplete);
         Assert.Equal(1, GameGlobal.curPlayer.CityID);
     }
