@@ -91,9 +91,10 @@ public class SubUI_Quartermaster : MonoBehaviour
             {
                 return;
             }
-            // Unlocks once: after IsChangeIcn is set, later frames return early, and the collider
-            // is only enabled if it was off.
+            // Unlocks once: after IsChangeIcn is set, later frames return early. The icon takes
+            // clicks again, and the button's collider is only enabled if it was off.
             IsChangeIcn = true;
+            Icon.GetComponent<BoxCollider>().enabled = true;
             if (TriggerOptnBtn.GetComponent<BoxCollider>().enabled)
             {
                 return;
@@ -179,6 +180,7 @@ public class SubUI_Quartermaster : MonoBehaviour
         {
             IsChangeIcn = false;
             TriggerOptnBtn.GetComponent<BoxCollider>().enabled = false;
+            Icon.GetComponent<BoxCollider>().enabled = false;
         }
         for (int i = 0; i < GameGlobal.curPlayer.Quartermasters.Count; i++)
         {

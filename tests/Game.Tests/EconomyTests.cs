@@ -107,7 +107,7 @@ public class EconomyTests : GameTest
     {
         SetCoins("1.0B");
         NoGuides();
-        Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/TriOptionBtn");
+        Run("click Quartermaster", "click SubUI_Quartermaster_4/TriOptionBtn", "click SubUI_Quartermaster_4/Icon");
         Assert.Equal("Lv.2/100", Plain(Text("SubUI_Quartermaster_4/Level")));
         Assert.Equal("+661.2", Plain(Text("SubUI_Quartermaster_4/Level_Plus")));
         Assert.Equal("1.661A", HeroData.Attak_Power);
@@ -117,10 +117,12 @@ public class EconomyTests : GameTest
         Assert.Equal(1.1f, HeroData.Instance.AttackPercent_1);
         Assert.Equal(2, GameGlobal.curPlayer.CurFoodLevels[0]);
         Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_7/TriOptionBtn"));
+        Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_7/Icon"));
         Assert.Equal(0.4f, Find<UISprite>("SubUI_Quartermaster_7/Icon").alpha);
 
         SetCoins("0");
         Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_4/TriOptionBtn"));
+        Run("click SubUI_Quartermaster_4/Icon");
         Assert.Equal(2, Find<SubUI_Quartermaster>("SubUI_Quartermaster_4").Quartermaster.Level);
     }
 
