@@ -226,6 +226,9 @@ namespace Common
             foreach (int c in channels)
             {
                 int channel = c;
+                // A callback may have cleared all channels, this one among them.
+                if (!actions.ContainsKey(channel))
+                    continue;
                 // Empty channels are removed after the loop, one Update after they run out.
                 if (actions[channel].Count == 0)
                 {
@@ -237,8 +240,8 @@ namespace Common
                 if (action.Run(timeDelta))
                 {
                     // Dequeue only while the action is still at the head, since the callback may
-                    // have replaced the channel's contents.
-                    if (actions[channel].Peek() == action)
+                    // have replaced, cleared or removed the channel's contents.
+                    if (actions.ContainsKey(channel) && actions[channel].Count > 0 && actions[channel].Peek() == action)
                         actions[channel].Dequeue();
                 }
             }

@@ -134,7 +134,7 @@ namespace Common
             else
             {
                 item.transform.localPosition = new Vector3();
-                item.transform.localRotation = new Quaternion();
+                item.transform.localRotation = Quaternion.identity;
                 item.transform.localScale = new Vector3(1f, 1f, 1f);
             }
         }
@@ -387,12 +387,13 @@ namespace Common
             meshBounds = new Bounds();
 
             Bounds bounds = new Bounds();
+            bool found = false;
             Component[] arr = obj.GetComponentsInChildren(typeof(MeshFilter), true);
             for (int i = 0; i < arr.Length; ++i)
             {
                 MeshFilter mf = arr[i] as MeshFilter;
                 // Bounds stay in mesh space and are scaled only by each object's own local scale.
-                // Position, rotation and parent scale are ignored. The first array entry starts
+                // Position, rotation and parent scale are ignored. The first mesh found starts
                 // the result; later ones are merged into it.
                 if (mf == null || mf.sharedMesh == null)
                     continue;
@@ -400,10 +401,11 @@ namespace Common
                 Vector3 size = bounds.size;
                 size.Scale(mf.transform.localScale);
                 bounds.size = size;
-                if (i == 0)
+                if (!found)
                     meshBounds = bounds;
                 else
                     meshBounds.Encapsulate(bounds);
+                found = true;
             }
 
             return meshBounds;
@@ -435,8 +437,8 @@ namespace Common
         {
             // The coroutine only waits for the request to finish. The response is not returned to
             // the caller.
-            WWW www = new WWW(url);
-            yield return www;
+            using (WWW www = new WWW(url))
+                yield return www;
         }
     }
 

@@ -50,6 +50,7 @@ namespace UnityEngine
     {
         internal Vector3 euler;
         internal Quaternion(Vector3 euler) { this.euler = euler; }
+        public static Quaternion identity { get { return new Quaternion(Vector3.zero); } }
     }
 
     [Serializable]

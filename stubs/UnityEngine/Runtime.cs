@@ -218,7 +218,7 @@ namespace UnityEngine
     }
 
     /// <summary>Fetches a URL in the background: http(s) by GET, anything else as a local file.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient();
         private readonly Task<byte[]> fetch;
@@ -231,6 +231,9 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return fetch.IsCompleted; } }
+
+        // Unity's WWW frees its native request here; the background fetch holds nothing to free.
+        public void Dispose() { }
     }
 }
 

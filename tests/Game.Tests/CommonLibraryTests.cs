@@ -36,6 +36,14 @@ public class ActionManagerTests
         Assert.Equal(0, runs);
         Assert.False(manager.ClearChannel(8));
         Assert.True(manager.GetFreeChannel() <= 0);
+
+        manager.DoImmediateAction(9, c => manager.ClearChannel(9), null, 0f);
+        manager.DoImmediateAction(9, c => runs++, null, 0f);
+        manager.DoImmediateAction(10, c => manager.ClearAll(), null, 0f);
+        manager.DoImmediateAction(11, c => runs++, null, 0f);
+        manager.Update(0f);
+        manager.Update(0f);
+        Assert.Equal(0, runs);
     }
 }
 
