@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace Common
@@ -104,14 +105,14 @@ namespace Common
 
 		public double ReadDouble()
 		{
-			double num = double.Parse(this.StringList[0]);
+			double num = double.Parse(this.StringList[0], CultureInfo.InvariantCulture);
 			this.StringList.RemoveAt(0);
 			return num;
 		}
 
 		public float ReadFloat()
 		{
-			float num = float.Parse(this.StringList[0]);
+			float num = float.Parse(this.StringList[0], CultureInfo.InvariantCulture);
 			this.StringList.RemoveAt(0);
 			return num;
 		}

@@ -38,22 +38,35 @@ namespace Common
             try
             {
                 //通过request的GetResponse()方法将请求数据发送到服务器端
-                response = request.GetResponse();
-                //获取服务器端返回的网络数据流
-                var stream = response.GetResponseStream();
-                //为响应创建StreamReader 流读取器对象
-                var text = new StreamReader(stream);
-                //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
-                var result = text.ReadToEnd();
-                return result;
+                using (response = request.GetResponse())
+                {
+                    //获取服务器端返回的网络数据流
+                    var stream = response.GetResponseStream();
+                    //为响应创建StreamReader 流读取器对象
+                    using (var text = new StreamReader(stream))
+                    {
+                        //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
             catch (WebException wex)
             {
                 var errorResponse = wex.Response;
-                var stream = errorResponse.GetResponseStream();
-                var text = new StreamReader(stream);
-                var result = text.ReadToEnd();
-                return result;
+                // A failure before any answer (name lookup, refused connection, timeout) carries
+                // no response, so the original error goes on to the caller.
+                if (errorResponse == null)
+                    throw;
+                using (errorResponse)
+                {
+                    var stream = errorResponse.GetResponseStream();
+                    using (var text = new StreamReader(stream))
+                    {
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
             
 
@@ -85,30 +98,45 @@ namespace Common
             try
             {
                 //获取用来写入请求数据的Stream对象
-                var newStream = request.GetRequestStream();
-                //将请求数据写入到服务器
-                newStream.Write(Encoding.Default.GetBytes(parame), 0, Encoding.Default.GetByteCount(parame));
-                //关闭资源
-                newStream.Close();
+                using (var newStream = request.GetRequestStream())
+                {
+                    //将请求数据写入到服务器
+                    newStream.Write(Encoding.Default.GetBytes(parame), 0, Encoding.Default.GetByteCount(parame));
+                    //关闭资源
+                    newStream.Close();
+                }
 
 
                 //通过request的GetResponse()方法将请求数据发送到服务器端
-                response = request.GetResponse();
-                //获取服务器端返回的网络数据流
-                var stream = response.GetResponseStream();
-                //为响应创建StreamReader 流读取器对象
-                var text = new StreamReader(stream);
-                //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
-                var result = text.ReadToEnd();
-                return result;
+                using (response = request.GetResponse())
+                {
+                    //获取服务器端返回的网络数据流
+                    var stream = response.GetResponseStream();
+                    //为响应创建StreamReader 流读取器对象
+                    using (var text = new StreamReader(stream))
+                    {
+                        //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
             catch (WebException wex)
             {
                 var errorResponse = wex.Response;
-                var stream = errorResponse.GetResponseStream();
-                var text = new StreamReader(stream);
-                var result = text.ReadToEnd();
-                return result;
+                // A failure before any answer (name lookup, refused connection, timeout) carries
+                // no response, so the original error goes on to the caller.
+                if (errorResponse == null)
+                    throw;
+                using (errorResponse)
+                {
+                    var stream = errorResponse.GetResponseStream();
+                    using (var text = new StreamReader(stream))
+                    {
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
         }
 
@@ -130,30 +158,45 @@ namespace Common
             try
             {
                 //获取用来写入请求数据的Stream对象
-                var newStream = request.GetRequestStream();
-                //将请求数据写入到服务器
-                newStream.Write(Encoding.Default.GetBytes(data), 0, Encoding.Default.GetByteCount(data));
-                //关闭资源
-                newStream.Close();
+                using (var newStream = request.GetRequestStream())
+                {
+                    //将请求数据写入到服务器
+                    newStream.Write(Encoding.Default.GetBytes(data), 0, Encoding.Default.GetByteCount(data));
+                    //关闭资源
+                    newStream.Close();
+                }
 
 
                 //通过request的GetResponse()方法将请求数据发送到服务器端
-                response = request.GetResponse();
-                //获取服务器端返回的网络数据流
-                var stream = response.GetResponseStream();
-                //为响应创建StreamReader 流读取器对象
-                var text = new StreamReader(stream);
-                //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
-                var result = text.ReadToEnd();
-                return result;
+                using (response = request.GetResponse())
+                {
+                    //获取服务器端返回的网络数据流
+                    var stream = response.GetResponseStream();
+                    //为响应创建StreamReader 流读取器对象
+                    using (var text = new StreamReader(stream))
+                    {
+                        //使用StreamReader对象的ReadToEnd()方法读取响应的正文文本
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
             catch (WebException wex)
             {
                 var errorResponse = wex.Response;
-                var stream = errorResponse.GetResponseStream();
-                var text = new StreamReader(stream);
-                var result = text.ReadToEnd();
-                return result;
+                // A failure before any answer (name lookup, refused connection, timeout) carries
+                // no response, so the original error goes on to the caller.
+                if (errorResponse == null)
+                    throw;
+                using (errorResponse)
+                {
+                    var stream = errorResponse.GetResponseStream();
+                    using (var text = new StreamReader(stream))
+                    {
+                        var result = text.ReadToEnd();
+                        return result;
+                    }
+                }
             }
         }
     }

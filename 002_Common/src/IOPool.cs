@@ -25,11 +25,11 @@ namespace Common
             lock (pool)
             {
                 countInUse++;
-                // When more than quota contexts are out at once, Take throws. The count has
-                // already been incremented at that point, so each failed Take leaves countInUse
-                // one higher.
+                // When more than quota contexts are out at once, Take throws and takes back its
+                // count, so a failed Take leaves countInUse as it was.
                 if (countInUse > quota)
                 {
+                    countInUse--;
                     throw new Exception("内存泄露");
                 }
                 if (pool.Count > 0)

@@ -138,7 +138,7 @@ public class ConfigParserTests
     class Row : ConfigParserBase
     {
         public List<string> Rows = new List<string>();
-        public override void ReadOneLine() { Rows.Add(ReadNumber() + " " + ReadString() + " " + ReadFloat()); }
+        public override void ReadOneLine() { Rows.Add(ReadNumber() + " " + ReadString() + " " + ReadFloat().ToString(System.Globalization.CultureInfo.InvariantCulture)); }
     }
 
     [Fact]
@@ -147,7 +147,10 @@ public class ConfigParserTests
         ConfigParserManager.Files.Clear();
         var table = new Row();
         ConfigParserManager.Push(table, new StringReader("1\tone\t1.5\n\n// comment\nx\tbad\t1\n2\t\ttwo\t2.5\n3\tshort\n"), "Rows");
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
         ConfigParserManager.LoadAllFiles();
+        System.Globalization.CultureInfo.CurrentCulture = culture;
         Assert.Equal(new[] { "1 one 1.5", "2 two 2.5" }, table.Rows);
         Assert.Equal("Rows: 4\nRows: 6\n", ConfigParserManager.ErrorStr);
         ConfigParserManager.Files.Clear();
@@ -207,6 +210,9 @@ public class HTTPBaseTests
         Assert.Equal("GET ?fail=1 ", http.Get(url, new Dictionary<string, string> { ["fail"] = "1" }));
         Assert.True(server.Wait(5000));
         listener.Close();
+        Assert.Throws<WebException>(() => http.Get(url, new Dictionary<string, string>()));
+        Assert.Throws<WebException>(() => http.Post(url, new Dictionary<string, string>()));
+        Assert.Throws<WebException>(() => http.Post(url, "x"));
     }
 }
 
@@ -227,7 +233,7 @@ public class IOPoolTests
         Assert.Equal(64, again.Count);
         pool.Take();
         Assert.Throws<Exception>(() => pool.Take());
-        Assert.Equal(3, pool.countInUse);
+        Assert.Equal(2, pool.countInUse);
     }
 }
 
