@@ -97,6 +97,8 @@ public class CloseAndOpen : MonoBehaviour
 
         for (int i = 0; i < list.Count; i++)
         {
+            // A panel closed by an earlier click is already destroyed.
+            if (list[i] == null) continue;
             list[i].transform.gameObject.SetActive(false);
             Destroy(list[i]);
         }

@@ -205,6 +205,8 @@ public static class Config
                     HeroData.Instance.AttackPercent_3 = AttackPercentPlus;
                     break;
             }  
+            // The stored copy takes the new level's stats as well.
+            quartermaster.Copy(quartermaster, this);
         }
         /// <summary>
         /// Only entries with TypeID -1 are supply slots, and their negative ID picks the resource.
@@ -316,6 +318,7 @@ public static class Config
                 Attack = soldierInfo.Attack_Str.Replace(" ", string.Empty) == "0" ? soldierInfo.Attack.ToString() : soldierInfo.Attack.ToString() + soldierInfo.Attack_Str;
                 GameGlobal.curPlayer.CurSoldierAttack = Attack;
                 GameGlobal.curPlayer.CurSoldierLevel = Mathf.Max(GameGlobal.curPlayer.CurSoldierLevel, Level);
+                soldier.Copy(soldier, this);
                 // A new soldier prefab is added only on odd levels below MaxLevel - 1, or at
                 // MaxLevel itself. Levels 2, 4 and MaxLevel - 1 add none.
                 if ((Level < MaxLevel && Level % 2 == 0) || Level == MaxLevel - 1)
@@ -329,6 +332,7 @@ public static class Config
                 // Legion types 1 and up map to slots TypeID - 1, raising the soldier cap and the
                 // legion level for that slot.
                 SoliderNumAdd = soldierInfo.SoldierNum_Plus;
+                soldier.Copy(soldier, this);
                 GameGlobal.ChangeSoldierNumMx(soldierInfo.SoldierNum_Plus,(TypeID - 1));
                 GameGlobal.curPlayer.CurlLegion_Levels[TypeID - 1] = Level;
                 GameCtrl.Instance.InsertSubSoldierUI();
@@ -508,9 +512,9 @@ public static class Config
                 case 20:
                     GameGlobal.ChangeMoney_2("-" + GradeUp_Cost);
                     GameGlobal.curPlayer.SoliderMaxNum_Plus = Level_Plus;
-                    // The cap is multiplied by the cumulative Level_Plus each time, not by the
-                    // step, so the bonuses compound across levels.
-                    GameGlobal.curPlayer.MaxSoldierNum = (int)(GameGlobal.curPlayer.MaxSoldierNum*(1+ Level_Plus));
+                    // The cap is worked out again from its sources, scaled once by the cumulative
+                    // Level_Plus.
+                    GameGlobal.ChangeSoldierNumMx(GameGlobal.curPlayer.SoldierNumAdd[0], 0);
                     ResourceCtrl.Instance.SoldierNumTxt();
                     break;
             }
@@ -518,6 +522,8 @@ public static class Config
             // purchase.
             if (SkillTypeID != 0 && SkillTypeID != 11 && SkillTypeID != 12)
                 GradeUp_Cost = GameGlobal.MoneyTool_Add(GradeUp_Cost, GradeUp_Cost_Plus).GetMoney();
+            // The stored copy takes the new price as well.
+            skill.Copy(skill, this);
             }
             #endregion
         }
@@ -1024,14 +1030,14 @@ public static class Config
     }
     /// <summary>
     /// Uses the first idle source from index 4 onward, so several hits can overlap. If none is
-    /// idle, the index runs off the list and throws.
+    /// idle, the last source is restarted.
     /// </summary>
     public class Beat_Aduio : Audio
     {
         public override void Play()
         {
             int index = 4;
-            for (; AudioResources[index].isPlaying; index++);
+            for (; index < AudioResources.Count - 1 && AudioResources[index].isPlaying; index++);
             Cur_AudioSource = AudioResources[index];
             Cur_AudioSource.clip = Audio_Clip;
             Cur_AudioSource.playOnAwake = false;

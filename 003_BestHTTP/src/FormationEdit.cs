@@ -99,9 +99,8 @@ public class FormationEdit : MonoBehaviour
 
         int index = 0;
         int i = 0;
-        // This needs at least five distinct values; with RoleAnim_Moves.Count below 5 the loop
-        // cannot finish.
-        while (i < 5)//生成不重复数字，共五个
+        // Five distinct values, or as many as there are heroes when fewer than five.
+        while (i < Mathf.Min(5, count - 1))//生成不重复数字，共五个
         {
             index = UnityEngine.Random.Range(1, count);
             if (!Support_Heroindexes.Contains(index))
@@ -205,6 +204,9 @@ public class FormationEdit : MonoBehaviour
         SoldierPrefabNames.Clear();
         Soldiers_Move.Clear();
         Soldiers_Attack.Clear();
+        // The attack formation rebuilds its soldiers too, even when the move formation renamed
+        // them first.
+        HeroCtrl.Instance.Soldiers_Attack.Clear();
 
         Dictionary<int, Config.SoldierData>.Enumerator it = GameGlobal.curPlayer.SoldlierPrefabIDs.GetEnumerator();
         while (it.MoveNext())

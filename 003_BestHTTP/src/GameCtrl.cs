@@ -639,9 +639,9 @@ public class GameCtrl : MonoBehaviour
 			return;
 		}
 				
-		// When the current automatic task is the one before the last, the next-task checks are
-		// skipped; otherwise nothing is bought if all tasks are already automatic or the next task
-		// has not been levelled yet.
+		// Nothing is bought if all tasks are already automatic or the next task has not been
+		// levelled yet; when the current automatic task is the one before the last, only the
+		// last task's level is checked.
 		if(GameGlobal.curPlayer.CurAutoTask != GameGlobal.curPlayer.MaxTaskID - 1)
 		{
 			if(GameGlobal.curPlayer.CurAutoTask == GameGlobal.curPlayer.MaxTaskID)
@@ -652,6 +652,10 @@ public class GameCtrl : MonoBehaviour
 			{
 				return;
 			}
+		}
+		else if(SubUIs[GameGlobal.curPlayer.CurAutoTask + 1].Task.Level < 1)
+		{
+			return;
 		}
 		
 		// Only the button whose name matches pays, and only with its own currency: the D button

@@ -35,7 +35,8 @@ public class GameDataSave : MonoBehaviour
 
     public void OnApplicationFocus(bool isFocus)
     {
-        anysdk.AnySDKAnalytics.getInstance().startSession();
+        if (isFocus)
+            anysdk.AnySDKAnalytics.getInstance().startSession();
         if (!isFocus) 
         {
             // Progress is saved only once player data exists, so a save is not written before the

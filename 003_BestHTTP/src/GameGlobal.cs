@@ -208,6 +208,7 @@ public class GameGlobal : MonoBehaviour
 			result = num2.ToString("f1");
 			break;
 		case 3:
+			num3 = cd;
 			result = num3.ToString("f0");
 			break;
 		}
@@ -815,7 +816,7 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
-		int num = (GameGlobal.GetPrefabSuitSoliderNum() < 1000) ? ((GameGlobal.curPlayer.CurSoldierNum - GameGlobal.GetPrefabSuitSoliderNum()) / 100) : ((GameGlobal.curPlayer.CurSoldierNum - GameGlobal.GetPrefabSuitSoliderNum()) / 1000);
+		int num = GameGlobal.GetSoldierPrefabNum() - GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
 		if (num == 0)
 		{
 			return;
@@ -828,9 +829,8 @@ public class GameGlobal : MonoBehaviour
 		{
 			Config.SoldierData soldierData = new Config.SoldierData();
 			num2 = (count + i) / 5 + 1;
-			// num3 grows by i each pass, not by 1, so positions past the first two added in one
-			// call skip ahead.
-			num3 += i;
+			// The slot's position in its group of 5, from 1.
+			num3 = (count + i) % 5 + 1;
 			int num5 = (num3 != 5) ? (num3 * 2 - 1) : 10;
 			num4 = (num2 - 1) * 10 + num5;
 			if (num4 > GameGlobal.curPlayer.CurSoldierLevel)
@@ -1291,6 +1291,7 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
+		int startSubCityID = GameGlobal.curPlayer.SubCityID;
 		GameGlobal.curPlayer.SubCityID = SubCityID;
 		if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
 		{
@@ -1306,9 +1307,9 @@ public class GameGlobal : MonoBehaviour
 				CityDef cityDef = CityParser.Infos[i];
 				if (i == CityID)
 				{
-					// This loop's condition is false from the start, so nothing is paid for
-					// sub-cities of the target city.
-					for (int j = SubCityID; j < SubCityID; j++)
+					// The target city's sub-cities before SubCityID are cleared; in the starting
+					// city, only those from the one that was under attack.
+					for (int j = (i == GameGlobal.curPlayer.CityID) ? startSubCityID : 0; j < SubCityID; j++)
 					{
 						num2 += (int)cityDef.CityInfoList[j].DeadNum;
 						num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[j].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
@@ -1317,7 +1318,7 @@ public class GameGlobal : MonoBehaviour
 					}
 					break;
 				}
-				for (int k = 0; k < 3; k++)
+				for (int k = (i == GameGlobal.curPlayer.CityID) ? startSubCityID : 0; k < 3; k++)
 				{
 					num2 += (int)cityDef.CityInfoList[k].DeadNum;
 					num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[k].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);

@@ -45,10 +45,9 @@ public static class Global
     public static void callAndroidJava(string methodName, params object[] args)
     {
         // Works only on Android, where the Unity player class exists.
-        AndroidJavaClass Ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject AjoPlayer = Ajc.GetStatic<AndroidJavaObject>("currentActivity");
-
-        AjoPlayer.Call(methodName, args);
+        using (AndroidJavaClass Ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject AjoPlayer = Ajc.GetStatic<AndroidJavaObject>("currentActivity"))
+            AjoPlayer.Call(methodName, args);
         Debug.Log(methodName + " Called");
     }
 }

@@ -79,9 +79,8 @@ public class Player : MonoBehaviour
     public void WritePrefsFile(string info)
     {
         string strPath = Application.dataPath + "/Resources/Data/";
-        // Passing false overwrites the file, and ASCII encoding turns any non-ASCII character,
-        // such as a Chinese hero name, into '?'.
-        TextWriter tw = new StreamWriter(Path.Combine(strPath, "PlayerPref.txt"), false, Encoding.ASCII);
+        // Passing false overwrites the file, in UTF-8 so a Chinese hero name is kept.
+        TextWriter tw = new StreamWriter(Path.Combine(strPath, "PlayerPref.txt"), false, new UTF8Encoding(false));
         tw.WriteLine(info);
         tw.Flush();
         tw.Close();
@@ -101,7 +100,7 @@ public class Player : MonoBehaviour
         {
             string Str=string.Empty;
 
-            using (StreamReader sr = File.OpenText(url))
+            using (StringReader sr = new StringReader(www.text))
             {
                 // The whole save is one JSON line, so only the first line is read.
                 Str = sr.ReadLine();

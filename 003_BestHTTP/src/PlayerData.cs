@@ -190,10 +190,10 @@ public class PlayerData
         MoneyList_CurCityHP.Clear();
         MoneyList_CurCityHP.AddRange(CurCityHP.MoneyList);
 
-        // Attack power and speed come from HeroData's static fields, not from Hero_Data, because
-        // every HeroData instance shares those fields.
+        // Attack power, percent and speed come from HeroData's static fields, the values their
+        // setters write, not from Hero_Data's getters.
         Hero_Attak_Power = HeroData.Attak_Power;
-        Hero_AttackPercent = Hero_Data.AttackPercent;
+        Hero_AttackPercent = HeroData.Attack_Percent;
         Hero_Attak_Speed = HeroData.Attak_Speed;
         Hero_Surival_Rate = Hero_Data.SurivalRate;
 

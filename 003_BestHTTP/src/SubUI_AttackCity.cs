@@ -112,6 +112,12 @@ public class SubUI_AttackCity : MonoBehaviour
 		Event_Mc();
 	}
 
+	void OnDestroy()
+	{
+		GameGlobal.Mc_3 -= Event_Mc;
+		GameGlobal.UpdateUI_AttackCityUI -= Event_Mc;
+	}
+
 	void Update()
 	{
 		if (AttackCity.Level >= 1 && !IsChangeIcn)

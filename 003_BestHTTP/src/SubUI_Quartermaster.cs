@@ -74,7 +74,8 @@ public class SubUI_Quartermaster : MonoBehaviour
                 TweenScale_De = false;
             }
         }
-        if (Quartermaster.TypeID != -1 && Quartermaster.Level >= 1 && !IsChangeIcn)
+        // Food-gated rows are marked unlocked only by the food check below.
+        if (Quartermaster.TypeID != -1 && Quartermaster.TypeID < 3 && Quartermaster.Level >= 1 && !IsChangeIcn)
         {
             IsChangeIcn = true;
         }
@@ -445,9 +446,8 @@ public class SubUI_Quartermaster : MonoBehaviour
                 Cost.text = GameGlobal.Num_Multiply(Quartermaster.GradeUp_Cost_G, 1 - GameGlobal.curPlayer.GradeUp_Cost_Reduce);
                 string tolplus = Quartermaster.TypeID <= 1 ? Quartermaster.Level_AtPlus : (System.Convert.ToSingle(Quartermaster.Level_AtPlus) * 100).ToString("f0") + "%";
                 Level_Plus.text = "+[FFD700]" + tolplus;
-                // This reuses the step formula from UpdateUI, but chooses the branch from Attack's
-                // length and AttackPercentPlus instead of TypeID.
-                tolplus = Quartermaster.Attack.Length < 2 ? Quartermaster.AttackPercentPlus == 1f ? (surivalrate_1 - Quartermaster.SurivalNum).ToString("f0") : ((atkpc1 - Quartermaster.AttackPercentPlus) * 100).ToString("f0") + "%" : GameGlobal.CorrectForm(GameGlobal.MoneyTool_Add(atk1, "-" + Quartermaster.Attack).GetMoney());
+                // The step formula from UpdateUI, with its branch chosen by TypeID.
+                tolplus = Quartermaster.TypeID > 0 ? Quartermaster.TypeID == 1 ? (surivalrate_1 - Quartermaster.SurivalNum).ToString("f0") : ((atkpc1 - Quartermaster.AttackPercentPlus) * 100).ToString("f0") + "%" : GameGlobal.CorrectForm(GameGlobal.MoneyTool_Add(atk1, "-" + Quartermaster.Attack).GetMoney());
                 Level_Step.text = "+[FFD700]" + tolplus;
                 Event_Mc();
             }

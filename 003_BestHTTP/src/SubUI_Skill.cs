@@ -138,6 +138,8 @@ public class SubUI_Skill : MonoBehaviour
                 break;
             }
         }
+        // The saved price, once copied, replaces the table's.
+        Cost.text = GameGlobal.CorrectForm(Skill.GradeUp_Cost);
         Name.text = Skill.SkillTypeID != 15 ? "[00FFDD]" + Skill.Name : "[FFD700]" +  Skill.Name;
         Level.text = "Lv." + Skill.Level.ToString();
         // Tips shows the total bonus at the next level; for example, level 2 with 0.05 per level

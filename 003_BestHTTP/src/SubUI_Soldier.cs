@@ -274,7 +274,7 @@ public class SubUI_Soldier : MonoBehaviour {
 			// Guard levels are shown within a band of 10. Level 23 shows "Lv.3/10", and max level
 			// shows "Lv.10/10".
 			Level.text = Soldier.TypeID > 0 ? "Lv." + Soldier.Level.ToString () + "/[00ff00]" + Soldier.MaxLevel.ToString () : 
-				"Lv." + ((Soldier.Level < Soldier.MaxLevel) ? (Soldier.Level % 10) : 10).ToString () + "/[00ff00]10";
+				"Lv." + ((Soldier.Level < Soldier.MaxLevel && Soldier.Level % 10 != 0) ? (Soldier.Level % 10) : 10).ToString () + "/[00ff00]10";
 			if (!SoldierParser.Infos.ContainsKey (Soldier.Level)) {
 				Level_Plus.text = "+[FFD700]0";
 			}
@@ -490,9 +490,6 @@ public class SubUI_Soldier : MonoBehaviour {
 								Soldier.GradeUp_Cost = curInfo_2.GradeUpCost_Str.Replace(" ", "") == "0"
 									? Mathf.RoundToInt((float)curInfo_2.GradeUpCost).ToString() : 
 							curInfo_2.GradeUpCost.ToString() + curInfo_2.GradeUpCost_Str; // 品级升级费用
-								
-								Soldier.GradeUp_Cost = GameGlobal.Num_Multiply (Soldier.GradeUp_Cost,
-								                                          1f - GameGlobal.curPlayer.GradeUp_Cost_Reduce); // 等级升级费用减免
 								
 								// 更新Lv
 								Level_Plus.text = 

@@ -377,7 +377,7 @@ public class SubUI_Task : MonoBehaviour {
 								}
 
 								UpdateStateTxt ();
-								SetActiveUI(TaskBg_Active, true);
+								SetActiveUI(TaskBg_Active, Task.ID > GameGlobal.curPlayer.CurAutoTask);
 								SetActiveUI(State_R.gameObject, false);
 								TweenScale_En = true;
 								TweenScale_De = false;

@@ -26,6 +26,12 @@ public class SubUI_Technology :MonoBehaviour
         Event_Mc();
 	}
 
+    void OnDestroy()
+    {
+        GameGlobal.Mc_3 -= Event_Mc;
+        GameGlobal.UpdateUI_TechnologyUI -= Event_Mc;
+    }
+
     private void Event_Mc()
     {
         if (Technology.ID == -1)

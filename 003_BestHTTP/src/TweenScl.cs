@@ -4,7 +4,7 @@ using static Config;
 
 /// <summary>
 /// Plays the clips in Tweens one after another. StartTween advances index before reading it, so
-/// Tweens[0] is never played by StartTween.
+/// index starts before the first clip.
 /// </summary>
 public class TweenScl : MonoBehaviour {
 
@@ -12,7 +12,7 @@ public class TweenScl : MonoBehaviour {
     public List<Tween> Tweens = new List<Tween>();
 
     //存放当前播放动画标识
-    private int index = 0;
+    private int index = -1;
 
     //存放当前动画播放总时间
     private float deltaTime = 0.0f;
@@ -81,7 +81,7 @@ public class TweenScl : MonoBehaviour {
     /// </summary>
     public void Reset()
     {
-        index = 0;
+        index = -1;
         StartTween();
     }
 
@@ -90,7 +90,7 @@ public class TweenScl : MonoBehaviour {
         Tweens.Add(tween);
         // This resumes playback that had stopped at the old last clip. Example: with 3 clips and
         // index 2 finished, adding a fourth clip gives Count 4 and plays index 3.
-        if (index == Tweens.Count-2)
+        if (index == Tweens.Count-2 && time >= deltaTime)
         {
             StartTween();
         }

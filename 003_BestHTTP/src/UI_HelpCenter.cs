@@ -159,8 +159,9 @@ public class UI_HelpCenter : MonoBehaviour {
             return;
         }
         var Path = GameGlobal.PrefabPath_Gallery + GameGlobal.PrefabName_Gallery + ID.ToString();
-        // If an object already exists at this path, the picture is not opened a second time.
-        if (GameObject.Find(Path) != null) return;
+        // If the picture is already open (its instance is named without the folder), it is not
+        // opened a second time.
+        if (GameObject.Find(GameGlobal.PrefabName_Gallery + ID.ToString()) != null) return;
 
         var go = Resources.Load(Path, typeof(GameObject)) as GameObject;
         if (go == null)

@@ -32,7 +32,7 @@ public class test : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new test();
+                instance = FindObjectOfType<test>();
             }
             return instance;
         }
@@ -47,7 +47,8 @@ public class test : MonoBehaviour
     private string PrefsPath = string.Empty;
     void Awake()
     {
-        PrefsPath = "jar:file://"+Application.dataPath+"!/assets//PlayerPref.txt";
+        // A file the debug keys can write, as the packaged archive can't be written.
+        PrefsPath = Application.persistentDataPath + "/PlayerPref.txt";
     }
 
     /// <summary>
@@ -184,9 +185,11 @@ public class test : MonoBehaviour
         }
         else if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 2, 100, 50), "Done"))
         {
+            int city;
+            // The panel stays up while the city field is empty or not a number.
+            if (!int.TryParse(cityID, out city)) return;
             HasLoadLevel = true;
-            // int.Parse throws if the city field is empty or not a number.
-            GameGlobal.curPlayer.CityID = int.Parse(cityID);
+            GameGlobal.curPlayer.CityID = city;
             var storage = GameGlobal.Num_Str(money_1);
             var canStr = GameGlobal.UnitStr(money_1);
             GameGlobal.curPlayer.CurMoney_1 = new MoneyTool(storage, canStr);

@@ -299,7 +299,6 @@ namespace UnityHost
             Vector3 big = new Vector3(1.2f, 1.2f, 1f);
             tween.Tweens = new List<Config.Tween>
             {
-                new Config.Tween { StartScale = Vector3.one, TargetScale = Vector3.one },
                 new Config.Tween { StartScale = Vector3.one, TargetScale = big, DeltaTime = 0.1f },
                 new Config.Tween { StartScale = big, TargetScale = Vector3.one, DeltaTime = 0.1f },
             };

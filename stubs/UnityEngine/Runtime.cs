@@ -84,7 +84,7 @@ namespace UnityEngine
     }
 
     /// <summary>A device stand-in: it prints the Java calls it is asked for.</summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected readonly string javaName;
 
@@ -100,6 +100,8 @@ namespace UnityEngine
         {
             Debug.Log("Java: " + javaName + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        public void Dispose() { Debug.Log("Java: " + javaName + " released"); }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
@@ -231,6 +233,7 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return fetch.IsCompleted; } }
+        public string text { get { return System.Text.Encoding.UTF8.GetString(fetch.Result); } }
 
         // Unity's WWW frees its native request here; the background fetch holds nothing to free.
         public void Dispose() { }

@@ -35,6 +35,12 @@ public class BattleTests : GameTest
         Assert.True(GameObject.Find("Formation_Attack/Formation_soldier").transform.childCount > 0);
         string printed = Run("wait 1.1");
         Assert.Contains("plays Beat_1", printed);
+        for (int i = 0; i < 3; i++) GameCtrl.Instance.PlayAudio(4);
+        GameGlobal.ChangeCurSoldierNum(-600);
+        HeroCtrl.Instance.StartMove();
+        HeroCtrl.Instance.StartAttack();
+        Run("wait 0.1");
+        Assert.Equal(GameGlobal.curPlayer.SoldlierPrefabIDs.Count, GameObject.Find("Formation_Attack/Formation_soldier").transform.childCount);
         Assert.True(Find<UISprite>("CityHP").fillAmount < 1f);
         Assert.Contains(GameObject.Find("FloatingTxtPanel").GetComponentsInChildren<UILabel>(), l => GameGlobal.NumCompareTo(l.text, "10.0A"));
     }

@@ -19,6 +19,8 @@ public class DebugSceneTests : GameTest
         Assert.Equal(25, test.task_rate);
         Assert.Contains("[25] [5] [5] [25]", Run("wait 0.1", "show gui"));
 
+        Run("type 1 x", "gui Done", "wait 0.1");
+        Assert.Contains("[25] [5] [5] [25]", Run("show gui"));
         Run("type 1 3", "type 2 2.5B", "gui Done", "wait 2");
         Assert.Equal("城池3", Text("CityName"));
         Assert.Equal("2.5B", Text("Money_1"));
@@ -30,18 +32,14 @@ public class DebugSceneTests : GameTest
     public void ClearDeletesTheSaveAndItsFileThenLoads()
     {
         PlayerPrefs.SetString("PlayerData", "{}");
-        string file = Path.GetFullPath("jar:file://" + Application.dataPath + "!/assets//PlayerPref.txt");
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, "save");
-        try
-        {
-            Engine.LoadScene("test");
-            Run("wait 0.1", "gui Clear", "wait 0.1");
-            Assert.False(PlayerPrefs.HasKey("PlayerData"));
-            Assert.False(File.Exists(file));
-            Assert.NotNull(GameObject.Find("Loading"));
-        }
-        finally { Directory.Delete(Path.GetFullPath("jar:file:"), true); }
+        string file = Path.Combine(Application.persistentDataPath, "PlayerPref.txt");
+        Engine.LoadScene("test");
+        Run("wait 0.1", "key C");
+        Assert.Equal("ss", File.ReadAllText(file).Trim());
+        Run("gui Clear", "wait 0.1");
+        Assert.False(PlayerPrefs.HasKey("PlayerData"));
+        Assert.False(File.Exists(file));
+        Assert.NotNull(GameObject.Find("Loading"));
     }
 
     [Fact]

@@ -89,6 +89,9 @@ public class EconomyTests : GameTest
         Run("click OptnBtn_D_Active", "click OptnBtn_G_Active");
         Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
         Assert.Equal("450.0", Text("Money_2"));
+        GameGlobal.curPlayer.CurAutoTask = GameGlobal.curPlayer.MaxTaskID - 1;
+        Run("click OptnBtn_D_Active");
+        Assert.Equal("450.0", Text("Money_2"));
     }
 
     [Fact]
@@ -111,6 +114,7 @@ public class EconomyTests : GameTest
         Assert.Equal("Lv.2/100", Plain(Text("SubUI_Quartermaster_4/Level")));
         Assert.Equal("+661.2", Plain(Text("SubUI_Quartermaster_4/Level_Plus")));
         Assert.Equal("1.661A", HeroData.Attak_Power);
+        Assert.Equal("661.2", GameGlobal.curPlayer.Quartermasters.Find(q => q.TypeID == 0).Level_AtPlus);
         Run("click SubUI_Quartermaster_5/TriOptionBtn", "click SubUI_Quartermaster_5/TriOptionBtn");
         Assert.Equal(2, GameGlobal.curPlayer.CurArmorDefend);
         Run("click SubUI_Quartermaster_6/TriOptionBtn", "click SubUI_Quartermaster_6/TriOptionBtn");
@@ -124,6 +128,14 @@ public class EconomyTests : GameTest
         Assert.Contains("no click reaches", Run("click SubUI_Quartermaster_4/TriOptionBtn"));
         Run("click SubUI_Quartermaster_4/Icon");
         Assert.Equal(2, Find<SubUI_Quartermaster>("SubUI_Quartermaster_4").Quartermaster.Level);
+
+        SetCoins("1.0B");
+        GameGlobal.curPlayer.CurFoodLevels[0] = 30;
+        Run("wait 0.1", "click SubUI_Quartermaster_7/Icon", "key Escape", "key Escape");
+        Fresh();
+        Engine.LoadScene("Loading");
+        Run("wait 3", "click Quartermaster", "wait 0.1", "click SubUI_Quartermaster_7/Icon");
+        Assert.Equal("Lv.2/100", Plain(Text("SubUI_Quartermaster_7/Level")));
     }
 
     [Fact]
@@ -137,7 +149,9 @@ public class EconomyTests : GameTest
         Assert.Equal("901/[00ff00]1000[-]", Text("CurSoliderNum"));
         long before = Coins();
         Assert.Equal("869.0", Text("SubUI_Quartermaster_1/TriOptionBtn/Cost"));
-        Run("click SubUI_Quartermaster_1/TriOptionBtn", "click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn");
+        Run("click SubUI_Quartermaster_1/TriOptionBtn", "wait 0.1");
+        Assert.InRange(Find<UISprite>("Progress_Weapon").transform.localScale.x, 1.1f, 1.2f);
+        Run("click SubUI_Quartermaster_2/TriOptionBtn", "click Soldier", "click SubUI_Soldier_00/TriOptionBtn");
         Assert.Equal("100%", Text("FillAmount_Weapon"));
         Assert.Equal("100%", Text("FillAmount_Armor"));
         Assert.Equal("90%", Text("FillAmount_Food"));
@@ -167,9 +181,12 @@ public class EconomyTests : GameTest
         int figures = GameObject.Find("Formation_Move/Formation_soldier").transform.childCount;
         Run("click SubUI_Soldier_01/TriOptionBtn", "wait 3");
         Assert.Equal("12.5", GameGlobal.curPlayer.CurSoldierAttack);
+        Assert.Equal("12.5", GameGlobal.curPlayer.Soldiers.Find(s => s.TypeID == 0).Attack);
         Assert.Equal(2, GameGlobal.curPlayer.CurSoldierLevel);
         Assert.Equal(figures, GameObject.Find("Formation_Move/Formation_soldier").transform.childCount);
+        GameGlobal.curPlayer.GradeUp_Cost_Reduce = 0.5f;
         Run("click SubUI_Soldier_01/TriOptionBtn");
+        Assert.Equal("244.0", Text("SubUI_Soldier_01/TriOptionBtn/Cost"));
         Assert.Equal(figures, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
         Assert.Equal(1, GameGlobal.curPlayer.SoldlierPrefabIDs[1].id);
 
@@ -179,6 +196,7 @@ public class EconomyTests : GameTest
         Run("click SubUI_Soldier_02/TriOptionBtn");
         Assert.Equal(1200, GameGlobal.curPlayer.MaxSoldierNum);
         Assert.Equal(2, GameGlobal.curPlayer.CurlLegion_Levels[0]);
+        Assert.Equal(200, GameGlobal.curPlayer.Soldiers.Find(s => s.TypeID == 1).SoliderNumAdd);
         Assert.Equal("+100", Plain(Text("SubUI_Soldier_02/Des")));
         Assert.Equal(4, GameObject.Find("Detail_Solider").transform.childCount);
         Assert.Contains("no click reaches", Run("click SubUI_Soldier_11/TriOptionBtn"));
@@ -187,5 +205,12 @@ public class EconomyTests : GameTest
         Assert.Equal(30, GameGlobal.curPlayer.CurlLegion_Levels[0]);
         Assert.Equal(6, GameObject.Find("Detail_Solider").transform.childCount);
         Assert.NotNull(GameObject.Find("SubUI_Soldier_03"));
+
+        GameGlobal.ChangeCurSoldierNum(-GameGlobal.curPlayer.CurSoldierNum);
+        GameGlobal.curPlayer.CurSoldierLevel = 30;
+        ResourceCtrl.Instance.AutoSupply(1f);
+        Assert.Equal(13, GameGlobal.curPlayer.SoldlierPrefabIDs.Count);
+        Assert.Equal(3, GameGlobal.curPlayer.SoldlierPrefabIDs[12].id);
+        Assert.Equal(3, GameGlobal.curPlayer.SoldlierPrefabIDs[12].level);
     }
 }

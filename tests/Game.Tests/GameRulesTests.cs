@@ -99,7 +99,7 @@ public class NumberRulesTests : GameTest
     {
         Assert.Equal("2.0", GameGlobal.ShowRestTime(7200f, 1));
         Assert.Equal("1.5", GameGlobal.ShowRestTime(90f, 2));
-        Assert.Equal("0", GameGlobal.ShowRestTime(90f));
+        Assert.Equal("90", GameGlobal.ShowRestTime(90f));
         Assert.Equal(string.Empty, GameGlobal.ShowRestTime(90f, 4));
         Assert.Equal("65-66-20013", GameGlobal.ConvertUtf("AB中"));
         Assert.Equal("AB中", GameGlobal.FormUtf("65-66-20013"));

@@ -125,10 +125,12 @@ public class GuideAndMenuTests : GameTest
         Assert.Equal("I", Text("Gallery/1/Name"));
         Assert.Equal("II", Text("Gallery/2/Name"));
         Assert.NotNull(GameObject.Find("Gallery/3/Lock"));
-        Run("click Gallery/3", "click Gallery/1");
+        Run("click Gallery/3", "click Gallery/1", "click Gallery/1");
         Assert.Null(GameObject.Find("UI_GalleryView_3"));
         Assert.NotNull(GameObject.Find("UI_GalleryView_1"));
-        Run("click UI_GalleryView_1/CloseBtn", "click BackBtn", "click AudioBtn");
+        Run("click UI_GalleryView_1/CloseBtn");
+        Assert.Null(GameObject.Find("UI_GalleryView_1"));
+        Run("click BackBtn", "click AudioBtn");
         Assert.Equal(AudioEffectType.Close, GameGlobal.curPlayer.AudioEffect_Type);
         Assert.Null(GameObject.Find("Label_Open"));
         Assert.NotNull(GameObject.Find("Label_Close"));

@@ -39,6 +39,12 @@ public class ShopAndSkillTests : GameTest
         Skill(5).Level = Skill(5).MaxLevel;
         Run("click SubUI_Skill_5/TriOptionBtn");
         Assert.Equal(0f, GameGlobal.curPlayer.Critical_Rate);
+
+        Run("key Escape", "key Escape");
+        Fresh();
+        Engine.LoadScene("Loading");
+        Run("wait 3", "click Skill");
+        Assert.Equal("150.0", Text("SubUI_Skill_3/TriOptionBtn/Cost"));
     }
 
     [Fact]
@@ -58,6 +64,8 @@ public class ShopAndSkillTests : GameTest
         Assert.Equal(1, Config.UI_Refresh.Messages["Task"]);
         Assert.Equal(0.05f, GameGlobal.curPlayer.DeadNum_Reduce);
         Assert.Equal("1000/[00ff00]1050[-]", Text("CurSoliderNum"));
+        Run("click SubUI_Skill_10/TriOptionBtn");
+        Assert.Equal("1000/[00ff00]1100[-]", Text("CurSoliderNum"));
     }
 
     [Fact]

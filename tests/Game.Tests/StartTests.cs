@@ -98,6 +98,7 @@ public class StartTests : GameTest
         Assert.DoesNotContain("Exception", printed);
         Assert.Contains("Request to http://127.0.0.1:10000/", printed);
         Assert.Equal(1, GameGlobal.curPlayer.CurAutoTask);
+        Assert.Equal(0f, HeroData.Attack_Percent);
         Assert.Equal("Lv.1", Plain(Text("SubUI_Task_1/Level")));
         Assert.True(GameGlobal.NumCompareTo(Text("Money_2"), "450"));
         Assert.True(GameGlobal.NumCompareTo(Text("Money_1"), "100.0A"));
@@ -126,6 +127,7 @@ public class StartTests : GameTest
         SaveTime(DateTime.Now.AddSeconds(-1.3));
         Run("resume", "wait 0.1");
         Assert.Equal("1-2", Text("CityCount"));
+        Assert.Equal("1.8A", Text("Money_1"));
         Run("key F");
         Assert.False(PlayerPrefs.HasKey("PlayerData"));
         Assert.DoesNotContain("PlayerData", File.ReadAllText(Path.Combine(Data, "PlayerPrefs.json")));
@@ -140,10 +142,10 @@ public class StartTests : GameTest
         string path = Path.Combine(Data, "save.txt");
         Player.Instance.WritePrefsFile(path, save);
         Player.Instance.WritePrefsFile(save);
-        Assert.Equal(System.Text.RegularExpressions.Regex.Replace(save, @"[^\x00-\x7F]", "?"), File.ReadAllText(Path.Combine(Data, "Resources", "Data", "PlayerPref.txt")).Trim());
+        Assert.Equal(save, File.ReadAllText(Path.Combine(Data, "Resources", "Data", "PlayerPref.txt")).Trim());
         GameGlobal.curPlayer.CityID = 9;
         Loading.LoadComplete = false;
-        Player.Instance.LoadPrefsFile(path);
+        Player.Instance.LoadPrefsFile("file://" + path);
         // The file is read in the background, in real time.
         for (int i = 0; i < 200 && !Loading.LoadComplete; i++) { Thread.Sleep(10); Run("wait 0.025"); }
         Assert.True(Loading.LoadComplete);
