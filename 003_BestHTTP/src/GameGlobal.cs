@@ -823,7 +823,7 @@ public class GameGlobal : MonoBehaviour
 		}
 		int count = GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
 		int num2 = 0;
-		int num3 = (count % 5 != 0) ? (count % 5 + 1) : 1;
+		int num3 = 0;
 		int num4 = 0;
 		for (int i = 0; i < num; i++)
 		{
