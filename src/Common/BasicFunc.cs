@@ -49,7 +49,7 @@ namespace Common
 
             // Encoding.Default follows the system code page, so non-ASCII text can hash
             // differently on different machines.
-            byte[] bytes = System.Text.Encoding.Default.GetBytes((value));
+            byte[] bytes = System.Text.Encoding.Default.GetBytes(value);
             byte[] result = md5.ComputeHash(bytes);
 
             md5.Clear();

@@ -223,9 +223,8 @@ namespace Common
             // Keys are copied because a callback may create channels, and a dictionary cannot
             // change while it is being enumerated.
             int[] channels = actions.Keys.ToArray();
-            foreach (int c in channels)
+            foreach (int channel in channels)
             {
-                int channel = c;
                 // A callback may have cleared all channels, this one among them.
                 if (!actions.ContainsKey(channel))
                     continue;
@@ -247,9 +246,8 @@ namespace Common
             }
                     
 
-            foreach (int rm in toRemove)
+            foreach (int channel in toRemove)
             {
-                int channel = rm;
                 actions.Remove(channel);
             }
         }

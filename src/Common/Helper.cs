@@ -370,8 +370,8 @@ namespace Common
         {
             // If handler calls GetChildren, ProcessAllChildren or RemoveLayer, the list is cleared
             // during this foreach and enumeration throws.
-            List<GameObject> child = GetChildren(o);
-            foreach (GameObject c in child)
+            List<GameObject> children = GetChildren(o);
+            foreach (GameObject c in children)
                 handler(c);
         }
 
@@ -383,8 +383,7 @@ namespace Common
         public static Bounds GetMeshBounds(GameObject obj)
         {
             // When no MeshFilter has a mesh, an empty Bounds at the origin is returned.
-            Bounds meshBounds;
-            meshBounds = new Bounds();
+            Bounds meshBounds = new Bounds();
 
             Bounds bounds = new Bounds();
             bool found = false;
@@ -417,9 +416,9 @@ namespace Common
             // Both ends are raised 2 units. For example, v1 (0,0,0) and v2 (10,0,0) cast from
             // (0,2,0) along +x for 10 units. The result is true when a collider on layer 13 or 14
             // lies between the points.
-            p1.y = (v1.y + 2.0f);
+            p1.y = v1.y + 2.0f;
             Vector3 p2 = v2;
-            p2.y = (v2.y + 2.0f);
+            p2.y = v2.y + 2.0f;
 
             Vector3 direct = p2 - p1;
             direct.Normalize();

@@ -115,7 +115,7 @@ namespace Common
             return stateStack[stateStack.Count - 1];
         }
 
-        public void RegistSatate(S state)
+        public void RegisterState(S state)
         {
             // Dictionary.Add throws on a duplicate name.
             templates.Add(state.Name, state);
@@ -161,18 +161,18 @@ namespace Common
         {
             // Requires a non-empty stack. The state is removed and the one beneath is exposed
             // before the removed state exits.
-            State bummer = stateStack[stateStack.Count - 1];
+            State popped = stateStack[stateStack.Count - 1];
 
             stateStack.RemoveAt(stateStack.Count - 1);
 
             if (stateStack.Count > 0)
             {
                 S state = stateStack[stateStack.Count - 1];
-                state.ExposeBy(bummer);
+                state.ExposeBy(popped);
             }
 
 
-            bummer.Exit();
+            popped.Exit();
 
         }
 

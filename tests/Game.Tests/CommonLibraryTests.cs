@@ -70,8 +70,8 @@ public class StateMachineTests
     {
         TestState.Log.Clear();
         var machine = new StateMachine<TestState>();
-        machine.RegistSatate(new TestState("menu"));
-        machine.RegistSatate(new TestState("fight", 1f));
+        machine.RegisterState(new TestState("menu"));
+        machine.RegisterState(new TestState("fight", 1f));
         machine.Push("menu");
         machine.Push("fight");
         machine.Push("unknown");
@@ -82,7 +82,7 @@ public class StateMachineTests
             "enter menu", "menu covered by fight", "enter fight",
             "update menu", "update fight", "update menu", "timeout fight",
             "menu exposed by fight", "exit fight", "menu covered by menu", "enter menu" }, TestState.Log);
-        Assert.Throws<ArgumentException>(() => machine.RegistSatate(new TestState("menu")));
+        Assert.Throws<ArgumentException>(() => machine.RegisterState(new TestState("menu")));
     }
 
     [Fact]
@@ -90,9 +90,9 @@ public class StateMachineTests
     {
         TestState.Log.Clear();
         var machine = new ClientStateMachine();
-        machine.RegistSatate(new TestState("a") { TakesEvents = true, TakesGui = true });
-        machine.RegistSatate(new TestState("b"));
-        machine.RegistSatate(new TestState("c"));
+        machine.RegisterState(new TestState("a") { TakesEvents = true, TakesGui = true });
+        machine.RegisterState(new TestState("b"));
+        machine.RegisterState(new TestState("c"));
         machine.Push("a"); machine.Push("b"); machine.Push("c");
         TestState.Log.Clear();
         machine.Peek().PostEvent(5, null);
