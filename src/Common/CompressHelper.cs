@@ -16,10 +16,10 @@ namespace Common
             return CompressBytes(Encoding.UTF8.GetBytes(str));
         }
 
-        public static byte[] CompressBytes(byte[] str)
+        public static byte[] CompressBytes(byte[] bytes)
 		{
 			byte[] compressBytes;
-			using (MemoryStream memStreamIn = new MemoryStream(str))
+			using (MemoryStream memStreamIn = new MemoryStream(bytes))
 			{
 				memStreamIn.Position = 0;
 				using (MemoryStream zipMS = new MemoryStream())
@@ -47,15 +47,15 @@ namespace Common
         /// Expects UTF-8 bytes, as produced by CompressString. Any other encoding decodes to wrong
         /// text without an error.
         /// </summary>
-        public static string DecompressString(byte[] str)
+        public static string DecompressString(byte[] bytes)
         {
-            return Encoding.UTF8.GetString(DecompressBytes(str));
+            return Encoding.UTF8.GetString(DecompressBytes(bytes));
         }
 
-        public static byte[] DecompressBytes(byte[] str)
+        public static byte[] DecompressBytes(byte[] bytes)
 		{
 			byte[] decompressBytes;
-			using (MemoryStream zipMS = new MemoryStream(str))
+			using (MemoryStream zipMS = new MemoryStream(bytes))
 			{
 				zipMS.Position = 0;
 				using (MemoryStream unzipMS = new MemoryStream())

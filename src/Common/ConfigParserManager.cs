@@ -27,14 +27,14 @@ namespace Common
 				current.OnReset();
 			}
 
-			foreach (ConfigParserBase current2 in Files)
+			foreach (ConfigParserBase current in Files)
 			{
-				current2.OnLoad();
+				current.OnLoad();
 			}
 
-            foreach (var VARIABLE in Files)
+            foreach (var current in Files)
             {
-                VARIABLE.OnCheck();
+                current.OnCheck();
             }
             
         }

@@ -21,9 +21,9 @@ namespace Common
             if (queryParams.Count > 0)
             {
                 realUrl = url + "?";
-                foreach (var VARIABLE in queryParams)
+                foreach (var param in queryParams)
                 {
-                    realUrl += VARIABLE.Key + "=" + VARIABLE.Value;
+                    realUrl += param.Key + "=" + param.Value;
                     realUrl += "&";
                 }
                 realUrl = realUrl.TrimEnd('&');
@@ -83,9 +83,9 @@ namespace Common
             if (queryParams.Count > 0)
             {
                 //将参数转换为URL字符串形式 Key=Value&Key2=Value2格式
-                foreach (var VARIABLE in queryParams)
+                foreach (var param in queryParams)
                 {
-                    parame += VARIABLE.Key + "=" + VARIABLE.Value;
+                    parame += param.Key + "=" + param.Value;
                     parame += "&";
                 }
                 parame = parame.TrimEnd('&');

@@ -34,8 +34,7 @@ namespace Common
                 }
                 if (pool.Count > 0)
                 {
-                    IOContext out_args = pool.Pop();
-                   return out_args;
+                    return pool.Pop();
                 }
                 IOContext args = new IOContext(size);
                 args.Completed += IOContext_Completed;

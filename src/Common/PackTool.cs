@@ -48,8 +48,7 @@ namespace Common
             var packType = packet.GetType();
             if (WritePackList.ContainsKey(packType))
             {
-                var packtype = WritePackList[packet.GetType()];
-                packet.type = packtype;
+                packet.type = WritePackList[packType];
             }
             else
             {
@@ -68,7 +67,7 @@ namespace Common
             ReadPackList[type] = packet.GetType();
             WritePackList[packet.GetType()] = type;
             packet.type = type;
-            PackList[(short)type] = packet;
+            PackList[type] = packet;
         }
 
         public static volatile List<PK_JsonPack> SendList = new List<PK_JsonPack>();
