@@ -163,9 +163,9 @@ public class GameGlobal : MonoBehaviour
 
 	public static void BeforeHandContrl()
 	{
-		GameGlobal.HUDText_HeroAttack = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttack")) as GameObject);
-		GameGlobal.HUDText_PetAttack = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_PetAttack")) as GameObject);
-		GameGlobal.HUDText_HeroAttackCritical = (UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttackCritical")) as GameObject);
+		GameGlobal.HUDText_HeroAttack = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttack")) as GameObject;
+		GameGlobal.HUDText_PetAttack = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_PetAttack")) as GameObject;
+		GameGlobal.HUDText_HeroAttackCritical = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + "FloatingText/HUDText_HeroAttackCritical")) as GameObject;
 	}
 
 	public static void ShowGUITips(string tips)
@@ -181,35 +181,35 @@ public class GameGlobal : MonoBehaviour
 
 	public static void OpenInterFace(string name, Transform parent)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + name)) as GameObject;
-		gameObject.name = gameObject.name.Substring(0, gameObject.name.Length - 7);
-		Common.Helper.Bind(parent, gameObject, false);
+		GameObject go = UnityEngine.Object.Instantiate(Resources.Load(GameGlobal.PrefabPath + name)) as GameObject;
+		go.name = go.name.Substring(0, go.name.Length - 7);
+		Common.Helper.Bind(parent, go, false);
 	}
 
 	public static void SetIcon(UITexture Img, string name)
 	{
-		Img.mainTexture = (Resources.Load(GameGlobal.GUIPath + name, typeof(Texture)) as Texture);
+		Img.mainTexture = Resources.Load(GameGlobal.GUIPath + name, typeof(Texture)) as Texture;
 	}
 
 	public static string ShowRestTime(float cd, int capacity = 3)
 	{
 		string result = string.Empty;
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float hours = 0f;
+		float minutes = 0f;
+		float seconds = 0f;
 		switch (capacity)
 		{
 		case 1:
-			num = cd / 3600f;
-			result = num.ToString("f1");
+			hours = cd / 3600f;
+			result = hours.ToString("f1");
 			break;
 		case 2:
-			num2 = cd / 60f;
-			result = num2.ToString("f1");
+			minutes = cd / 60f;
+			result = minutes.ToString("f1");
 			break;
 		case 3:
-			num3 = cd;
-			result = num3.ToString("f0");
+			seconds = cd;
+			result = seconds.ToString("f0");
 			break;
 		}
 		return result;
@@ -217,30 +217,30 @@ public class GameGlobal : MonoBehaviour
 
 	public static bool RunRandom(float percent)
 	{
-		int num = UnityEngine.Random.Range(0, 1000);
-		float num2 = 1000f * percent;
-		return num < num2;
+		int roll = UnityEngine.Random.Range(0, 1000);
+		float threshold = 1000f * percent;
+		return roll < threshold;
 	}
 
 	public static string ConvertUtf(string str)
 	{
-		string text = string.Empty;
-		char[] array = str.ToCharArray();
-		for (int i = 0; i < array.Length; i++)
+		string codes = string.Empty;
+		char[] chars = str.ToCharArray();
+		for (int i = 0; i < chars.Length; i++)
 		{
-			char c = array[i];
-			text += ((text.Length == 0) ? string.Empty : "-") + char.ConvertToUtf32(c.ToString(), 0);
+			char c = chars[i];
+			codes += ((codes.Length == 0) ? string.Empty : "-") + char.ConvertToUtf32(c.ToString(), 0);
 		}
-		return text;
+		return codes;
 	}
 
 	public static string FormUtf(string code)
 	{
 		string text = string.Empty;
-		string[] array = code.Split("-"[0]);
-		for (int i = 0; i < array.Length; i++)
+		string[] codes = code.Split("-"[0]);
+		for (int i = 0; i < codes.Length; i++)
 		{
-			string s = array[i];
+			string s = codes[i];
 			text += char.ConvertFromUtf32(int.Parse(s));
 		}
 		return text;
@@ -253,8 +253,8 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static long Num(float num, string unit)
 	{
-		float num2 = (float)char.ConvertToUtf32(unit, 0);
-		return (long)(num * Mathf.Pow(10f, Mathf.Max(num2 - 64f, 0f) * 3f));
+		float unitCode = char.ConvertToUtf32(unit, 0);
+		return (long)(num * Mathf.Pow(10f, Mathf.Max(unitCode - 64f, 0f) * 3f));
 	}
 
 	/// <summary>
@@ -268,17 +268,17 @@ public class GameGlobal : MonoBehaviour
 		{
 			return num.ToString("f1");
 		}
-		int num2 = Mathf.FloorToInt(Mathf.Log10((float)num));
+		int exponent = Mathf.FloorToInt(Mathf.Log10(num));
 		// Exponents above 84 (group 28) return null; callers that concatenate or parse the result
 		// have to cope with that.
-		if (num2 > 84)
+		if (exponent > 84)
 		{
 			return null;
 		}
-		num2 /= 3;
-		float num3 = (float)num / Mathf.Pow(10f, (float)(num2 * 3));
-		string text = char.ConvertFromUtf32(64 + num2);
-		return num3.ToString("0.0") + text;
+		exponent /= 3;
+		float mantissa = num / Mathf.Pow(10f, exponent * 3);
+		string unit = char.ConvertFromUtf32(64 + exponent);
+		return mantissa.ToString("0.0") + unit;
 	}
 
 	/// <summary>
@@ -288,21 +288,21 @@ public class GameGlobal : MonoBehaviour
 	public static string CorrectForm(string str)
 	{
 		str = str.Replace(" ", string.Empty);
-		string text = str.Substring(str.Length - 1, 1);
-		int num = char.ConvertToUtf32(text, 0);
+		string unit = str.Substring(str.Length - 1, 1);
+		int unitCode = char.ConvertToUtf32(unit, 0);
 		// A last character below '@' (digits, '.') means the string has no unit and is a plain
 		// number.
-		if (num < 64)
+		if (unitCode < 64)
 		{
 			return Convert.ToSingle(str).ToString("0.0");
 		}
-		float num2 = Convert.ToSingle(str.Substring(0, str.Length - 1));
-		if (num != 64 && num2 < 1f)
+		float mantissa = Convert.ToSingle(str.Substring(0, str.Length - 1));
+		if (unitCode != 64 && mantissa < 1f)
 		{
-			num2 *= 1000f;
-			text = char.ConvertFromUtf32(Mathf.Max(64, num - 1));
+			mantissa *= 1000f;
+			unit = char.ConvertFromUtf32(Mathf.Max(64, unitCode - 1));
 		}
-		return (!(text == "@")) ? (num2.ToString("0.0") + text) : num2.ToString("0.0");
+		return unit != "@" ? mantissa.ToString("0.0") + unit : mantissa.ToString("0.0");
 	}
 
 	/// <summary>
@@ -311,24 +311,24 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static bool IsIntNum(string str)
 	{
-		string text = str.Substring(str.Length - 1, 1);
-		int num = char.ConvertToUtf32(text, 0);
-		return num < 64;
+		string last = str.Substring(str.Length - 1, 1);
+		int code = char.ConvertToUtf32(last, 0);
+		return code < 64;
 	}
 
 	public static float NumStr(string str)
 	{
-		return (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
+		return !GameGlobal.IsIntNum(str) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
 	}
 
 	public static string Num_Str(string str)
 	{
-		return (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)).ToString("f1") : Convert.ToSingle(str).ToString("f1");
+		return !GameGlobal.IsIntNum(str) ? Convert.ToSingle(str.Substring(0, str.Length - 1)).ToString("f1") : Convert.ToSingle(str).ToString("f1");
 	}
 
 	public static string UnitStr(string str)
 	{
-		return (!GameGlobal.IsIntNum(str)) ? str.Substring(str.Length - 1, 1) : string.Empty;
+		return !GameGlobal.IsIntNum(str) ? str.Substring(str.Length - 1, 1) : string.Empty;
 	}
 
 	/// <summary>
@@ -339,23 +339,23 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static void Num_Addition(ref float num, ref string unit, string cost)
 	{
-		int num2 = char.ConvertToUtf32(unit, 0);
-		string text = cost.Substring(cost.Length - 1, 1);
-		int num3 = char.ConvertToUtf32(text, 0);
-		float num4 = 0f;
-		if (num3 < 64)
+		int unitCode = char.ConvertToUtf32(unit, 0);
+		string costUnit = cost.Substring(cost.Length - 1, 1);
+		int costCode = char.ConvertToUtf32(costUnit, 0);
+		float costMantissa = 0f;
+		if (costCode < 64)
 		{
-			num3 = 64;
-			num4 = Convert.ToSingle(cost);
+			costCode = 64;
+			costMantissa = Convert.ToSingle(cost);
 		}
 		else
 		{
-			num4 = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
+			costMantissa = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
 		}
 		// Scales cost by 1000 per unit step between the two letters, for instance "1B" added to
 		// unit 'A' contributes 1000.
-		num4 *= Mathf.Pow(10f, (float)(3 * (num3 - num2)));
-		num += num4;
+		costMantissa *= Mathf.Pow(10f, 3 * (costCode - unitCode));
+		num += costMantissa;
 		// A sum of exactly zero has no logarithm, so the unit is reset to '@' here and no
 		// renormalisation follows.
 		if (num == 0f)
@@ -363,19 +363,19 @@ public class GameGlobal : MonoBehaviour
 			unit = "@";
 			return;
 		}
-		int num5 = Mathf.FloorToInt(Mathf.Log10(num));
-		num5 /= 3;
-		num /= Mathf.Pow(10f, (float)(num5 * 3));
+		int group = Mathf.FloorToInt(Mathf.Log10(num));
+		group /= 3;
+		num /= Mathf.Pow(10f, group * 3);
 		// A negative exponent group (a sum under 1) is brought back up by one unit, but never
 		// below '@'.
 		if (num < 1f)
 		{
 			num *= 1000f;
-			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5 - 1));
+			unit = char.ConvertFromUtf32(Mathf.Max(64, unitCode + group - 1));
 		}
 		else
 		{
-			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5));
+			unit = char.ConvertFromUtf32(Mathf.Max(64, unitCode + group));
 		}
 	}
 
@@ -386,14 +386,14 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static void Num_Multiply(ref float num, ref string unit, float times)
 	{
-		int num2 = char.ConvertToUtf32(unit, 0);
+		int unitCode = char.ConvertToUtf32(unit, 0);
 		num *= times;
-		int num3 = Mathf.FloorToInt(Mathf.Log10(num));
-		if (num3 != 0 && num3 <= 84)
+		int exponent = Mathf.FloorToInt(Mathf.Log10(num));
+		if (exponent != 0 && exponent <= 84)
 		{
-			num3 /= 3;
-			num /= Mathf.Pow(10f, (float)(num3 * 3));
-			unit = char.ConvertFromUtf32(Mathf.Max(64, num2 + num3));
+			exponent /= 3;
+			num /= Mathf.Pow(10f, exponent * 3);
+			unit = char.ConvertFromUtf32(Mathf.Max(64, unitCode + exponent));
 		}
 	}
 
@@ -403,33 +403,33 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static string Num_Addition(string str_1, string str_2)
 	{
-		string text = (!GameGlobal.IsIntNum(str_1)) ? str_1.Substring(str_1.Length - 1, 1) : "@";
-		float num = (!GameGlobal.IsIntNum(str_1)) ? Convert.ToSingle(str_1.Substring(0, str_1.Length - 1)) : Convert.ToSingle(str_1);
-		int num2 = char.ConvertToUtf32(text, 0);
-		string text2 = (!GameGlobal.IsIntNum(str_2)) ? str_2.Substring(str_2.Length - 1, 1) : "@";
-		float num3 = (!GameGlobal.IsIntNum(str_2)) ? Convert.ToSingle(str_2.Substring(0, str_2.Length - 1)) : Convert.ToSingle(str_2);
-		int num4 = char.ConvertToUtf32(text2, 0);
-		num3 *= Mathf.Pow(10f, (float)(3 * (num4 - num2)));
-		num += num3;
-		if (num == 0f)
+		string unit_1 = !GameGlobal.IsIntNum(str_1) ? str_1.Substring(str_1.Length - 1, 1) : "@";
+		float mantissa_1 = !GameGlobal.IsIntNum(str_1) ? Convert.ToSingle(str_1.Substring(0, str_1.Length - 1)) : Convert.ToSingle(str_1);
+		int code_1 = char.ConvertToUtf32(unit_1, 0);
+		string unit_2 = !GameGlobal.IsIntNum(str_2) ? str_2.Substring(str_2.Length - 1, 1) : "@";
+		float mantissa_2 = !GameGlobal.IsIntNum(str_2) ? Convert.ToSingle(str_2.Substring(0, str_2.Length - 1)) : Convert.ToSingle(str_2);
+		int code_2 = char.ConvertToUtf32(unit_2, 0);
+		mantissa_2 *= Mathf.Pow(10f, 3 * (code_2 - code_1));
+		mantissa_1 += mantissa_2;
+		if (mantissa_1 == 0f)
 		{
 			return "0";
 		}
-		int num5 = Mathf.FloorToInt(Mathf.Log10(num));
-		num5 /= 3;
-		num /= Mathf.Pow(10f, (float)(num5 * 3));
-		if (num < 1f)
+		int group = Mathf.FloorToInt(Mathf.Log10(mantissa_1));
+		group /= 3;
+		mantissa_1 /= Mathf.Pow(10f, group * 3);
+		if (mantissa_1 < 1f)
 		{
-			num *= 1000f;
-			text = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5 - 1));
+			mantissa_1 *= 1000f;
+			unit_1 = char.ConvertFromUtf32(Mathf.Max(64, code_1 + group - 1));
 		}
 		else
 		{
-			text = char.ConvertFromUtf32(Mathf.Max(64, num2 + num5));
+			unit_1 = char.ConvertFromUtf32(Mathf.Max(64, code_1 + group));
 		}
-		// num.ToString() is unformatted here, so the mantissa can carry many decimals. That
+		// mantissa_1.ToString() is unformatted here, so the mantissa can carry many decimals. That
 		// differs from the "f1"/"0.0" formatting used elsewhere.
-		return (!(text == "@")) ? (num.ToString() + text) : num.ToString();
+		return unit_1 != "@" ? mantissa_1.ToString() + unit_1 : mantissa_1.ToString();
 	}
 
 	/// <summary>
@@ -439,27 +439,27 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static string Num_Multiply(string str, float times)
 	{
-		string text = (!GameGlobal.IsIntNum(str)) ? str.Substring(str.Length - 1, 1) : "@";
-		float num = (!GameGlobal.IsIntNum(str)) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
-		int num2 = char.ConvertToUtf32(text, 0);
-		num *= times;
-		if (num < 1f)
+		string unit = !GameGlobal.IsIntNum(str) ? str.Substring(str.Length - 1, 1) : "@";
+		float mantissa = !GameGlobal.IsIntNum(str) ? Convert.ToSingle(str.Substring(0, str.Length - 1)) : Convert.ToSingle(str);
+		int unitCode = char.ConvertToUtf32(unit, 0);
+		mantissa *= times;
+		if (mantissa < 1f)
 		{
-			if (num2 > 64)
+			if (unitCode > 64)
 			{
-				num *= 1000f;
-				num2--;
-				text = char.ConvertFromUtf32(num2);
+				mantissa *= 1000f;
+				unitCode--;
+				unit = char.ConvertFromUtf32(unitCode);
 			}
 		}
-		else if (num > 1000f)
+		else if (mantissa > 1000f)
 		{
-			int num3 = Mathf.FloorToInt(Mathf.Log10(num));
-			num3 /= 3;
-			num /= Mathf.Pow(10f, (float)(num3 * 3));
-			text = char.ConvertFromUtf32(num2 + num3);
+			int group = Mathf.FloorToInt(Mathf.Log10(mantissa));
+			group /= 3;
+			mantissa /= Mathf.Pow(10f, group * 3);
+			unit = char.ConvertFromUtf32(unitCode + group);
 		}
-		return (!(text == "@")) ? (num.ToString("f1") + text) : num.ToString("f1");
+		return unit != "@" ? mantissa.ToString("f1") + unit : mantissa.ToString("f1");
 	}
 
 	/// <summary>
@@ -470,20 +470,20 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static string Num_Division(string num_1, string num_2)
 	{
-		string text = (!GameGlobal.IsIntNum(num_1)) ? num_1.Substring(num_1.Length - 1, 1) : "@";
-		float num = (!GameGlobal.IsIntNum(num_1)) ? Convert.ToSingle(num_1.Substring(0, num_1.Length - 1)) : Convert.ToSingle(num_1);
-		int num2 = char.ConvertToUtf32(text, 0);
-		string text2 = (!GameGlobal.IsIntNum(num_2)) ? num_2.Substring(num_2.Length - 1, 1) : "@";
-		float num3 = (!GameGlobal.IsIntNum(num_2)) ? Convert.ToSingle(num_2.Substring(0, num_2.Length - 1)) : Convert.ToSingle(num_2);
-		int num4 = char.ConvertToUtf32(text2, 0);
+		string unit_1 = !GameGlobal.IsIntNum(num_1) ? num_1.Substring(num_1.Length - 1, 1) : "@";
+		float mantissa_1 = !GameGlobal.IsIntNum(num_1) ? Convert.ToSingle(num_1.Substring(0, num_1.Length - 1)) : Convert.ToSingle(num_1);
+		int code_1 = char.ConvertToUtf32(unit_1, 0);
+		string unit_2 = !GameGlobal.IsIntNum(num_2) ? num_2.Substring(num_2.Length - 1, 1) : "@";
+		float mantissa_2 = !GameGlobal.IsIntNum(num_2) ? Convert.ToSingle(num_2.Substring(0, num_2.Length - 1)) : Convert.ToSingle(num_2);
+		int code_2 = char.ConvertToUtf32(unit_2, 0);
 		string result = string.Empty;
 		if (GameGlobal.NumCompareTo(num_1, num_2, false))
 		{
-			result = (num / num3).ToString("f1") + char.ConvertFromUtf32(num2 - num4 + 64);
+			result = (mantissa_1 / mantissa_2).ToString("f1") + char.ConvertFromUtf32(code_1 - code_2 + 64);
 		}
 		else
 		{
-			result = (num / num3 * Mathf.Pow(10f, (float)(3 * (num2 - num4)))).ToString();
+			result = (mantissa_1 / mantissa_2 * Mathf.Pow(10f, 3 * (code_1 - code_2))).ToString();
 		}
 		return result;
 	}
@@ -523,11 +523,11 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static MoneyTool MoneyTool_Add(string num_1, string num_2)
 	{
-		num_1 = ((!(num_1 == string.Empty)) ? num_1 : "0");
-		num_2 = ((!(num_2 == string.Empty)) ? num_2 : "0");
+		num_1 = num_1 != string.Empty ? num_1 : "0";
+		num_2 = num_2 != string.Empty ? num_2 : "0";
 		string num = GameGlobal.NumStr(num_1).ToString("f3");
 		string unit = GameGlobal.UnitStr(num_1);
-		MoneyTool MoneyTool = new MoneyTool(num, unit);
+		MoneyTool money = new MoneyTool(num, unit);
 		if (num_2.Substring(0, 1) == "-")
 		{
 			num_2 = num_2.Substring(1, num_2.Length - 1);
@@ -538,22 +538,22 @@ public class GameGlobal : MonoBehaviour
 			}
 			string num2 = GameGlobal.Num_Str(num_2);
 			string unit2 = GameGlobal.UnitStr(num_2);
-			MoneyTool.Jian(num2, unit2);
+			money.Jian(num2, unit2);
 		}
 		else
 		{
 			string num2 = GameGlobal.Num_Str(num_2);
 			string unit2 = GameGlobal.UnitStr(num_2);
-			MoneyTool.Jia(num2, unit2);
+			money.Jia(num2, unit2);
 		}
-		return MoneyTool;
+		return money;
 	}
 
 	public static MoneyTool Money_Tool(string num)
 	{
-		string num2 = GameGlobal.Num_Str(num);
+		string mantissa = GameGlobal.Num_Str(num);
 		string unit = GameGlobal.UnitStr(num);
-		return new MoneyTool(num2, unit);
+		return new MoneyTool(mantissa, unit);
 	}
 
 	/// <summary>
@@ -578,46 +578,46 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static bool NumCompareTo(string cur, string cost, bool CanEqual = true)
 	{
-		float num = 0f;
-		string text = cur.Substring(cur.Length - 1, 1);
-		if (text.ToCharArray()[0] < '@')
+		float curMantissa = 0f;
+		string curUnit = cur.Substring(cur.Length - 1, 1);
+		if (curUnit.ToCharArray()[0] < '@')
 		{
-			num = Convert.ToSingle(cur);
-			text = "@";
+			curMantissa = Convert.ToSingle(cur);
+			curUnit = "@";
 		}
 		else
 		{
-			num = Convert.ToSingle(cur.Substring(0, cur.Length - 1));
+			curMantissa = Convert.ToSingle(cur.Substring(0, cur.Length - 1));
 		}
-		int num2 = char.ConvertToUtf32(text, 0);
-		if (num < 1f)
+		int curCode = char.ConvertToUtf32(curUnit, 0);
+		if (curMantissa < 1f)
 		{
-			num *= 1000f;
-			num2--;
+			curMantissa *= 1000f;
+			curCode--;
 		}
-		float num3 = 0f;
-		string text2 = cost.Substring(cost.Length - 1, 1);
+		float costMantissa = 0f;
+		string costUnit = cost.Substring(cost.Length - 1, 1);
 		if (cost.Substring(0, 1) == "-")
 		{
 			cost = cost.Substring(1, cost.Length - 1);
 		}
-		if (text2.ToCharArray()[0] < '@')
+		if (costUnit.ToCharArray()[0] < '@')
 		{
-			num3 = Convert.ToSingle(cost);
-			text2 = "@";
+			costMantissa = Convert.ToSingle(cost);
+			costUnit = "@";
 		}
 		else
 		{
-			num3 = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
+			costMantissa = Convert.ToSingle(cost.Substring(0, cost.Length - 1));
 		}
-		int num4 = char.ConvertToUtf32(text2, 0);
+		int costCode = char.ConvertToUtf32(costUnit, 0);
 		// With differing units the larger letter wins regardless of mantissa, so the comparison
 		// assumes both sides are normalised to [1, 1000).
-		if (num4 - num2 == 0 || (num4 < 64 && num2 < 64))
+		if (costCode - curCode == 0 || (costCode < 64 && curCode < 64))
 		{
-			return (!CanEqual) ? (num3 < num) : (num3 <= num);
+			return !CanEqual ? costMantissa < curMantissa : costMantissa <= curMantissa;
 		}
-		return num4 - num2 < 0;
+		return costCode - curCode < 0;
 	}
 
 	/// <summary>
@@ -627,43 +627,43 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static void CostRMB(int ShopDefID)
 	{
-		int num = 0;
-		int num2 = 0;
+		int currencyAmount = 0;
+		int virtualCurrencyAmount = 0;
 		switch (ShopDefID)
 		{
 		case 1:
-			num = 1;
-			num2 = 10;
+			currencyAmount = 1;
+			virtualCurrencyAmount = 10;
 			break;
 		case 2:
-			num = 8;
-			num2 = 100;
+			currencyAmount = 8;
+			virtualCurrencyAmount = 100;
 			break;
 		case 3:
-			num = 66;
-			num2 = 1000;
+			currencyAmount = 66;
+			virtualCurrencyAmount = 1000;
 			break;
 		case 4:
-			num = 233;
-			num2 = 10000;
+			currencyAmount = 233;
+			virtualCurrencyAmount = 10000;
 			break;
 		}
 		// Num(long) yields plain numbers for values under 1000 and unit strings above, so 10000 is
 		// credited as "10.0A".
-		GameGlobal.ChangeMoney_3(GameGlobal.Num((long)num2));
-		GameDataSave.Instance.AddEvent(GameGlobal.GameName, "CostRMB", num);
+		GameGlobal.ChangeMoney_3(GameGlobal.Num(virtualCurrencyAmount));
+		GameDataSave.Instance.AddEvent(GameGlobal.GameName, "CostRMB", currencyAmount);
 		GameDataSave.Instance.AddEvent(GameGlobal.GameName, "RMB_" + ShopDefID, 1);
 		Global.Send(GameDataSave.Instance.PK_Analytics, true);
 		Dictionary<string, string> Dic = new Dictionary<string, string>();
 		Dic["Order_Id"] = ShopDefID.ToString();
 		Dic["Product_Name"] = "RMB_" + ShopDefID;
-		Dic["Currency_Amount"] = num.ToString();
+		Dic["Currency_Amount"] = currencyAmount.ToString();
 		Dic["Currency_Type"] = "CNY";
 		Dic["Payment_Type"] = "ZFB";
-		Dic["Virtual_Currency_Amount"] = num2.ToString();
+		Dic["Virtual_Currency_Amount"] = virtualCurrencyAmount.ToString();
 		GameDataSave.Instance.Params["Product_Name"] = "RMB_" + ShopDefID;
-		GameDataSave.Instance.Params["Currency_Amount"] = num.ToString();
-		GameDataSave.Instance.Params["Virtual_Currency_Amount"] = num2.ToString();
+		GameDataSave.Instance.Params["Currency_Amount"] = currencyAmount.ToString();
+		GameDataSave.Instance.Params["Virtual_Currency_Amount"] = virtualCurrencyAmount.ToString();
 		AnySDKParam param = new AnySDKParam(Dic);
 		AnySDKAnalytics.getInstance().callFuncWithParam("OnChargeOnlySuccess", param);
 	}
@@ -706,12 +706,12 @@ public class GameGlobal : MonoBehaviour
 	public static void ChangeSoldierNumMx(int num, int typeId)
 	{
 		GameGlobal.curPlayer.SoldierNumAdd[typeId] = num;
-		int num2 = 1000;
+		int total = 1000;
 		for (int i = 0; i < GameGlobal.curPlayer.SoldierNumAdd.Length; i++)
 		{
-			num2 += GameGlobal.curPlayer.SoldierNumAdd[i];
+			total += GameGlobal.curPlayer.SoldierNumAdd[i];
 		}
-		GameGlobal.curPlayer.MaxSoldierNum = (int)((float)Mathf.Max(0, num2) * (1f + GameGlobal.curPlayer.SoliderMaxNum_Plus));
+		GameGlobal.curPlayer.MaxSoldierNum = (int)(Mathf.Max(0, total) * (1f + GameGlobal.curPlayer.SoliderMaxNum_Plus));
 		GameGlobal.curPlayer.MaxSoldierPrefabNum = GameGlobal.curPlayer.MaxSoldierNum / 1000 + 10;
 		ResourceCtrl.Instance.SoldierEnduring(0f, false);
 		ResourceCtrl.Instance.SoldierNumTxt();
@@ -738,19 +738,13 @@ public class GameGlobal : MonoBehaviour
 		{
 			// num is an int, so this multiply truncates any fractional part of casualty_plus.
 			num *= 1 + GameGlobal.curPlayer.casualty_plus;
-			num = (int)((float)num * (1f - GameGlobal.curPlayer.DeadNum_Reduce));
+			num = (int)(num * (1f - GameGlobal.curPlayer.DeadNum_Reduce));
 			num = Mathf.Min(0, GameGlobal.curPlayer.CurArmorDefend + num);
 		}
 		GameGlobal.curPlayer.CurSoldierNum += num;
 		GameGlobal.curPlayer.CurSoldierNum = Mathf.Min(Mathf.Max(0, GameGlobal.curPlayer.CurSoldierNum), GameGlobal.curPlayer.MaxSoldierNum);
 		ResourceCtrl.Instance.SoldierEnduring(0f, num > 0);
-		ResourceCtrl.Instance.CurSoliderNum.text = string.Concat(new object[]
-		{
-			GameGlobal.curPlayer.CurSoldierNum,
-			"/[00ff00]",
-			GameGlobal.curPlayer.MaxSoldierNum,
-			"[-]"
-		});
+		ResourceCtrl.Instance.CurSoliderNum.text = GameGlobal.curPlayer.CurSoldierNum + "/[00ff00]" + GameGlobal.curPlayer.MaxSoldierNum + "[-]";
 		if (num > 0)
 		{
 			GameGlobal.InsertSoldierPrefab();
@@ -772,8 +766,7 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static int GetSoldierPrefabNum()
 	{
-		int result = (GameGlobal.curPlayer.CurSoldierNum <= 1000) ? (GameGlobal.curPlayer.CurSoldierNum / 100) : ((GameGlobal.curPlayer.CurSoldierNum - 1000) / 1000 + 10);
-		return result;
+		return GameGlobal.curPlayer.CurSoldierNum <= 1000 ? GameGlobal.curPlayer.CurSoldierNum / 100 : (GameGlobal.curPlayer.CurSoldierNum - 1000) / 1000 + 10;
 	}
 
 	/// <summary>
@@ -782,8 +775,7 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static int GetPrefabSuitSoliderNum()
 	{
-		int result = (GameGlobal.curPlayer.SoldlierPrefabIDs.Count <= 10) ? (GameGlobal.curPlayer.SoldlierPrefabIDs.Count * 100) : (1000 + (GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 10) * 1000);
-		return result;
+		return GameGlobal.curPlayer.SoldlierPrefabIDs.Count <= 10 ? GameGlobal.curPlayer.SoldlierPrefabIDs.Count * 100 : 1000 + (GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 10) * 1000;
 	}
 
 	/// <summary>
@@ -816,32 +808,32 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
-		int num = GameGlobal.GetSoldierPrefabNum() - GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
-		if (num == 0)
+		int toAdd = GameGlobal.GetSoldierPrefabNum() - GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
+		if (toAdd == 0)
 		{
 			return;
 		}
 		int count = GameGlobal.curPlayer.SoldlierPrefabIDs.Count;
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		for (int i = 0; i < num; i++)
+		int id = 0;
+		int slot = 0;
+		int needLevel = 0;
+		for (int i = 0; i < toAdd; i++)
 		{
 			Config.SoldierData soldierData = new Config.SoldierData();
-			num2 = (count + i) / 5 + 1;
+			id = (count + i) / 5 + 1;
 			// The slot's position in its group of 5, from 1.
-			num3 = (count + i) % 5 + 1;
-			int num5 = (num3 != 5) ? (num3 * 2 - 1) : 10;
-			num4 = (num2 - 1) * 10 + num5;
-			if (num4 > GameGlobal.curPlayer.CurSoldierLevel)
+			slot = (count + i) % 5 + 1;
+			int slotLevel = slot != 5 ? slot * 2 - 1 : 10;
+			needLevel = (id - 1) * 10 + slotLevel;
+			if (needLevel > GameGlobal.curPlayer.CurSoldierLevel)
 			{
 				soldierData.id = 0;
 				soldierData.level = 0;
 			}
 			else
 			{
-				soldierData.id = num2;
-				soldierData.level = Mathf.Min(num3, 5);
+				soldierData.id = id;
+				soldierData.level = Mathf.Min(slot, 5);
 			}
 			GameGlobal.curPlayer.SoldlierPrefabIDs.Add(count + i, soldierData);
 			GameGlobal.curPlayer.HasRefrehPrefab = false;
@@ -856,23 +848,23 @@ public class GameGlobal : MonoBehaviour
 	public static void InsertSoldierPrefab(Config.SoldierData curSoldierData)
 	{
 		Config.SoldierData soldierData = new Config.SoldierData();
-		int num = (curSoldierData.id - 1) * 5;
-		int num2 = (curSoldierData.level % 10 != 0) ? (curSoldierData.level / 2) : 4;
-		if (GameGlobal.curPlayer.SoldlierPrefabIDs.ContainsKey(num + num2))
+		int firstKey = (curSoldierData.id - 1) * 5;
+		int slot = curSoldierData.level % 10 != 0 ? curSoldierData.level / 2 : 4;
+		if (GameGlobal.curPlayer.SoldlierPrefabIDs.ContainsKey(firstKey + slot))
 		{
-			if (GameGlobal.curPlayer.SoldlierPrefabIDs[num + num2].level == curSoldierData.level)
+			if (GameGlobal.curPlayer.SoldlierPrefabIDs[firstKey + slot].level == curSoldierData.level)
 			{
 				return;
 			}
-			GameGlobal.curPlayer.SoldlierPrefabIDs.Remove(num + num2);
+			GameGlobal.curPlayer.SoldlierPrefabIDs.Remove(firstKey + slot);
 		}
-		else if (num + num2 > GameGlobal.GetSoldierPrefabNum() - 1)
+		else if (firstKey + slot > GameGlobal.GetSoldierPrefabNum() - 1)
 		{
 			return;
 		}
 		soldierData.id = curSoldierData.id;
-		soldierData.level = num2 + 1;
-		GameGlobal.curPlayer.SoldlierPrefabIDs.Add(num + num2, soldierData);
+		soldierData.level = slot + 1;
+		GameGlobal.curPlayer.SoldlierPrefabIDs.Add(firstKey + slot, soldierData);
 		GameGlobal.curPlayer.HasRefrehPrefab = false;
 	}
 
@@ -886,17 +878,17 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
-		int num = (GameGlobal.GetPrefabSuitSoliderNum() > 1000) ? ((GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 1000) : ((GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 100);
-		if (num == 0)
+		int toRemove = GameGlobal.GetPrefabSuitSoliderNum() > 1000 ? (GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 1000 : (GameGlobal.GetPrefabSuitSoliderNum() - GameGlobal.curPlayer.CurSoldierNum) / 100;
+		if (toRemove == 0)
 		{
 			return;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < toRemove; i++)
 		{
-			int num2 = GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1;
+			int lastKey = GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1;
 			if (!GameGlobal.curPlayer.SoldlierPrefabIDs.ContainsKey(GameGlobal.curPlayer.SoldlierPrefabIDs.Count - 1))
 			{
-				UnityEngine.Debug.LogError("continue-------------- " + num + " " + num2);
+				UnityEngine.Debug.LogError("continue-------------- " + toRemove + " " + lastKey);
 			}
 			else
 			{
@@ -914,12 +906,7 @@ public class GameGlobal : MonoBehaviour
 		}
 		CityDef cityDef = CityParser.Infos[GameGlobal.curPlayer.CityID];
 		GameCtrl.Instance.CityName.text = cityDef.CityName;
-		GameCtrl.Instance.CityCount.text = string.Concat(new object[]
-		{
-			GameGlobal.curPlayer.CityID,
-			"-",
-			GameGlobal.curPlayer.SubCityID + 1
-		});
+		GameCtrl.Instance.CityCount.text = GameGlobal.curPlayer.CityID + "-" + (GameGlobal.curPlayer.SubCityID + 1);
 		GameCtrl.Instance.ReBornCount.text = "第 " + GameGlobal.curPlayer.ReBornCount + " 轮";
 	}
 
@@ -933,8 +920,8 @@ public class GameGlobal : MonoBehaviour
 		{
 			GameGlobal.MoneyTool_Copy(GameGlobal.curPlayer.CurCityHP, GameGlobal.curPlayer.CityHP);
 		}
-		string text = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), GameGlobal.curPlayer.CityHP.GetMoney());
-		GameCtrl.Instance.CityHP.fillAmount = Convert.ToSingle(text);
+		string ratio = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), GameGlobal.curPlayer.CityHP.GetMoney());
+		GameCtrl.Instance.CityHP.fillAmount = Convert.ToSingle(ratio);
 	}
 
 	/// <summary>
@@ -948,8 +935,8 @@ public class GameGlobal : MonoBehaviour
 			return;
 		}
 		CityDef cityDef = CityParser.Infos[GameGlobal.curPlayer.CityID];
-		string text = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
-		GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(text);
+		string hp = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+		GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(hp);
 		if (!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true))
 		{
 			GameGlobal.MoneyTool_Copy(GameGlobal.curPlayer.CurCityHP, GameGlobal.curPlayer.CityHP);
@@ -967,16 +954,16 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
-		int cityID;
-		if (GameGlobal.IsVictory(cityID = GameGlobal.curPlayer.CityID))
+		int cityID = GameGlobal.curPlayer.CityID;
+		if (GameGlobal.IsVictory(cityID))
 		{
 			if (!CityParser.Infos.ContainsKey(cityID))
 			{
 				return;
 			}
 			CityDef cityDef = CityParser.Infos[cityID];
-			long num2 = (long)((float)cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].AddMoney_1 * GameGlobal.curPlayer.HeroPlus_MisAward);
-			GameGlobal.ChangeMoney_1(GameGlobal.Num(num2), false);
+			long award = (long)(cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].AddMoney_1 * GameGlobal.curPlayer.HeroPlus_MisAward);
+			GameGlobal.ChangeMoney_1(GameGlobal.Num(award), false);
 			GameCtrl.Instance.InitCoinPar();
 			if (!GameGlobal.curPlayer.Hero_Plus_sd)
 			{
@@ -1037,7 +1024,7 @@ public class GameGlobal : MonoBehaviour
 			{
 				GameGlobal.curPlayer.CurCityHP = GameGlobal.Money_Tool("0");
 			}
-			GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true)) ? GameGlobal.Money_Tool("0") : GameGlobal.curPlayer.CurCityHP);
+			GameGlobal.curPlayer.CurCityHP = !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true) ? GameGlobal.Money_Tool("0") : GameGlobal.curPlayer.CurCityHP;
 			GameGlobal.ShowCityHP();
 		}
 	}
@@ -1051,8 +1038,8 @@ public class GameGlobal : MonoBehaviour
 		CityDef cityDef = CityParser.Infos[CityID];
 		if (!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CityHP.GetMoney(), "0.0", true))
 		{
-			string text = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
-			GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(text);
+			string hp = cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP.ToString() + cityDef.CityInfoList[GameGlobal.curPlayer.SubCityID].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+			GameGlobal.curPlayer.CityHP = GameGlobal.Money_Tool(hp);
 		}
 		return !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), "0.0", true);
 	}
@@ -1063,27 +1050,27 @@ public class GameGlobal : MonoBehaviour
 	/// </summary>
 	public static void GetCityAward(CityDef City_Def)
 	{
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num < 40)
+		int roll = UnityEngine.Random.Range(0, 100);
+		if (roll < 40)
 		{
-			GameGlobal.ChangeMoney_2(GameGlobal.Num((long)((float)City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
+			GameGlobal.ChangeMoney_2(GameGlobal.Num((long)(City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
 			GameCtrl.Instance.InitDiamondPar();
-			num = UnityEngine.Random.Range(0, 100);
-			if (num < 50)
+			roll = UnityEngine.Random.Range(0, 100);
+			if (roll < 50)
 			{
-				GameGlobal.ChangeMoney_3(GameGlobal.Num((long)((float)City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
+				GameGlobal.ChangeMoney_3(GameGlobal.Num((long)(City_Def.AddMoney_2 * GameGlobal.curPlayer.HeroPlus_MisAward)));
 			}
 		}
 	}
 
 	public static void InitTextDamage(string damageGet, bool IsAttackCity = false, bool IsCritical = false)
 	{
-		GameObject gameObject = null;
+		GameObject go = null;
 		Color c = Color.yellow;
 		Vector3 position = Vector3.zero;
 		if (IsAttackCity)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_PetAttack) as GameObject);
+			go = UnityEngine.Object.Instantiate(GameGlobal.HUDText_PetAttack) as GameObject;
 			position = GameGlobal.FollowPos + new Vector3(0f, 80f, 0f);
 		}
 		else
@@ -1093,25 +1080,25 @@ public class GameGlobal : MonoBehaviour
 			// choices, not their names.
 			if (IsCritical)
 			{
-				gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttack) as GameObject);
+				go = UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttack) as GameObject;
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttackCritical) as GameObject);
+				go = UnityEngine.Object.Instantiate(GameGlobal.HUDText_HeroAttackCritical) as GameObject;
 			}
 			position = GameGlobal.FollowPos;
 			// Overwrites the FollowPos assignment just above with a random offset within the
 			// floating-text bounds.
 			position = new Vector3(UnityEngine.Random.Range(GameGlobal.FloatingTxtPos_X_Min, GameGlobal.FloatingTxtPos_X_Max), UnityEngine.Random.Range(GameGlobal.FloatingTxtPos_Y_Min, GameGlobal.FloatingTxtPos_Y_Max), 0f);
 		}
-		Common.Helper.Bind(HeroCtrl.Instance.FloatingTxtPanel.transform, gameObject, false);
-		gameObject.transform.localScale = Vector3.one;
-		HUDText component = gameObject.GetComponent<HUDText>();
-		UIFollowTarget uIFollowTarget = gameObject.AddComponent<UIFollowTarget>();
-		uIFollowTarget.target = HeroCtrl.Instance.FloatingTxtWall.transform;
-		component.Add(position, damageGet, c, 0f);
-		gameObject = null;
-		component = null;
+		Common.Helper.Bind(HeroCtrl.Instance.FloatingTxtPanel.transform, go, false);
+		go.transform.localScale = Vector3.one;
+		HUDText hud = go.GetComponent<HUDText>();
+		UIFollowTarget follow = go.AddComponent<UIFollowTarget>();
+		follow.target = HeroCtrl.Instance.FloatingTxtWall.transform;
+		hud.Add(position, damageGet, c, 0f);
+		go = null;
+		hud = null;
 	}
 
 	/// <summary>
@@ -1124,8 +1111,8 @@ public class GameGlobal : MonoBehaviour
 		{
 			return;
 		}
-		string @string = PlayerPrefs.GetString("PlayerData");
-		GameGlobal.curPlayer = JsonConvert.DeserializeObject<PlayerData>(@string);
+		string json = PlayerPrefs.GetString("PlayerData");
+		GameGlobal.curPlayer = JsonConvert.DeserializeObject<PlayerData>(json);
 		GameGlobal.curPlayer.SetData();
 		GameGlobal.CheckAward();
 	}
@@ -1153,36 +1140,36 @@ public class GameGlobal : MonoBehaviour
 	public static string ReBornAward()
 	{
 		int cityID = GameGlobal.curPlayer.CityID;
-		string text = string.Empty;
+		string award = string.Empty;
 		if (cityID < 100)
 		{
-			text = "0";
+			award = "0";
 		}
 		else if (cityID >= 100 && cityID < 300)
 		{
-			text = "200";
+			award = "200";
 		}
 		else if (cityID >= 300 && cityID < 500)
 		{
-			text = "3.0A";
+			award = "3.0A";
 		}
 		else if (cityID >= 500 && cityID < 700)
 		{
-			text = "10.0A";
+			award = "10.0A";
 		}
 		else if (cityID >= 700)
 		{
-			text = "50.0A";
+			award = "50.0A";
 		}
 		for (int i = 0; i < cityID; i++)
 		{
 			if (CityParser.Infos.ContainsKey(i))
 			{
 				CityDef cityDef = CityParser.Infos[i];
-				text = GameGlobal.MoneyTool_Add(text, cityDef.AddMoney_2.ToString()).GetMoney();
+				award = GameGlobal.MoneyTool_Add(award, cityDef.AddMoney_2.ToString()).GetMoney();
 			}
 		}
-		return text;
+		return award;
 	}
 
 	/// <summary>
@@ -1194,37 +1181,35 @@ public class GameGlobal : MonoBehaviour
 	public static void CheckAward()
 	{
 		TimeSpan timeSpan = DateTime.Now - GameGlobal.LastConnectTime;
-		int num = 0;
-		int num2 = 0;
-		string num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
-		string text = timeSpan.TotalSeconds.ToString("f1");
-		string text2 = text;
-		float num4 = Convert.ToSingle(text);
+		int cityID = 0;
+		int subCityID = 0;
+		string dps = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+		string restTime = timeSpan.TotalSeconds.ToString("f1");
+		float seconds = Convert.ToSingle(restTime);
 		for (int i = 0; i < GameGlobal.curPlayer.Tasks.Count; i++)
 		{
 			Config.Task task = GameGlobal.curPlayer.Tasks[i];
 			if (task.ID <= GameGlobal.curPlayer.CurAutoTask)
 			{
 				// A task with CD 0 gives an infinite or undefined count here.
-				int count = Mathf.FloorToInt(num4 / task.CD);
+				int count = Mathf.FloorToInt(seconds / task.CD);
 				task.AddMoney(count);
 			}
 		}
-		string num6 = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), num3);
-		if (!GameGlobal.NumCompareTo(text2, num6, true))
+		string finishTime = GameGlobal.Num_Division(GameGlobal.curPlayer.CurCityHP.GetMoney(), dps);
+		if (!GameGlobal.NumCompareTo(restTime, finishTime, true))
 		{
-			num = GameGlobal.curPlayer.CityID;
-			num2 = GameGlobal.curPlayer.SubCityID;
-			GameGlobal.CheckCItyID(num, num2);
-			num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
-			string num7 = GameGlobal.Num_Multiply(num3, num4);
-			GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), num7, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurCityHP, "-" + num7));
+			cityID = GameGlobal.curPlayer.CityID;
+			subCityID = GameGlobal.curPlayer.SubCityID;
+			GameGlobal.CheckCItyID(cityID, subCityID);
+			dps = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+			string damage = GameGlobal.Num_Multiply(dps, seconds);
+			GameGlobal.curPlayer.CurCityHP = !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), damage, true) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_JiaOrJian(GameGlobal.curPlayer.CurCityHP, "-" + damage);
 		}
 		else
 		{
-			text2 = GameGlobal.MoneyTool_Add(text2, "-" + num6).GetMoney();
-			text = text2;
-			num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
+			restTime = GameGlobal.MoneyTool_Add(restTime, "-" + finishTime).GetMoney();
+			seconds = GameGlobal.NumStr(restTime) * GameGlobal.Num(1f, restTime.Substring(restTime.Length - 1, 1));
 			if (!CityParser.Infos.ContainsKey(GameGlobal.curPlayer.CityID))
 			{
 				UnityEngine.Debug.LogError("!CityParser.Infos.ContainsKey (GameGlobal.CityID)");
@@ -1235,45 +1220,43 @@ public class GameGlobal : MonoBehaviour
 				// Assumes every city has exactly 3 sub-cities.
 				for (int j = GameGlobal.curPlayer.SubCityID + 1; j < 3; j++)
 				{
-					string text3 = cityDef.CityInfoList[j].HP.ToString("f1") + cityDef.CityInfoList[j].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
-					string text4 = GameGlobal.Num_Division(text3, num3);
-					string money = GameGlobal.MoneyTool_Add(text4, "1.5").GetMoney();
-					if (!GameGlobal.NumCompareTo(text2, money, true))
+					string hp = cityDef.CityInfoList[j].HP.ToString("f1") + cityDef.CityInfoList[j].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+					string clearTime = GameGlobal.Num_Division(hp, dps);
+					string stepTime = GameGlobal.MoneyTool_Add(clearTime, "1.5").GetMoney();
+					if (!GameGlobal.NumCompareTo(restTime, stepTime, true))
 					{
-						num = GameGlobal.curPlayer.CityID;
-						num2 = j;
-						GameGlobal.CheckCItyID(num, num2);
-						num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
-						string money2 = GameGlobal.Num_Multiply(num3, num4);
-						GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), money2, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(text3, "-" + money2));
-						GameGlobal.CheckCItyID(num, num2);
+						cityID = GameGlobal.curPlayer.CityID;
+						subCityID = j;
+						GameGlobal.CheckCItyID(cityID, subCityID);
+						dps = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+						string damage = GameGlobal.Num_Multiply(dps, seconds);
+						GameGlobal.curPlayer.CurCityHP = !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), damage, true) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(hp, "-" + damage);
+						GameGlobal.CheckCItyID(cityID, subCityID);
 						return;
 					}
-					text2 = GameGlobal.MoneyTool_Add(text2, "-" + money).GetMoney();
-					text = text2;
-					num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
+					restTime = GameGlobal.MoneyTool_Add(restTime, "-" + stepTime).GetMoney();
+					seconds = GameGlobal.NumStr(restTime) * GameGlobal.Num(1f, restTime.Substring(restTime.Length - 1, 1));
 				}
 				for (int k = GameGlobal.curPlayer.CityID + 1; k < CityParser.Infos.Count; k++)
 				{
 					cityDef = CityParser.Infos[k];
 					for (int l = 0; l < 3; l++)
 					{
-						string text5 = cityDef.CityInfoList[l].HP.ToString("f1") + cityDef.CityInfoList[l].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
-						string text6 = GameGlobal.Num_Division(text5, num3);
-						string money3 = GameGlobal.MoneyTool_Add(text6, "1.5").GetMoney();
-						if (!GameGlobal.NumCompareTo(text2, money3, true))
+						string hp = cityDef.CityInfoList[l].HP.ToString("f1") + cityDef.CityInfoList[l].HP_Str.Replace(" ", string.Empty).Replace("0", string.Empty);
+						string clearTime = GameGlobal.Num_Division(hp, dps);
+						string stepTime = GameGlobal.MoneyTool_Add(clearTime, "1.5").GetMoney();
+						if (!GameGlobal.NumCompareTo(restTime, stepTime, true))
 						{
-							num = k;
-							num2 = l;
-							num3 = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
-							string money4 = GameGlobal.Num_Multiply(num3, num4);
-							GameGlobal.curPlayer.CurCityHP = ((!GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), money4, true)) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(text5, "-" + money4));
-							GameGlobal.CheckCItyID(num, num2);
+							cityID = k;
+							subCityID = l;
+							dps = GameGlobal.Num_Multiply(HeroData.Instance.AttackPower, 3f * HeroData.Instance.AttakSpeed);
+							string damage = GameGlobal.Num_Multiply(dps, seconds);
+							GameGlobal.curPlayer.CurCityHP = !GameGlobal.NumCompareTo(GameGlobal.curPlayer.CurCityHP.GetMoney(), damage, true) ? GameGlobal.Money_Tool("0") : GameGlobal.MoneyTool_Add(hp, "-" + damage);
+							GameGlobal.CheckCItyID(cityID, subCityID);
 							return;
 						}
-						text2 = GameGlobal.MoneyTool_Add(text2, "-" + money3).GetMoney();
-						text = text2;
-						num4 = GameGlobal.NumStr(text) * GameGlobal.Num(1f, text.Substring(text.Length - 1, 1));
+						restTime = GameGlobal.MoneyTool_Add(restTime, "-" + stepTime).GetMoney();
+						seconds = GameGlobal.NumStr(restTime) * GameGlobal.Num(1f, restTime.Substring(restTime.Length - 1, 1));
 					}
 				}
 			}
@@ -1299,9 +1282,9 @@ public class GameGlobal : MonoBehaviour
 		}
 		else
 		{
-			string num = string.Empty;
-			int num2 = 0;
-			int num3 = 0;
+			string award = string.Empty;
+			int deadNum = 0;
+			int clearedCount = 0;
 			for (int i = GameGlobal.curPlayer.CityID; i <= CityID; i++)
 			{
 				CityDef cityDef = CityParser.Infos[i];
@@ -1311,36 +1294,36 @@ public class GameGlobal : MonoBehaviour
 					// city, only those from the one that was under attack.
 					for (int j = (i == GameGlobal.curPlayer.CityID) ? startSubCityID : 0; j < SubCityID; j++)
 					{
-						num2 += (int)cityDef.CityInfoList[j].DeadNum;
-						num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[j].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
-						GameGlobal.ChangeMoney_1(num, false);
-						num3++;
+						deadNum += (int)cityDef.CityInfoList[j].DeadNum;
+						award = GameGlobal.Num_Multiply(GameGlobal.Num(cityDef.CityInfoList[j].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
+						GameGlobal.ChangeMoney_1(award, false);
+						clearedCount++;
 					}
 					break;
 				}
 				for (int k = (i == GameGlobal.curPlayer.CityID) ? startSubCityID : 0; k < 3; k++)
 				{
-					num2 += (int)cityDef.CityInfoList[k].DeadNum;
-					num = GameGlobal.Num_Multiply(GameGlobal.Num((long)cityDef.CityInfoList[k].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
-					GameGlobal.ChangeMoney_1(num, false);
-					num3++;
+					deadNum += (int)cityDef.CityInfoList[k].DeadNum;
+					award = GameGlobal.Num_Multiply(GameGlobal.Num(cityDef.CityInfoList[k].AddMoney_1), GameGlobal.curPlayer.HeroPlus_MisAward * 0.5f);
+					GameGlobal.ChangeMoney_1(award, false);
+					clearedCount++;
 				}
 				GameGlobal.GetCityAward(cityDef);
 			}
 			GameGlobal.curPlayer.CityID = CityID;
 			if (!GameGlobal.curPlayer.Hero_Plus_sd)
 			{
-				GameGlobal.ChangeCurSoldierNum(-num2);
+				GameGlobal.ChangeCurSoldierNum(-deadNum);
 			}
 			if (!GameGlobal.curPlayer.Hero_Plus_we)
 			{
-				ResourceCtrl.Instance.WeaponEnduring(-num3);
+				ResourceCtrl.Instance.WeaponEnduring(-clearedCount);
 			}
 			if (!GameGlobal.curPlayer.Hero_Plus_food)
 			{
-				ResourceCtrl.Instance.FoodEnduring(-num3);
+				ResourceCtrl.Instance.FoodEnduring(-clearedCount);
 			}
-			ResourceCtrl.Instance.ArmorEnduring(-num3);
+			ResourceCtrl.Instance.ArmorEnduring(-clearedCount);
 		}
 	}
 
