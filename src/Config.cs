@@ -216,20 +216,20 @@ public static class Config
         {
             if (TypeID != -1)
                 return false;
-            bool iscorrect=false;
+            bool isFull=false;
             switch(ID)
             {
                 case -1:
-                    iscorrect=GameGlobal.curPlayer.CurWeaponEdr == 100;
+                    isFull=GameGlobal.curPlayer.CurWeaponEdr == ResourceCtrl.MaxWeaponEdr;
                     break;
                 case -2:
-                    iscorrect=GameGlobal.curPlayer.CurArmorEdr == 100;
+                    isFull=GameGlobal.curPlayer.CurArmorEdr == ResourceCtrl.MaxArmorEdr;
                     break;
                 case -3:
-                    iscorrect=GameGlobal.curPlayer.CurFoodEdr == 100;
+                    isFull=GameGlobal.curPlayer.CurFoodEdr == ResourceCtrl.MaxFoodEdr;
                     break;
             }
-            return !iscorrect;
+            return !isFull;
         }
 
         public void Copy(Quartermaster quartermaster, Quartermaster quartermaster_C)
@@ -343,14 +343,14 @@ public static class Config
         {
             if (TypeID != -1)
                 return false;
-            bool iscorrect = false;
+            bool isFull = false;
             switch(ID)
             {
                 case -1:
-                    iscorrect=GameGlobal.curPlayer.CurSoldierEdr == 100;
+                    isFull=GameGlobal.curPlayer.CurSoldierEdr == ResourceCtrl.MaxSoldierEdr;
                     break;
             }
-            return !iscorrect;
+            return !isFull;
         }
         public void Copy(Soldier soldier, Soldier soldier_C)
         {
@@ -940,12 +940,12 @@ public static class Config
         public static float Py_Max = 360;
         public static float Py_Sw=280;
         /// <summary>
-        /// Returns true only while py is under 280. The 360 test never decides anything, because
-        /// anything at 360 or above is already at 280 or above.
+        /// Returns true only while py is under Py_Sw (280). The Py_Max (360) test never decides
+        /// anything, because anything at 360 or above is already at 280 or above.
         /// </summary>
         public bool IsShow(float py)
         {
-            if (py >= 280f || py >= 360f)
+            if (py >= Py_Sw || py >= Py_Max)
                 return false;
             return true;
         }
@@ -1241,8 +1241,7 @@ public static class Config
             get
             {
                 if (instance == null)
-                    if (instance == null)
-                        instance = new Guide();
+                    instance = new Guide();
                 return instance;
             }
         }

@@ -10,7 +10,7 @@ public class GameCtrl : MonoBehaviour
 {
 	
 
-	#region Pulic
+	#region Public
 	public UISprite CityHP;  				//城门HP
 
 	public UILabel ReBornCount;
@@ -517,7 +517,7 @@ public class GameCtrl : MonoBehaviour
             Detail_Solider.GetComponent<UIGrid>().enabled = false;
             int n = 0;
             float deltY = Detail_Solider.GetComponent<UIGrid>().cellHeight;
-            SubUI_Soldier[] subUIs = FindObjectsOfType<SubUI_Soldier>() as SubUI_Soldier[];
+            SubUI_Soldier[] subUIs = FindObjectsOfType<SubUI_Soldier>();
             for (int i = 0; i < subUIs.Length; i++)
             {
                 n = subUIs[i].Soldier.ID;
@@ -549,7 +549,7 @@ public class GameCtrl : MonoBehaviour
 		// collected instead.
 		if (SubUIs.Count == 0)
 		{	
-			SubUI_Task[] subUIs = FindObjectsOfType<SubUI_Task> () as SubUI_Task[];
+			SubUI_Task[] subUIs = FindObjectsOfType<SubUI_Task> ();
 			for (int i = 0; i < subUIs.Length; i++)
 			{
 				SubUIs [subUIs [i].Task.ID] = subUIs [i];
@@ -736,7 +736,7 @@ public class GameCtrl : MonoBehaviour
 		{
 			if ( instance == null )
 			{
-				GameObject go = GameObject.Find("UI Root") as GameObject;				
+				GameObject go = GameObject.Find("UI Root");				
 				if( go != null )
 				{
 				instance = go.GetComponent<GameCtrl>();

@@ -274,28 +274,28 @@ public class HeroData
     {
         get
         {
-            float str_1 = 0, atk = 0;
+            float damagePlus = 0, atk = 0;
 
             // When attack_plus_1 is above 1, only the random roll between 1 and 1.21 is used and
             // its own value is ignored. When it is 1 or less, it is used as it is, so 0 makes the
             // hero's total power 0.
-            float tempPlus0 = GameGlobal.curPlayer.attack_plus_1 > 1 ? UnityEngine.Random.Range(1f, 1.21f) : GameGlobal.curPlayer.attack_plus_1;
+            float attackPlus = GameGlobal.curPlayer.attack_plus_1 > 1 ? UnityEngine.Random.Range(1f, 1.21f) : GameGlobal.curPlayer.attack_plus_1;
 
             // The damage bonus applies only while HeroCtrl has the army damage buff active.
-            str_1 = HeroCtrl.Instance.ArmyDamagePlus ? GameGlobal.curPlayer.AttackCity_Attack_4_DamagePlus : 0;
+            damagePlus = HeroCtrl.Instance.ArmyDamagePlus ? GameGlobal.curPlayer.AttackCity_Attack_4_DamagePlus : 0;
             atk = HeroCtrl.Instance.SupportAttackPlus ? GameGlobal.curPlayer.SupportAttackPlus : 1;
 
             // Army part: soldier attack × count × (1 + bonus) × AttackPercent. For example,
             // "0.01A" with 1000 soldiers, a bonus of 0 and a percent of 1 gives "0.01A" × 1000.
-            string temp_2 = GameGlobal.curPlayer.CurSoldierNum == 0 ? "0" : GameGlobal.Num_Multiply(GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierNum * (1 + str_1) * AttackPercent);
+            string armyAttack = GameGlobal.curPlayer.CurSoldierNum == 0 ? "0" : GameGlobal.Num_Multiply(GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierNum * (1 + damagePlus) * AttackPercent);
 
-            string sol = GameGlobal.MoneyTool_Add(Attak_Power, temp_2).GetMoney();
+            string total = GameGlobal.MoneyTool_Add(Attak_Power, armyAttack).GetMoney();
 
             // The hero's total is (base + army part) multiplied by all the rates together. For
             // example, with Attack_Percent 0.5 and every other factor 1, the multiplier is 1.5.
-            float temp_1 = (Attack_Percent + 1) * GameGlobal.curPlayer.attack_plus_2 * tempPlus0 * atk * (1 + GameGlobal.curPlayer.ToTalAttack_Rate) * GameGlobal.curPlayer.HeroPlus_Attack;
+            float multiplier = (Attack_Percent + 1) * GameGlobal.curPlayer.attack_plus_2 * attackPlus * atk * (1 + GameGlobal.curPlayer.ToTalAttack_Rate) * GameGlobal.curPlayer.HeroPlus_Attack;
 
-            return  GameGlobal.Num_Multiply(sol, temp_1);
+            return  GameGlobal.Num_Multiply(total, multiplier);
         }
         set
         {
@@ -307,15 +307,13 @@ public class HeroData
     {
         get
         {
-            float str_1 = 0;
+            float damagePlus = 0;
 
-            str_1 = HeroCtrl.Instance.ArmyDamagePlus ? GameGlobal.curPlayer.AttackCity_Attack_4_DamagePlus : 0;
+            damagePlus = HeroCtrl.Instance.ArmyDamagePlus ? GameGlobal.curPlayer.AttackCity_Attack_4_DamagePlus : 0;
 
             // This is the same soldier formula as in AttackPower, without the hero base or the
             // hero multipliers.
-            string temp_2 = GameGlobal.curPlayer.CurSoldierNum == 0 ? "0" : GameGlobal.Num_Multiply(GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierNum * (1 + str_1) * AttackPercent);
-
-            return temp_2;
+            return GameGlobal.curPlayer.CurSoldierNum == 0 ? "0" : GameGlobal.Num_Multiply(GameGlobal.curPlayer.CurSoldierAttack, GameGlobal.curPlayer.CurSoldierNum * (1 + damagePlus) * AttackPercent);
         }
     }
 

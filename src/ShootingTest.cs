@@ -59,8 +59,8 @@ public class Test:MonoBehaviour
         UI.transform.localScale = Vector3.one;
 
         var hud = UI.GetComponent<HUDText>();
-        var license = UI.AddComponent<UIFollowTarget>();
-        license.target = target.transform;
+        var follow = UI.AddComponent<UIFollowTarget>();
+        follow.target = target.transform;
         hud.Add(startPos, "111111", txtColor, 0.0f);
     }
 
