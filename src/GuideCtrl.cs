@@ -152,9 +152,9 @@ public class GuideCtrl : MonoBehaviour
                 {
                     if (instance == null)
                     {
-                        GameObject gmItemRoot = GameObject.Find("UI Root");
-                        if (gmItemRoot != null)
-                            instance = gmItemRoot.GetComponent<GuideCtrl>();
+                        GameObject go = GameObject.Find("UI Root");
+                        if (go != null)
+                            instance = go.GetComponent<GuideCtrl>();
                     }
                 }
             }

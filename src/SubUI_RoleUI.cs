@@ -76,8 +76,8 @@ public class SubUI_RoleUI : MonoBehaviour
                 Des_Num.text = RoleUI.Des_num;
                 // Places the number 5 units to the right of the rendered description text, so it
                 // follows the description's length.
-                float num = Des_Txt.printedSize.x + Des_Txt.transform.localPosition.x;
-                Des_Num.transform.localPosition = new Vector3(num + 5f, Des_Num.transform.localPosition.y, 0f);
+                float descEnd = Des_Txt.printedSize.x + Des_Txt.transform.localPosition.x;
+                Des_Num.transform.localPosition = new Vector3(descEnd + 5f, Des_Num.transform.localPosition.y, 0f);
             }
         }
         SendedUI();

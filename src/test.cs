@@ -83,7 +83,7 @@ public class test : MonoBehaviour
 
         String_Reader.Close();
 
-        Strategy stragefy = StrategyFactory.CreateStrategy("A");
+        Strategy strategy = StrategyFactory.CreateStrategy("A");
         Context context = new Context("B");
         context.RunFunction();
        
@@ -190,9 +190,9 @@ public class test : MonoBehaviour
             if (!int.TryParse(cityID, out city)) return;
             HasLoadLevel = true;
             GameGlobal.curPlayer.CityID = city;
-            var storage = GameGlobal.Num_Str(money_1);
-            var canStr = GameGlobal.UnitStr(money_1);
-            GameGlobal.curPlayer.CurMoney_1 = new MoneyTool(storage, canStr);
+            var num = GameGlobal.Num_Str(money_1);
+            var unit = GameGlobal.UnitStr(money_1);
+            GameGlobal.curPlayer.CurMoney_1 = new MoneyTool(num, unit);
             Application.LoadLevel("Loading");
         }
         else if (GUI.Button(new Rect(Screen.width / 2 - 110, Screen.height / 2, 100, 50), "Clear"))
